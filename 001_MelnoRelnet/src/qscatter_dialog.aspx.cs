@@ -1,0 +1,53 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+using GUI;
+using Dorvotro;
+using System.Threading;
+
+namespace MelnoRel.net
+{
+	//////////////////////////////////////////////////////////////////////////
+	/// <summary>
+	/// Product specific class which uses the generic render and event handling components
+	/// in the client server framework according to this project.
+	/// </summary>
+	//////////////////////////////////////////////////////////////////////////
+	public class ScatterQueueDialog : System.Web.UI.Page
+	{
+		public int m_this_dialog_ctx_id;
+
+		protected HtmlForm form1;
+
+		/// <summary>
+		/// This mutex is shared across the process and serializes all dialog callbacks in
+		/// Dlgmgr_async.
+		/// </summary>
+		public static System.Threading.Mutex g_serialization_mutex = new System.Threading.Mutex();
+
+		protected void Page_Load(object sender, EventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// The state string carries only the context id. A null or non-numeric state gives id 0,
+		/// and the internal state is always null.
+		/// </summary>
+		void parse_sqd_state(string p_sqd_state, out int p_dialog_ctx_id, out string p_sqd_internal_state)
+		{
+			p_dialog_ctx_id = 0;
+			p_sqd_internal_state = null;
+			if (p_sqd_state == null)
+				return;
+			Int32.TryParse(p_sqd_state, out p_dialog_ctx_id);
+		}
+
+		string generate_sqd_state(int p_dialog_ctx_id, string p_sqd_internal_state)
+		{
+			return p_dialog_ctx_id.ToString();
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Dorvotro
+{
+  public partial class Msg
+  {
+  }
+}
