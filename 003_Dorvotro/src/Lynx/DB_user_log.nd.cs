@@ -4,8 +4,6 @@ namespace Lynx
 
 	using Dorvotro;
 	using Dorvotro.DB_interface;
-	using Dorvotro.ExceptionHandling;
-	using Dorvotro.DB;
 
 	/// <summary>
 	/// Each log row keeps a copy of the login names, companies and departments involved next to

@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Xml.Serialization;
 using Dorvotro.DB_interface;
-using Dorvotro.Database.Tables_Interface;
-using Lynx.Database.Odbc;
 
 namespace Lynx
 {

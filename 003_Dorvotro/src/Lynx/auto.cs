@@ -490,6 +490,21 @@ public enum Db_job_task_flags {
     k_kill_request_seen         = 0x00002,
     k_is_startup_timer_task     = 0x00004,
     k_is_busy_empty_file        = 0x00008,
+    k_is_lock_retry             = 0x00010,
+    k_is_applctrl_disconnected  = 0x00020,
+    k_is_applctrl_no_openresult = 0x00040,
+    k_is_applctrl_needs_retry   = 0x00080,
+}
+/// <summary>
+/// Bits of TWorkflowNode.QueueIsHeld. The console's queue hold and the hold after a counted
+/// release are the file-trigger bit 0x01; 0x80 is the master hold that calibration sets.
+/// </summary>
+[Flags]
+public enum Db_workflow_node_queue_is_held {
+    k_hold_issuedby_file        = 0x01,
+    k_hold_issuedby_time        = 0x02,
+    k_hold_issuedby_user        = 0x04,
+    k_all_queues_held           = 0x80,
 }
 public enum Db_job_task_issued_by {
     k_file                      = 0,

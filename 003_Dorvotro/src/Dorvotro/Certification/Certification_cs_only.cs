@@ -802,7 +802,7 @@ public class Drwc_block_int_gdi : Drwc_block_int
                                          int p_message_id,int p_alignment=0, int p_max_width=0)
     {
     String l_message;
-    l_message = Dorvotro_msg.Messages.get_message(p_message_id);
+    l_message = Messages.get_message(p_message_id);
     real_draw_text(p_text_x,p_text_y,l_message,p_alignment,p_max_width);
     }
   }

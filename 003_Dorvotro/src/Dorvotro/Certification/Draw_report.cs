@@ -1,10 +1,8 @@
 using System;
 using System.Web.Script.Serialization;
 
-using Dorvotro.Common;
 using Dorvotro.Drawing;
 using Dorvotro.Colors;
-using Dorvotro.IccProfiling;
 using Dorvotro.Measurements;
 
 namespace Dorvotro.Certification {
@@ -119,8 +117,8 @@ namespace Dorvotro.Certification {
                     // The outer edge lines get no label, so only the inner lines are labelled.
                     if (i > 0 && i < axis_no - 1) {
                         string message = (Convert.ToString(cur_cl));
-                        p_drwc_block.real_draw_text(ang, axis_pos_x_normal, message, (int)Txt_aln.Just_center, (int)Font_style.PLAIN);
-                        p_drwc_block.real_draw_text(color_pos, ang + axis_pos_x_back_slash, message, (int)Txt_aln.Just_left, (int)Font_style.PLAIN);
+                        p_drwc_block.real_draw_text(ang, axis_pos_x_normal, message, (int)Drwc_text_align.center, (int)Font_style.PLAIN);
+                        p_drwc_block.real_draw_text(color_pos, ang + axis_pos_x_back_slash, message, (int)Drwc_text_align.left, (int)Font_style.PLAIN);
                     }
                 }
 
@@ -820,7 +818,7 @@ namespace Dorvotro.Certification {
 
             p_drwc_block.set_color(p_color);
             p_drwc_block.real_fill_rect(pos_x - len, pos_y - height, 2 * len, star);
-            p_drwc_block.real_draw_text(pos_x, pos_y, p_message_id, (int)Txt_aln.Just_center, (int)Font_style.PLAIN);
+            p_drwc_block.real_draw_text(pos_x, pos_y, p_message_id, (int)Drwc_text_align.center, (int)Font_style.PLAIN);
         }
     }
 }

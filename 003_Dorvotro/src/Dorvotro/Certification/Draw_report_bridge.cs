@@ -38,7 +38,7 @@ namespace Dorvotro.Certification
           // draw background
           Draw_report report = new Draw_report( w, h, 2.84f );	
 
-          p_drwc_block.set_font( "Helvetica", 0, (float)DRWC_DIR.DRWC_DIR_0 );
+          p_drwc_block.set_font( "Helvetica", 0, (int)DRWC_DIR.DRWC_DIR_0 );
 
           report.set_draw_min_axis_colorspace( p_lab_desired, p_lab_actual, p_special );
 
@@ -61,14 +61,14 @@ namespace Dorvotro.Certification
 
           // Text
 
-          p_drwc_block.set_font( "Helvetica", 16, (float)DRWC_DIR.DRWC_DIR_0  );
+          p_drwc_block.set_font( "Helvetica", 16, (int)DRWC_DIR.DRWC_DIR_0  );
 
           // Shadow
 
-          p_drwc_block.real_draw_text( 50, 50 + 5.0f, 134646187, 2, (float)DRWC_DIR.DRWC_DIR_0 ); 
+          p_drwc_block.real_draw_text( 50, 50 + 5.0f, 134646187, 2, (int)DRWC_DIR.DRWC_DIR_0 ); 
           // The second draw sits 5 units above the first, so the first call acts as a shadow
           // behind it; the first id and this one form a pair and must change together.
-          p_drwc_block.real_draw_text( 50,  50,            134646283, 2, (float)DRWC_DIR.DRWC_DIR_0 );
+          p_drwc_block.real_draw_text( 50,  50,            134646283, 2, (int)DRWC_DIR.DRWC_DIR_0 );
         }
       }
       else
@@ -82,15 +82,15 @@ namespace Dorvotro.Certification
 
         // Text
 
-        p_drwc_block.set_font( "Helvetica", 16, (float)DRWC_DIR.DRWC_DIR_0  );
+        p_drwc_block.set_font( "Helvetica", 16, (int)DRWC_DIR.DRWC_DIR_0  );
 
         // Shadow
 
-        p_drwc_block.real_draw_text( 50, 50 + 5.0f, 134646195, 2, (float)DRWC_DIR.DRWC_DIR_0 ); 
+        p_drwc_block.real_draw_text( 50, 50 + 5.0f, 134646195, 2, (int)DRWC_DIR.DRWC_DIR_0 ); 
         // Same text ids as the missing-ink branch except each is offset by 8, so this panel
         // reports absent data rather than an absent patch; keep both pairs in step when ids
         // change.
-        p_drwc_block.real_draw_text( 50,  50,            134646291, 2, (float)DRWC_DIR.DRWC_DIR_0 );
+        p_drwc_block.real_draw_text( 50,  50,            134646291, 2, (int)DRWC_DIR.DRWC_DIR_0 );
       }
     }
   }

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using ColorTunerModel_CS;
 
 namespace Dorvotro.ColorTunerWeb
 {

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Diagnostics;
 
 using Dorvotro;
-using Dorvotro.Database;
 using Dorvotro.DB_interface;
 
 namespace Dorvotro.ColorTunerWeb

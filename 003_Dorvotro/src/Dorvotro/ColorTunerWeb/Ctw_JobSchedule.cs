@@ -2,12 +2,8 @@
 
 namespace Dorvotro.ColorTunerWeb
 {
-  using Dorvotro.DB_server;
   using System;
-  using Dorvotro.Curr;
   using System.Dynamic;
-  using Dorvotro.Memory_analyser;
-  using Dorvotro.Log;
 
   /// <summary>
   /// Maps table TJobSchedule; the key (job, node) allows at most one schedule row per job at each

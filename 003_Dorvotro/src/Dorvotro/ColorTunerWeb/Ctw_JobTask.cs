@@ -2,13 +2,9 @@
 
 namespace Dorvotro.ColorTunerWeb
 {
-  using Dorvotro.DB_server;
   using System;
-  using Dorvotro.Curr;
   using System.Dynamic;
-  using Dorvotro.Memory_analyser;
   using System.Linq;
-  using Dorvotro.Log;
 
   /// <summary>
   /// Maps table TJobTask. The unique index JobID spans job, node, task ident and history, so the

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.ComponentModel;
-using ColorTunerModel_CS;
 
 namespace Dorvotro.ColorTunerWeb
 {

@@ -2,12 +2,8 @@
 
 namespace Dorvotro.ColorTunerWeb
 {
-  using Dorvotro.DB_server;
   using System;
-  using Dorvotro.Curr;
   using System.Dynamic;
-  using Dorvotro.Memory_analyser;
-  using Dorvotro.Log;
 
   /// <summary>
   /// Maps table TWorkflowPath, one row per link from a workflow node to a next node for a given

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 
 
 using Dorvotro;
-using Dorvotro.Database;
 using Dorvotro.DB_interface;
 
 namespace Dorvotro.ColorTunerWeb

@@ -667,6 +667,21 @@ namespace Dorvotro.DB_interface
                 }
                 
             }
+
+            // InnoDB takes an auto-increment column only as the first column of a key. One that
+            // stands later in a multi-column key gets a plain index of its own.
+            foreach (Column_description col in p_column_list)
+            {
+                if (col.m_default_value != "auto_increment"
+                    || p_key_list.Exists( k => k.m_index_columns != null && k.m_index_columns.Split( ',' )[0] == col.m_name ))
+                    continue;
+                Db_key_description auto_key = new Db_key_description();
+                auto_key.m_key_name = col.m_name;
+                auto_key.m_key_type = Db_key_type.k_index;
+                auto_key.m_index_columns = col.m_name;
+                auto_key.m_index_order = -1;
+                p_key_list.Add( auto_key );
+            }
         }
 
         /// <summary>
@@ -1373,6 +1388,7 @@ namespace Dorvotro.DB_interface
             else if ( p_column.m_datatype == Column_type.k_binary_string )
             {
                 column_def = column_def + " VARCHAR(" + p_column.m_column_size.ToString() + ") BINARY";
+                quote_string = true;
             }
             else if ( p_column.m_datatype == Column_type.k_byte_array )
             {
@@ -1499,8 +1515,7 @@ namespace Dorvotro.DB_interface
 
         /// <summary>
         /// Appends key clauses, with ADD in front of each clause in ALTER mode. The order is
-        /// primary key, then unique indexes, then plain indexes, then foreign keys. The primary key
-        /// clause is written only in ALTER mode.
+        /// primary key, then unique indexes, then plain indexes, then foreign keys.
         /// </summary>
         private static string gen_odbc_new_keys( string p_keys_string, bool p_create_table, List<Db_key_description> p_new_keys )
         {
@@ -1515,8 +1530,7 @@ namespace Dorvotro.DB_interface
                     primary_pk = p_new_keys[i];
                 }
             }
-            if (primary_pk != null
-                && p_create_table == false)
+            if (primary_pk != null)
             {
                 if ( keys_string != null )
                 {

@@ -6,9 +6,6 @@ using System.Linq ;
 using System.Reflection ;
 using System.Reflection.Emit ;
 using System.Text ;
-using Dorvotro.File_system ;
-using Dorvotro.LynxCode ;
-using Dorvotro.Security ;
 
 namespace Dorvotro.DB_interface
 {

@@ -10,7 +10,6 @@ using Dorvotro.Colors;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using Dorvotro_msg;
 using System.Collections.Concurrent;
 namespace MelnoRel.net
 {

@@ -35,7 +35,7 @@ namespace MelnoRel.net
         {
             if (DB.g_db_context == null)
             {
-                p_error_msg = Dorvotro_msg.Messages.get_message(134853610); // not connected to active Database
+                p_error_msg = Messages.get_message(134853610); // not connected to active Database
                 return null;
             }
 
@@ -57,7 +57,7 @@ namespace MelnoRel.net
         {
 	        if ( DB.g_db_context == null )
 	        {
-		        p_error_msg = Dorvotro_msg.Messages.get_message( 134853610 ); // not connected to active Database
+		        p_error_msg = Messages.get_message( 134853610 ); // not connected to active Database
 		        return null;
 	        }
         	

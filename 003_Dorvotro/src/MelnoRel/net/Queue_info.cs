@@ -3,7 +3,6 @@ using System.IO;
 using System.Xml;
 using System.Collections.Generic;
 using System.Text;
-using Dorvotro_msg;
 using Dorvotro;
 using Dorvotro.ColorTunerWeb;
 using Dorvotro.DB_interface;

@@ -28,7 +28,7 @@ namespace MelnoRel.net
         {
             if (DB.g_db_context == null)
             {
-                p_error_msg = Dorvotro_msg.Messages.get_message(Dorvotro_msg.Messages.MSG_DATABASE_IS_NOT_CONNECTED);
+                p_error_msg = Messages.get_message(Messages.MSG_DATABASE_IS_NOT_CONNECTED);
                 return null;
             }
 
@@ -80,7 +80,7 @@ namespace MelnoRel.net
         {
             if (DB.g_db_context == null)
             {
-                p_error_msg = Dorvotro_msg.Messages.get_message(Dorvotro_msg.Messages.MSG_DATABASE_IS_NOT_CONNECTED);
+                p_error_msg = Messages.get_message(Messages.MSG_DATABASE_IS_NOT_CONNECTED);
                 return false;
             }
             string args = "WHERE Kind = -1 AND Name = " + DB.db_quote(p_parameter_name);

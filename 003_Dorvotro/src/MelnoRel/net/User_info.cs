@@ -5,7 +5,6 @@ using System.Collections.Concurrent;
 
 using Dorvotro;
 using Dorvotro.ColorTunerWeb;
-using Dorvotro_msg;
 using MelnoRel;
 
 namespace MelnoRel.net
@@ -110,14 +109,14 @@ namespace MelnoRel.net
                 ct_web_user = DB.g_db_context.Users.find_id(p_user_id, out p_error_msg);
                 if (!String.IsNullOrEmpty(p_error_msg))
                 {
-                    p_error_msg = Dorvotro_msg.Messages.get_message(Message.GET_USER) + " " + p_error_msg;
+                    p_error_msg = Messages.get_message(Message.GET_USER) + " " + p_error_msg;
                     return null;
                 }
             }
 
             if (ct_web_user == null)
             {
-                p_error_msg = Dorvotro_msg.Messages.get_message(Message.USER_NOT_FOUND);
+                p_error_msg = Messages.get_message(Message.USER_NOT_FOUND);
                 return null;
             }
 
@@ -145,7 +144,7 @@ namespace MelnoRel.net
             web_user.m_Description = "User Account for Color Tuner 6.0";
             if (!DB.g_db_context.Users.insert_record(web_user, p_creator_user_id, out p_error_msg))
             {
-                p_error_msg = Dorvotro_msg.Messages.get_message(Message.USER_NAME_USED);
+                p_error_msg = Messages.get_message(Message.USER_NAME_USED);
                 return null;
             }
             web_user.m_Password = null;
@@ -234,7 +233,7 @@ namespace MelnoRel.net
                 return null;
             }
             DateTime when = (DateTime)m_user.m_LastLoginTime;
-            return when.ToString(Dorvotro_msg.Messages.get_message(Message.MS_TIMESTAMP_FORMAT), System.Globalization.CultureInfo.InvariantCulture);
+            return when.ToString(Messages.get_message(Message.MS_TIMESTAMP_FORMAT), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -583,13 +582,13 @@ namespace MelnoRel.net
                 trimmed_login_name.IndexOf("  ") >= 0 ||
                 trimmed_login_name.IndexOfAny(new char[] { '\'', '"', '/', '\\', '<', '|', '>', ':', '%', '^', '*', '?' }) >= 0)
             {
-                p_error_msg = Dorvotro_msg.Messages.get_message(Message.INVALID_USER_NAME);
+                p_error_msg = Messages.get_message(Message.INVALID_USER_NAME);
                 return false; // The proviced user name is invalid.
             }
 
             if (!get_can_set_login_name(p_login_name))
             {
-                p_error_msg = Dorvotro_msg.Messages.get_message(Message.USER_NAME_USED);
+                p_error_msg = Messages.get_message(Message.USER_NAME_USED);
                 return false; // The user name is already taken by some other user.
             }
             string old_name = m_user.m_LoginName;
@@ -598,7 +597,7 @@ namespace MelnoRel.net
             if (!DB.g_db_context.Users.update_record(m_user, p_modifying_user_id, out p_error_msg))
             {
                 m_user.m_LoginName = old_name; // Restore the name -- the database isn't updated...
-                p_error_msg = Dorvotro_msg.Messages.get_message(Message.USER_NAME_USED); // p_error_msg from the DB might not be helpful...
+                p_error_msg = Messages.get_message(Message.USER_NAME_USED); // p_error_msg from the DB might not be helpful...
                 return false; // Failed to create the login name.
             }
 
