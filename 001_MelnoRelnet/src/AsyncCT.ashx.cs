@@ -257,7 +257,7 @@ namespace MelnoRel.net
                     string hover_behvavior = "";
                     string box_image = ""; //NOTE: does not work like a CSS style string! looks like a style string, but is the name of a specific css class which is applied to the element
                     switch (printer_info.device_kind) {
-                        case Dorvotro.ColorTunerWeb.Db_printer_device_kind.file_output_device:
+                        case Dorvotro.ColorTunerWeb.Db_printer_device_kind.k_fileout:
                             // use specific file output device images
                             if ((Global.g_is_new_ui ?? GUI.is_new_ui_active())) {
                                 box_image = "fileout_" + printer_info.device_name.ToLower();
@@ -1316,13 +1316,13 @@ namespace MelnoRel.net
 
             switch (req_param1) {
                 case "preflightWin":
-                    html = GUI.display_preflight_log_win(p_session_state, popup: popup, req_param2: query_parameters.Get("REQPARAM2"));
+                    html = GUI.display_preflight_log_win(p_session_state, popup, query_parameters.Get("REQPARAM2"));
                     break;
                 case "softproofLog":
-                    html = GUI.display_softproof_log_win(p_session_state, popup: popup, req_param2: query_parameters.Get("REQPARAM2"));
+                    html = GUI.display_softproof_log_win(p_session_state, popup, query_parameters.Get("REQPARAM2"));
                     break;
                 case "certifiedWin":
-                    html = GUI.display_certification_win(p_session_state, req_param2: query_parameters.Get("REQPARAM2"));
+                    html = GUI.display_certification_win(p_session_state, query_parameters.Get("REQPARAM2"));
                     break;
                 case "examinationLog":
                     html = GUI.display_job_examination_log_win(p_session_state, popup, query_parameters.Get("REQPARAM2"), query_parameters.Get("REQPARAM3"));

@@ -6,8 +6,7 @@ using System.Web;
 using System.Xml.Serialization;
 
 using Dorvotro;
-using GUI;
-using DORVOTRO.COMMON;
+using static MelnoRel.net.GUI;
 
 
 namespace MelnoRel.net

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 
-using GUI;
-using Drawing_2d;
+using static MelnoRel.net.GUI;
 using System.Xml.Serialization;
 
 namespace MelnoRel.net

@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using GUI;
+using static MelnoRel.net.GUI;
 using System.Web.UI.HtmlControls;
 
 

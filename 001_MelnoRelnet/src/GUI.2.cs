@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Net;
-using DdsNet.Dds;
-using Errors;
 
 #pragma warning disable 1591
 

@@ -1,4 +1,3 @@
-using MelnoRel.net.controllers;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,18 +7,10 @@ using System.Net;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Xml;
-using MelnoRel.net.nativeClasses;
 using Dorvotro.ColorTunerWeb;
-using Dorvotro.CtFunctionLib;
-using Dorvotro.FunctionLibrary;
-using Dorvotro.Logging;
-using Dorvotro.UserAdmin;
 using System.Linq.Expressions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Dorvotro.IppClient.Core;
-using Dorvotro.IppClient.Frm;
-using Dorvotro.FormatTypes;
 using Dorvotro.Colors;
 using System.Web.Routing;
 

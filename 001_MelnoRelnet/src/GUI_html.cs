@@ -1,7 +1,5 @@
 using Dorvotro;
 using Dorvotro.Colors;
-using Dorvotro.Command_line;
-using Dorvotro.File_access;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -646,7 +644,7 @@ namespace MelnoRel.net
 			return "<div class=\"colorBox\"><div " + attr + "title=\"" + WebUtility.HtmlEncode(sep_visual) + "\" style=\"background-color:" + Utilities.cvt_visual_to_html_color(sep_visual) + ";\"></div></div>";
 		}
 
-		public static Job_sep_overview_view_bag generate_job_sep_overview_view_bag(Session_state p_session_state, Job_info p_job_info, Dictionary<string, Pje_separation> p_modified_colors, string p_command_html, bool p_show_edit_columns, bool p_show_view_column, int p_view_column_initial_checks = 0)
+		public static Job_sep_overview_view_bag generate_job_sep_overview_view_bag(Session_state p_session_state, Job_info p_job_info, Dictionary<string, Pje_separation> p_modified_colors, string p_command_html = "", bool p_show_edit_columns = false, bool p_show_view_column = false, int p_view_column_initial_checks = 0)
 		{
 			Job_sep_overview_view_bag l_retval = new Job_sep_overview_view_bag();
 			var job_separations = p_job_info.get_separation_info(out l_retval.m_error_msg);

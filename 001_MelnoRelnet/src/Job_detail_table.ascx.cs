@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using GUI;
+using static MelnoRel.net.GUI;
 
 namespace MelnoRel.net
 {

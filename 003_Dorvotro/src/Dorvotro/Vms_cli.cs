@@ -265,11 +265,11 @@ namespace Dorvotro
 
             System.Text.StringBuilder cli_line = new System.Text.StringBuilder();
 
-            Xml_node cmd_line_node = m_xml_doc.get_root();
+            Xml_node cmd_line_node = m_xml_doc.root;
             for (int idx = 0; idx < cmd_line_node.num_nodes(); ++idx)
             {
                 Xml_node qual_node = cmd_line_node.get_child(idx);
-                if (qual_node.get_name() == "JOB_NAME")
+                if (qual_node.name == "JOB_NAME")
                 {
                     // The job name is inserted at the front whatever its position among the
                     // children, so it always leads the rebuilt line.
@@ -289,7 +289,7 @@ namespace Dorvotro
         {
             System.Text.StringBuilder cli_line = new System.Text.StringBuilder();
 
-            cli_line.Append(p_qual_node.get_name());
+            cli_line.Append(p_qual_node.name);
 
             if(p_qual_node.num_nodes() == 0)
             {
@@ -309,7 +309,7 @@ namespace Dorvotro
                         cli_line.Append(",");
 
                     Xml_node item_node = p_qual_node.get_child(idx);
-                    if (item_node.get_name() == "ValueList")
+                    if (item_node.name == "ValueList")
                     {
                         // ValueList items are written without quoting, so a list value holding ','
                         // or ')' will not read back as the same item.
@@ -374,7 +374,7 @@ namespace Dorvotro
             {
                 qual_node = qual_node.get_child(m_value_index);
                 string value = qual_node.find_attr("Value");
-                if(qual_node.get_name() == "ValueList")
+                if(qual_node.name == "ValueList")
                 {
                     p_value = value;
                 }
@@ -382,7 +382,7 @@ namespace Dorvotro
                 {
                     // A named sub-option is reported as "name=value", or as the bare name when it
                     // has no value.
-                    p_value = qual_node.get_name();
+                    p_value = qual_node.name;
                     if (!string.IsNullOrEmpty(value))
                         p_value += "=" + value;
                 }
@@ -411,7 +411,7 @@ namespace Dorvotro
 
             string[] qual_tokens = p_qualifier.Split('.');
 
-            Xml_node qual_node = m_xml_doc.get_root();
+            Xml_node qual_node = m_xml_doc.root;
             for (int tok_idx = 0; tok_idx < qual_tokens.Length; ++tok_idx)
             {
                 bool is_last_token = (tok_idx == qual_tokens.Length - 1);
@@ -420,12 +420,12 @@ namespace Dorvotro
                 for (int qual_idx = 0 ; qual_idx < qual_node.num_nodes(); ++qual_idx)
                 {
                     Xml_node node = qual_node.get_child(qual_idx);
-                    if(node.get_name() == qual_tokens[tok_idx])
+                    if(node.name == qual_tokens[tok_idx])
                     {
                         found_node = node;
                         break;
                     }
-                    else if (is_last_token && node.get_name() == "ValueList" && node.find_attr("Value") == qual_tokens[tok_idx])
+                    else if (is_last_token && node.name == "ValueList" && node.find_attr("Value") == qual_tokens[tok_idx])
                     {
                         p_without_value = true;
                         return null;
@@ -458,7 +458,7 @@ namespace Dorvotro
                 m_xml_doc = new Xml_doc();
                 m_xml_doc.set_root_name("CommandLine");
             }
-            Xml_node cmd_line_node = m_xml_doc.get_root();
+            Xml_node cmd_line_node = m_xml_doc.root;
             // Setting an option clears any existing node of that name, so old values and
             // sub-options never survive a replace.
             Xml_node qual_node = get_empty_subnode(cmd_line_node, p_qualifier_name);
@@ -477,7 +477,7 @@ namespace Dorvotro
                 m_xml_doc = new Xml_doc();
                 m_xml_doc.set_root_name("CommandLine");
             }
-            Xml_node cmd_line_node = m_xml_doc.get_root();
+            Xml_node cmd_line_node = m_xml_doc.root;
             // Returns the existing node when there is one, creating it only when it is absent;
             // unlike set_qualifier it keeps the contents.
             Xml_node qual_node = get_subnode(cmd_line_node, p_qualifier_name);
@@ -491,7 +491,7 @@ namespace Dorvotro
             {
                 return;
             }
-            Xml_node cmd_line_node = m_xml_doc.get_root();
+            Xml_node cmd_line_node = m_xml_doc.root;
             cmd_line_node.delete_node(p_qualifier_name);
         }
 

@@ -10,9 +10,12 @@ namespace Dorvotro
 	{
 		private Xml_node_impl m_root_node = new Xml_node_impl();
 
-		public Xml_node get_root ()
+		public Xml_node root
 		{
-			return m_root_node;
+		    get
+		    {
+    			return m_root_node;
+		    }
 		}
 
 		public Xml_node set_root_name (string p_xml_doc_type)
@@ -149,9 +152,12 @@ namespace Dorvotro
 			internal string m_node_name;
 			internal string m_node_value;
 
-			public string get_name ()
+			public string name
 			{
-				return m_node_name;
+			    get
+			    {
+    				return m_node_name;
+			    }
 			}
 
             public int num_nodes() 
@@ -164,9 +170,16 @@ namespace Dorvotro
 				return m_child_nodes[p_index];
             }
 
-			public string get_value ()
+			public string value
 			{
-				return m_node_value;
+			    get
+			    {
+    				return m_node_value;
+			    }
+			    set
+			    {
+    				m_node_value = value;
+			    }
 			}
 
 			public Xml_node find_node (string p_node_name)
@@ -244,10 +257,7 @@ namespace Dorvotro
 				m_attr_values.Add(p_attr_value);
 			}
 			
-			public void set_value(string p_element_value)
-			{
-				m_node_value = p_element_value;
-			}
+
 			
 			/// <summary>
 			/// A node without a name writes no tags, only its value, and its children are not

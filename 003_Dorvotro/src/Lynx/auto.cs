@@ -247,10 +247,10 @@ public struct FPoint {
 /// the range 0 to num_nodes() - 1.
 /// </summary>
 public interface Xml_node {
-    string get_name();
+    string name { get; }
     int num_nodes();
     Xml_node get_child(int p_index);
-    string get_value();
+    string value { get; set; }
     Xml_node find_node(string p_node_name);
     /// <summary>
     /// The overload below returns a bool and gives its value through an out parameter, so a caller
@@ -260,7 +260,6 @@ public interface Xml_node {
     bool find_attr(string p_attr_name, out string p_attr_value);
     Xml_node new_node(string p_element_name, string p_element_value = "");
     void add_attr(string p_attr_name, string p_attr_value);
-    void set_value(string p_element_value);
     void clear_node();
     void delete_node(string p_node_name);
 }

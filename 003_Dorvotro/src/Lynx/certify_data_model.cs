@@ -114,7 +114,9 @@ namespace MelnoRel.net {
     k_cutting = 1 << 3,
     k_manual = 1 << 4,
     k_easycuttable = 1 << 5,
-    k_packmayrotate = 1 << 6
+    k_packmayrotate = 1 << 6,
+    k_sp_wait_for_client = 1 << 7,
+    k_sp_is_paused = 1 << 8
   } /* ------------------------ Db_print_extra_options enum end ------------------------ */
 
   /* ---------------------------------------------------------------------
@@ -126,19 +128,30 @@ namespace MelnoRel.net {
     /// <summary>
     /// The members are numbered from 0 in order, so inserting one shifts every later value.
     /// </summary>
-    k_all_jobs_access,
-    k_job_create,
-    k_job_delete,
-    k_job_control,
-    k_job_jobticket_edit,
-    k_queue_jobticket_edit,
-    k_queue_control,
-    k_scatterproof_edit,
-    k_softproof_view,
-    k_softproof_edit,
-    k_certify_view,
-    k_certify_edit,
-    k_customizing_edit,
+    all_jobs_access,
+    job_create,
+    job_delete,
+    job_control,
+    job_jobticket_edit,
+    queue_jobticket_edit,
+    queue_control,
+    job_scatterproof_edit,
+    softproof_view,
+    job_softproof_edit,
+    certify_view,
+    job_certify_edit,
+    customizing_edit,
+    // The administration privileges the user manager sets.
+    oration_access,
+    printer_queue_change,
+    printer_priv_change,
+    information_access,
+    replotting_access,
+    queue_management,
+    certify_print,
+    super_user,
+    allow_printer_admin,
+    limit_print,
     /// <summary>
     /// Not a privilege but the count of the members above it; it must stay last.
     /// </summary>

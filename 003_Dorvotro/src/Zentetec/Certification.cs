@@ -21,17 +21,21 @@ namespace Zentetec
         /// string, so the context object stays the same. g_conn_string is used by the direct ODBC
         /// queries, and the context is used by the record-set lookups.
         /// </summary>
-        public static void set_database_dsn(string p_odbc_connection_string)
+        public static string database_dsn
         {
-            g_conn_string = p_odbc_connection_string;
+            get { return g_conn_string; }
+            set
+            {
+                g_conn_string = value;
 
-            if (null == g_db_context)
-            {
-                g_db_context = new Cert_db_context(g_conn_string);
-            }
-            else
-            {
-                g_db_context.m_odbc_connection_string = p_odbc_connection_string;
+                if (null == g_db_context)
+                {
+                    g_db_context = new Cert_db_context(g_conn_string);
+                }
+                else
+                {
+                    g_db_context.m_odbc_connection_string = value;
+                }
             }
         }
 
@@ -1019,9 +1023,9 @@ namespace Zentetec
                 return false;
             }
 
-            Xml_node p_root = p_xml_doc.get_root();
+            Xml_node p_root = p_xml_doc.root;
 
-            if (p_root.get_name() != "ObjectToleranceInfo")
+            if (p_root.name != "ObjectToleranceInfo")
             {
                 return false;
             }
@@ -1029,7 +1033,7 @@ namespace Zentetec
             for (int i = 0; i < p_root.num_nodes(); ++i)
             {
                 Xml_node p_node = p_root.get_child(i);
-                string p_node_value = p_node.get_value();
+                string p_node_value = p_node.value;
 
                 // A node holding the literal "NULL" is skipped, so its field keeps its prior
                 // value, usually -1.
@@ -1038,7 +1042,7 @@ namespace Zentetec
                     continue;
                 }
 
-                string p_node_name = p_node.get_name();
+                string p_node_name = p_node.name;
 
                 // Unknown node names are ignored. If a name appears twice, the last one wins.
                 // ProofStandardName is written by the XML writer but never read back here.
@@ -2011,7 +2015,7 @@ namespace Zentetec
 
         /// <summary>
         /// A record-set context over the print objects, their realms and the user-group sets. It is
-        /// shared through g_db_context, which must be set by set_database_dsn before any lookup.
+        /// shared through g_db_context, which must be set through database_dsn before any lookup.
         /// </summary>
         public class Cert_db_context : Dorvotro_db_context
         {

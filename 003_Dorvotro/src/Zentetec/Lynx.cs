@@ -382,8 +382,8 @@ namespace Zentetec
                 return null;
             }
 
-            Dorvotro.Xml_node root = doc.get_root();
-            if (root.get_name() != p_node)
+            Dorvotro.Xml_node root = doc.root;
+            if (root.name != p_node)
                 return null;
             return root.find_attr(p_attr);
         }

@@ -335,15 +335,23 @@ namespace Dorvotro.Colors {
       /// <summary>
       /// Returns visual color info display string.
       /// </summary>
-      public string get_visual() {
-         return m_visual;
+      public string visual
+      {
+          get
+          {
+             return m_visual;
+          }
       }
 
       /// <summary>
       /// Returns color separation name
       /// </summary>
-      public string get_name() {
-         return m_name;
+      public string name
+      {
+          get
+          {
+             return m_name;
+          }
       }
 
       /// <summary>

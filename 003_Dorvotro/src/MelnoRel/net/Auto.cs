@@ -15,6 +15,17 @@ namespace MelnoRel.net
 {
         public class Job_info
     {
+        /// <summary>
+        /// The states of a job's "JOBSEPARATIONS:<view>" flag (the preview calculation).
+        /// </summary>
+        public static class Job_sep_status
+        {
+            public const string c_unknown = "unknown";
+            public const string c_available = "available";
+            public const string c_examining = "examining";
+            public const string c_error = "error";
+        }
+
         private const string k_file_attrib_pdf_version = "pdf_version";
         private const string k_file_attrib_file_creation_date = "file_creation_date";
         private const string k_file_attrib_pdf_has_tags = "pdf_has_tags";
@@ -227,33 +238,45 @@ namespace MelnoRel.net
         //=========================================================================
         // Get the job ID also called ticket number
         //=========================================================================
-        public int get_id()
+        public int id
         {
-            return m_job.m_ID;
+            get
+            {
+                return m_job.m_ID;
+            }
         }
 
         //=========================================================================
         // Get the queue (workflow_type ID) on which the job has been printed.
         //=========================================================================
-        public int get_printer_queue_id()
+        public int printer_queue_id
         {
-            return m_job.m_WorkflowTypeID ?? 0;
+            get
+            {
+                return m_job.m_WorkflowTypeID ?? 0;
+            }
         }
 
         //=========================================================================
         // Get the queue (workflow_type ID) on which the job has been printed.
         //=========================================================================
-        public Queue_info get_printer_queue()
+        public Queue_info printer_queue
         {
-            return m_queue_info;
+            get
+            {
+                return m_queue_info;
+            }
         }
 
         //=========================================================================
         // Get the printer (and device) ID on which the job has been printed.
         //=========================================================================
-        public int get_printer_id()
+        public int printer_id
         {
-            return m_queue_info.get_printer_id();
+            get
+            {
+                return m_queue_info.printer_id;
+            }
         }
 
         //=========================================================================
@@ -264,13 +287,16 @@ namespace MelnoRel.net
         // out slightly different on the web, e.g. in the scatter proof and the
         // images are shown filling up all available space.
         //=========================================================================
-        public bool get_is_special_queue_bound_job()
+        public bool is_special_queue_bound_job
         {
-            // A job is queue-bound only when the workflow type's timer job ID equals this job's
-            // ID. Such a job is skipped by the multi-hold, multi-release and multi-priority loops.
-            if (m_queue_info.m_wt_record.m_WorkflowTimerJobID != m_job.m_ID)
-                return false;
-            return true;
+            get
+            {
+                // A job is queue-bound only when the workflow type's timer job ID equals this job's
+                // ID. Such a job is skipped by the multi-hold, multi-release and multi-priority loops.
+                if (m_queue_info.m_wt_record.m_WorkflowTimerJobID != m_job.m_ID)
+                    return false;
+                return true;
+            }
         }
 
         //=========================================================================
@@ -299,66 +325,78 @@ namespace MelnoRel.net
         // Check if the job has been printed on the calibration queue / printer
         // to suppress display of massprint options.
         //=========================================================================
-        public bool get_is_calib_job()
+        public bool is_calib_job
         {
-            return m_queue_info.m_wt_record.m_WorkflowClass == "TALNENIX_CT60_CALIBRATOR";
+            get
+            {
+                return m_queue_info.m_wt_record.m_WorkflowClass == "TALNENIX_CT60_CALIBRATOR";
+            }
         }
 
         //=========================================================================
         // Get human readable job name.
         //=========================================================================
-        public string get_job_name()
+        public string job_name
         {
-            if (m_job.m_DisplayName == null)
-                return m_job.m_Name;
-            return m_job.m_DisplayName;
+            get
+            {
+                if (m_job.m_DisplayName == null)
+                    return m_job.m_Name;
+                return m_job.m_DisplayName;
+            }
         }
 
         //=========================================================================
         // The job status is derived from the terminating job tasks, so search the
         // latest job task.
         //=========================================================================
-        public string get_job_status()
-        { 
-            string error_msg = null;
+        public string job_status
+        {
+            get
+            { 
+                string error_msg = null;
 
-            if (m_proof_task == null)
-                m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
+                if (m_proof_task == null)
+                    m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
 
-            // If the task lookup fails or finds nothing, "error" is returned and the database
-            // message is dropped. The get_can_* methods below build on this string.
-            if (m_proof_task != null)
-                return job_status_from_job_task(m_proof_task);
-            else
-                return "error";
+                // If the task lookup fails or finds nothing, "error" is returned and the database
+                // message is dropped. The get_can_* methods below build on this string.
+                if (m_proof_task != null)
+                    return job_status_from_job_task(m_proof_task);
+                else
+                    return "error";
+            }
         }
 
         //=========================================================================
         // Get job secret (used to protect certain resources from being accessed
         // from outside)
         //=========================================================================
-        public string get_job_secret()
+        public string job_secret
         {
-            // The job ID, creation time and workflow type ID are joined with commas. The time uses
-            // the fixed pattern "yyyy/MM/ss-HH:mm:ss" with the invariant culture. This pattern has
-            // no day and holds seconds twice, so it must stay exactly as written, or every secret
-            // handed out earlier stops matching.
-            string[] secret_components = new string[]
-        { 
-          ""+m_job.m_ID,
-          ","+m_job.m_CreateTime.ToString("yyyy/MM/ss-HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
-          ","+m_job.m_WorkflowTypeID,
-        };
-            string secret = secret_components[0] + secret_components[1] + secret_components[2];
+            get
+            {
+                // The job ID, creation time and workflow type ID are joined with commas. The time uses
+                // the fixed pattern "yyyy/MM/ss-HH:mm:ss" with the invariant culture. This pattern has
+                // no day and holds seconds twice, so it must stay exactly as written, or every secret
+                // handed out earlier stops matching.
+                string[] secret_components = new string[]
+            { 
+              ""+m_job.m_ID,
+              ","+m_job.m_CreateTime.ToString("yyyy/MM/ss-HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
+              ","+m_job.m_WorkflowTypeID,
+            };
+                string secret = secret_components[0] + secret_components[1] + secret_components[2];
 
-            string err;
-            string site = System_info.get_system_parameter("SITE_IDENT_INTERN", out err);
-            // The site identity is appended only when the system parameter exists. The same job
-            // therefore yields different secrets on sites with different SITE_IDENT_INTERN values.
-            if (site != null)
-                secret = secret + "," + site;
+                string err;
+                string site = System_info.get_system_parameter("SITE_IDENT_INTERN", out err);
+                // The site identity is appended only when the system parameter exists. The same job
+                // therefore yields different secrets on sites with different SITE_IDENT_INTERN values.
+                if (site != null)
+                    secret = secret + "," + site;
 
-            return Dorvotro.Encrypt.md5_string(secret);
+                return Dorvotro.Encrypt.md5_string(secret);
+            }
         }
 
         //=========================================================================
@@ -370,7 +408,7 @@ namespace MelnoRel.net
             // before hashing. For example, for "page.pdf" and job 42 the hashed text is
             // "df42page.pdf". p_item must be at least two characters long, or Substring throws.
             string hash_index_val = p_item.Substring(p_item.Length - 2);
-            string pre_hash = hash_index_val + get_id() + p_item;
+            string pre_hash = hash_index_val + id + p_item;
             string secret_result = Dorvotro.Encrypt.md5_string(pre_hash); 
             return secret_result;
         }
@@ -413,7 +451,7 @@ namespace MelnoRel.net
                 Job_info jip = Job_info.create_with_id(job_id, out create_error_msg);
                 if (jip == null)
                     continue;
-                if (jip.get_is_special_queue_bound_job())
+                if (jip.is_special_queue_bound_job)
                     continue;
 
                 // p_error_msg is overwritten for each job. The loop stops at the first update
@@ -501,7 +539,7 @@ namespace MelnoRel.net
                 Job_info jip = Job_info.create_with_id(job_id, out create_error_msg);
                 if (jip == null)
                     continue;
-                if (jip.get_is_special_queue_bound_job())
+                if (jip.is_special_queue_bound_job)
                     continue;
 
                 jip.change_job_prio_class(p_direction, out p_error_msg);
@@ -510,59 +548,62 @@ namespace MelnoRel.net
             }
         }
 
-    public string get_last_scatter_form_status()
+    public string last_scatter_form_status
     {
-      string error_mesg;
-      string p_scat_prf_queue;
-      string state;
-      p_scat_prf_queue = get_jobticket_param("SCATTER_PROOF_QUEUE_MEMBER", out error_mesg);
-      if (!string.IsNullOrEmpty(p_scat_prf_queue))
-      {
-        string last_pghts_id_tag = "LAST_PREFLIGHT_LOG_ID=";
-
-        // The ticket value can carry a baseline in the form "LAST_PREFLIGHT_LOG_ID=<n>". Only
-        // ACTION_END logs with an ID greater than n count for the status. If n does not parse, it
-        // becomes 0 and all logs count.
-        if(p_scat_prf_queue.StartsWith(last_pghts_id_tag))
+        get
         {
-          int q_last_prf_log_id;
-          int.TryParse(p_scat_prf_queue.Substring(last_pghts_id_tag.Length), out q_last_prf_log_id);
-
-          string sql_p_log = "WHERE JobID = " + m_job.m_ID +
-                " AND WorkflowNodeID = " + m_queue_info.m_wn_record.m_ID +
-                " AND ID > " + q_last_prf_log_id +
-                " AND MsgName = " + DB.db_quote("MSG_LOG_VHFSVR_ACTION_END") +
-                " ORDER BY ID DESC LIMIT 1";
-
-          List<Ctw_ActionLog> job_tasks = DB.g_db_context.ActionLogs.find_list(sql_p_log, out error_mesg);
-          if (job_tasks != null && job_tasks.Count!=0)
+          string error_mesg;
+          string p_scat_prf_queue;
+          string state;
+          p_scat_prf_queue = get_jobticket_param("SCATTER_PROOF_QUEUE_MEMBER", out error_mesg);
+          if (!string.IsNullOrEmpty(p_scat_prf_queue))
           {
-            // The severity bits are checked from worst to best: fatal and error both map to
-            // "error", then warning, and anything else is "done".
-            if ((job_tasks[0].m_Severity & Db_job_task_severity.k_fatal) != 0)
-              state = "error";
-            else if ((job_tasks[0].m_Severity & Db_job_task_severity.k_error) != 0)
-              state = "error";
-            else if ((job_tasks[0].m_Severity & Db_job_task_severity.k_warning) != 0)
-              state = "warning";
-            else
-              state = "done";
+            string last_pghts_id_tag = "LAST_PREFLIGHT_LOG_ID=";
 
-            return state;
+            // The ticket value can carry a baseline in the form "LAST_PREFLIGHT_LOG_ID=<n>". Only
+            // ACTION_END logs with an ID greater than n count for the status. If n does not parse, it
+            // becomes 0 and all logs count.
+            if(p_scat_prf_queue.StartsWith(last_pghts_id_tag))
+            {
+              int q_last_prf_log_id;
+              int.TryParse(p_scat_prf_queue.Substring(last_pghts_id_tag.Length), out q_last_prf_log_id);
+
+              string sql_p_log = "WHERE JobID = " + m_job.m_ID +
+                    " AND WorkflowNodeID = " + m_queue_info.m_wn_record.m_ID +
+                    " AND ID > " + q_last_prf_log_id +
+                    " AND MsgName = " + DB.db_quote("MSG_LOG_VHFSVR_ACTION_END") +
+                    " ORDER BY ID DESC LIMIT 1";
+
+              List<Ctw_ActionLog> job_tasks = DB.g_db_context.ActionLogs.find_list(sql_p_log, out error_mesg);
+              if (job_tasks != null && job_tasks.Count!=0)
+              {
+                // The severity bits are checked from worst to best: fatal and error both map to
+                // "error", then warning, and anything else is "done".
+                if ((job_tasks[0].m_Severity & Db_job_task_severity.k_fatal) != 0)
+                  state = "error";
+                else if ((job_tasks[0].m_Severity & Db_job_task_severity.k_error) != 0)
+                  state = "error";
+                else if ((job_tasks[0].m_Severity & Db_job_task_severity.k_warning) != 0)
+                  state = "warning";
+                else
+                  state = "done";
+
+                return state;
+              }
+            }
           }
+
+          // find last task status - used for repeat jobs
+          Ctw_JobTask last_job_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_mesg, true, false);
+          if (last_job_task != null)
+          {
+            state = job_status_from_job_task(last_job_task);
+          }
+          else
+            state = "error";
+
+          return state;
         }
-      }
-
-      // find last task status - used for repeat jobs
-      Ctw_JobTask last_job_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_mesg, true, false);
-      if (last_job_task != null)
-      {
-        state = job_status_from_job_task(last_job_task);
-      }
-      else
-        state = "error";
-
-      return state;
     }
 
     private static string job_status_from_job_task(Ctw_JobTask p_job_task)
@@ -886,60 +927,63 @@ namespace MelnoRel.net
       return m_create_softproof_task;
     }
 
-    public string get_job_softproof_status()
+    public string job_softproof_status
     {
-      string error_msg;
-
-      // Find out whether the job needs a softproof (option CGATS.21 file upload in job ticket)
-      if (get_jobticket_param("CT60_GENERATE_SOFTPROOF",out error_msg) != "1")
-        return "none";
-
-      get_softproof_job_task(out error_msg);
-      if (m_softproof_task != null)
-      {
-        string softproof_approval = get_jobticket_param("softproof_approval3", out error_msg);
-        if(softproof_approval == null)
-          softproof_approval = "";
-
-        // The softproof approval value maps to a tab state. An empty or missing value means the
-        // softproof exists but has not been judged yet.
-        switch (softproof_approval)
+        get
         {
-          case "":
-            return "available";
+          string error_msg;
 
-          case "reject":				// sets tab style as red
-            return "rejected";
-
-          case "release":				// sets tab style to default
-            return "approved";
-
-          case "release_but":		    // sets tab style to yellow
-            return "critical";
-
-          default:
-            Logger.trigger_error("unknown status: softproof_approval3='" + softproof_approval + "'", 512);
+          // Find out whether the job needs a softproof (option CGATS.21 file upload in job ticket)
+          if (get_jobticket_param("CT60_GENERATE_SOFTPROOF",out error_msg) != "1")
             return "none";
-        }
-      }
 
-      if (!string.IsNullOrEmpty(error_msg))
-        return "error";
+          get_softproof_job_task(out error_msg);
+          if (m_softproof_task != null)
+          {
+            string softproof_approval = get_jobticket_param("softproof_approval3", out error_msg);
+            if(softproof_approval == null)
+              softproof_approval = "";
 
-      get_create_softproof_job_task(out error_msg);
-      if (!string.IsNullOrEmpty(error_msg))
-        return "error";
+            // The softproof approval value maps to a tab state. An empty or missing value means the
+            // softproof exists but has not been judged yet.
+            switch (softproof_approval)
+            {
+              case "":
+                return "available";
 
-      // When the softproof task does not exist yet, the state depends on the create-softproof
-      // task. A missing or unfinished create task means "creating", and a finished one means
-      // creation ended without a softproof, reported as "failure".
-      if (m_create_softproof_task == null)
-        return "creating";
+              case "reject":				// sets tab style as red
+                return "rejected";
+
+              case "release":				// sets tab style to default
+                return "approved";
+
+              case "release_but":		    // sets tab style to yellow
+                return "critical";
+
+              default:
+                Logger.trigger_error("unknown status: softproof_approval3='" + softproof_approval + "'", 512);
+                return "none";
+            }
+          }
+
+          if (!string.IsNullOrEmpty(error_msg))
+            return "error";
+
+          get_create_softproof_job_task(out error_msg);
+          if (!string.IsNullOrEmpty(error_msg))
+            return "error";
+
+          // When the softproof task does not exist yet, the state depends on the create-softproof
+          // task. A missing or unfinished create task means "creating", and a finished one means
+          // creation ended without a softproof, reported as "failure".
+          if (m_create_softproof_task == null)
+            return "creating";
         
-      if (m_create_softproof_task.m_Status != Db_job_task_status.k_terminated)
-        return "creating";
+          if (m_create_softproof_task.m_Status != Db_job_task_status.k_terminated)
+            return "creating";
       
-      return "failure";
+          return "failure";
+        }
     }
 
     public string get_softproof_file_name(out string p_error_msg)
@@ -960,147 +1004,165 @@ namespace MelnoRel.net
       return Certification_info.create_with_job_id(m_job.m_ID, out p_error_msg);
     }
 
-    public string get_job_certification_status()
+    public string job_certification_status
     {
-      // Find out whether the job needs a certification (option CGATS.21 file upload in job ticket)
-      string error_message;
-      string last_param_value = get_jobticket_param("CT60_CERTIFY_JOB", out error_message);
-
-      if (last_param_value != "1")
-        return "none";
-
-      // Check whether the job is already certified:
-      Certification_info proof_cert = get_job_proof_certificate(out error_message);
-      // Only a reported error is checked here. If the certificate lookup returns null without an
-      // error message, the next call will throw.
-      if (!string.IsNullOrEmpty(error_message))
-        return "error";
-
-      float? cert_score;
-      string oldStyle = proof_cert.get_certificate_status(out error_message, out cert_score);
-      switch (oldStyle)
-      {
-        case "missing":
-          return "waiting";
-
-        case "inside":
-          return "approved";
-
-        case "warning":
-          return "critical";
-
-        case "outside":
-          return "rejected";
-      }
-
-      Logger.trigger_error("unexpected certification status " + oldStyle, 512);
-      return "none";
-    }
-
-    public int get_job_progress()
-    {
-      string error_msg = null;
-
-      if (m_proof_task == null)
-        m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
-
-      if (m_proof_task != null && m_proof_task.m_PercentDone != null)
-      {
-        // A missing task or a missing percentage counts as 0.
-        return (int)m_proof_task.m_PercentDone;
-      }
-      
-      return 0;
-    }
-
-    public bool get_is_scatter_queue_member()
-    {
-      string error_msg = null;
-      List<int> pending_jobs = m_queue_info.get_scatter_proof_pending_job_ids(out error_msg);
-      if (pending_jobs == null)
-        return false;
-      
-      return pending_jobs.Contains(m_job.m_ID);
-    }
-
-    public string get_job_scatter_proof_status()
-    {
-      string job_scatter_proof_status, message, ticket_val;
-      ticket_val = get_jobticket_param("SCATTER_PROOF_QUEUE_MEMBER", out message);
-      if (ticket_val != null)
-      {
-        // Everything after "PROOF_STATUS=", which is 13 characters, is taken as the status. For
-        // example, "PROOF_STATUS=warning" gives "warning". Any other text, including text that
-        // follows a value, falls into the default case.
-        int idx = ticket_val.IndexOf("PROOF_STATUS=");
-        if (idx >= 0)
+        get
         {
-          message = ticket_val.Substring(idx + 13);
-          switch(message)
+          // Find out whether the job needs a certification (option CGATS.21 file upload in job ticket)
+          string error_message;
+          string last_param_value = get_jobticket_param("CT60_CERTIFY_JOB", out error_message);
+
+          if (last_param_value != "1")
+            return "none";
+
+          // Check whether the job is already certified:
+          Certification_info proof_cert = get_job_proof_certificate(out error_message);
+          // Only a reported error is checked here. If the certificate lookup returns null without an
+          // error message, the next call will throw.
+          if (!string.IsNullOrEmpty(error_message))
+            return "error";
+
+          float? cert_score;
+          string oldStyle = proof_cert.get_certificate_status(out error_message, out cert_score);
+          switch (oldStyle)
           {
-            case "success":
-              job_scatter_proof_status = "done";
-              break;
+            case "missing":
+              return "waiting";
+
+            case "inside":
+              return "approved";
+
             case "warning":
-              job_scatter_proof_status = "warning";
-              break;
-            default:
-              job_scatter_proof_status = "wait";
-              Logger.trigger_error("Unexpected PROOF_STATUS: '" + message + "'", 512);
-              break;
+              return "critical";
+
+            case "outside":
+              return "rejected";
           }
+
+          Logger.trigger_error("unexpected certification status " + oldStyle, 512);
+          return "none";
         }
-        else
-          job_scatter_proof_status = "wait";
-      }
-      else
-        job_scatter_proof_status = "wait";
+    }
+
+    public int job_progress
+    {
+        get
+        {
+          string error_msg = null;
+
+          if (m_proof_task == null)
+            m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
+
+          if (m_proof_task != null && m_proof_task.m_PercentDone != null)
+          {
+            // A missing task or a missing percentage counts as 0.
+            return (int)m_proof_task.m_PercentDone;
+          }
       
-      return job_scatter_proof_status;
+          return 0;
+        }
     }
 
-    public int get_is_emergency_stop_requested()
+    public bool is_scatter_queue_member
     {
-      string error_msg = null;
-      if (m_proof_task == null)
-        m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
-
-      if (m_proof_task != null && m_proof_task.m_History == 0 && m_proof_task.m_Status == Db_job_task_status.k_executing)
-      {
-        // The kill-request-seen bit is checked first, so a request the worker has already noticed
-        // reports 2 even though the kill-requested bit is set too. A request not yet seen reports
-        // 1, and 0 means no request.
-        if ((m_proof_task.m_Flags & Db_job_task_flags.k_kill_request_seen) != 0)
-          return 2;
-
-        if ((m_proof_task.m_Flags & Db_job_task_flags.k_kill_requested) != 0)
-          return 1;
-      }
-      return 0;
+        get
+        {
+          string error_msg = null;
+          List<int> pending_jobs = m_queue_info.get_scatter_proof_pending_job_ids(out error_msg);
+          if (pending_jobs == null)
+            return false;
+      
+          return pending_jobs.Contains(m_job.m_ID);
+        }
     }
 
-    public string get_last_scatter_proof_time()
+    public string job_scatter_proof_status
     {
-      if (!get_is_special_queue_bound_job())
-        return "";
+        get
+        {
+          string job_scatter_proof_status, message, ticket_val;
+          ticket_val = get_jobticket_param("SCATTER_PROOF_QUEUE_MEMBER", out message);
+          if (ticket_val != null)
+          {
+            // Everything after "PROOF_STATUS=", which is 13 characters, is taken as the status. For
+            // example, "PROOF_STATUS=warning" gives "warning". Any other text, including text that
+            // follows a value, falls into the default case.
+            int idx = ticket_val.IndexOf("PROOF_STATUS=");
+            if (idx >= 0)
+            {
+              message = ticket_val.Substring(idx + 13);
+              switch(message)
+              {
+                case "success":
+                  job_scatter_proof_status = "done";
+                  break;
+                case "warning":
+                  job_scatter_proof_status = "warning";
+                  break;
+                default:
+                  job_scatter_proof_status = "wait";
+                  Logger.trigger_error("Unexpected PROOF_STATUS: '" + message + "'", 512);
+                  break;
+              }
+            }
+            else
+              job_scatter_proof_status = "wait";
+          }
+          else
+            job_scatter_proof_status = "wait";
+      
+          return job_scatter_proof_status;
+        }
+    }
 
-      string where_clause =
-      "WHERE JobID = " + m_job.m_ID + " AND WorkflowNodeID = " + m_queue_info.m_wn_record.m_ID;
+    public int is_emergency_stop_requested
+    {
+        get
+        {
+          string error_msg = null;
+          if (m_proof_task == null)
+            m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
 
-      string error_msg;
-      Ctw_JobTimer job_timer = DB.g_db_context.JobTimers.find_single(where_clause, out error_msg);
+          if (m_proof_task != null && m_proof_task.m_History == 0 && m_proof_task.m_Status == Db_job_task_status.k_executing)
+          {
+            // The kill-request-seen bit is checked first, so a request the worker has already noticed
+            // reports 2 even though the kill-requested bit is set too. A request not yet seen reports
+            // 1, and 0 means no request.
+            if ((m_proof_task.m_Flags & Db_job_task_flags.k_kill_request_seen) != 0)
+              return 2;
 
-      DateTime? proof_start_time;
-      if (job_timer != null)
-        proof_start_time = job_timer.m_TimerTimestamp;
-      else
-        proof_start_time = m_queue_info.m_wn_record.m_TimerTimestamp;
+            if ((m_proof_task.m_Flags & Db_job_task_flags.k_kill_requested) != 0)
+              return 1;
+          }
+          return 0;
+        }
+    }
 
-      if (proof_start_time == null)
-        return "";
+    public string last_scatter_proof_time
+    {
+        get
+        {
+          if (!is_special_queue_bound_job)
+            return "";
 
-      DateTime proof_start_time_value = (DateTime)proof_start_time;
-      return proof_start_time_value.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
+          string where_clause =
+          "WHERE JobID = " + m_job.m_ID + " AND WorkflowNodeID = " + m_queue_info.m_wn_record.m_ID;
+
+          string error_msg;
+          Ctw_JobTimer job_timer = DB.g_db_context.JobTimers.find_single(where_clause, out error_msg);
+
+          DateTime? proof_start_time;
+          if (job_timer != null)
+            proof_start_time = job_timer.m_TimerTimestamp;
+          else
+            proof_start_time = m_queue_info.m_wn_record.m_TimerTimestamp;
+
+          if (proof_start_time == null)
+            return "";
+
+          DateTime proof_start_time_value = (DateTime)proof_start_time;
+          return proof_start_time_value.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
+        }
     }
 
     //============================================================================================
@@ -1143,43 +1205,46 @@ namespace MelnoRel.net
       return old_value;
     }
 
-    public string get_next_scatter_proof_time()
+    public string next_scatter_proof_time
     {
-      if (!get_is_special_queue_bound_job())
-        return "";
+        get
+        {
+          if (!is_special_queue_bound_job)
+            return "";
 
-      string error_msg = null;
-      if (m_proof_task == null)
-        m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
+          string error_msg = null;
+          if (m_proof_task == null)
+            m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
 
-      if (m_proof_task == null)
-        return "";
+          if (m_proof_task == null)
+            return "";
 
-      if (m_proof_task.m_IssuedBy != Db_job_task_issued_by.k_time || m_proof_task.m_History != 0)
-        return "";
+          if (m_proof_task.m_IssuedBy != Db_job_task_issued_by.k_time || m_proof_task.m_History != 0)
+            return "";
 
-      if (m_proof_task.m_Status != Db_job_task_status.k_executing && m_proof_task.m_Status != Db_job_task_status.k_waiting)
-        return "";
+          if (m_proof_task.m_Status != Db_job_task_status.k_executing && m_proof_task.m_Status != Db_job_task_status.k_waiting)
+            return "";
 
-      if (m_proof_task.m_PrioClass == Db_job_prio_class.k_idle)
-        return "";
+          if (m_proof_task.m_PrioClass == Db_job_prio_class.k_idle)
+            return "";
 
-      // Both low bits of QueueIsHeld are tested, so either bit means the queue is held. A held
-      // queue, or a node without an interval, has no next run time.
-      if ((m_queue_info.m_wn_record.m_QueueIsHeld & 3) != 0
-          || m_queue_info.m_wn_record.m_TimerIntervalSeconds == null )
-        return "";
+          // Both low bits of QueueIsHeld are tested, so either bit means the queue is held. A held
+          // queue, or a node without an interval, has no next run time.
+          if ((m_queue_info.m_wn_record.m_QueueIsHeld & 3) != 0
+              || m_queue_info.m_wn_record.m_TimerIntervalSeconds == null )
+            return "";
 
-      DateTime start_time;
-      if (m_queue_info.m_wn_record.m_TimerTimestamp != null)
-        start_time = (DateTime)m_queue_info.m_wn_record.m_TimerTimestamp;
-      else
-        start_time = m_proof_task.m_CreateTime;
+          DateTime start_time;
+          if (m_queue_info.m_wn_record.m_TimerTimestamp != null)
+            start_time = (DateTime)m_queue_info.m_wn_record.m_TimerTimestamp;
+          else
+            start_time = m_proof_task.m_CreateTime;
 
-      // The next run is the last timer time, or failing that the task's creation time, plus the
-      // interval. For example, 10:00:00 plus 900 seconds gives 10:15:00.
-      DateTime proof_start_time = start_time + new TimeSpan(0, 0, (int)m_queue_info.m_wn_record.m_TimerIntervalSeconds);
-      return proof_start_time.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
+          // The next run is the last timer time, or failing that the task's creation time, plus the
+          // interval. For example, 10:00:00 plus 900 seconds gives 10:15:00.
+          DateTime proof_start_time = start_time + new TimeSpan(0, 0, (int)m_queue_info.m_wn_record.m_TimerIntervalSeconds);
+          return proof_start_time.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
+        }
     }
 
     private List<Ctw_File> get_file_list(out string p_error_msg)
@@ -1214,8 +1279,8 @@ namespace MelnoRel.net
       if (xml.parse_file_to_xml_doc(deepzoom_data_file_name, out error_msg))
       { 
         // Example: <Image xmlns="http://schemas.microsoft.com/deepzoom/2008" TileSize="512" Overlap="0" Format="jpg">
-        Xml_node img_node = xml.get_root();
-        if (img_node.get_name() == "Image")
+        Xml_node img_node = xml.root;
+        if (img_node.name == "Image")
         {
           dzinfo = new Dz_image_info();
           dzinfo.m_dz_image_folder = deepzoom_folder_name;
@@ -1226,19 +1291,19 @@ namespace MelnoRel.net
           for (int i = 0; i < img_node.num_nodes(); ++i)
           {
             Xml_node n = img_node.get_child(i);
-            if (n.get_name() == "Size")
+            if (n.name == "Size")
             {
               int.TryParse(n.find_attr("Width"), out dzinfo.m_width);
               int.TryParse(n.find_attr("Height"), out dzinfo.m_height);
             }
-            else if (n.get_name() == "ArrayOfSeparation")
+            else if (n.name == "ArrayOfSeparation")
             {
               // Example: <Separation Name=\"Full Color\" CMYK_C=\"0\" CMYK_M=\"0\" CMYK_Y=\"0\" CMYK_K=\"0\"/>
               dzinfo.m_separations = new List<Image_separation>();
               for (int j = 0; j < n.num_nodes(); ++j)
               {
                 Xml_node sn = n.get_child(j);
-                if (sn.get_name() == "Separation")
+                if (sn.name == "Separation")
                 {
                   Image_separation sep_info = new Image_separation();
                   sep_info.m_name = sn.find_attr("Name");
@@ -1266,44 +1331,56 @@ namespace MelnoRel.net
       return dzinfo;
     }
 
-    public UInt64 get_job_file_size()
+    public UInt64 job_file_size
     {
-      string error_msg = null;
+        get
+        {
+          string error_msg = null;
 
-      if (m_file_list == null)
-        m_file_list = get_file_list(out error_msg);
-      if (m_file_list == null)
-        return 0;
+          if (m_file_list == null)
+            m_file_list = get_file_list(out error_msg);
+          if (m_file_list == null)
+            return 0;
 
-      UInt64 file_size_sum = 0;
-      foreach (var file_record in m_file_list)
-      {
-        // exclude webserver's temporary files, e.g. DeepZoom image directory from adding up the "job size"
-        if (file_record.m_Name.IndexOf("\\.DeepZoom\\") >= 0) 
-          continue;
+          UInt64 file_size_sum = 0;
+          foreach (var file_record in m_file_list)
+          {
+            // exclude webserver's temporary files, e.g. DeepZoom image directory from adding up the "job size"
+            if (file_record.m_Name.IndexOf("\\.DeepZoom\\") >= 0) 
+              continue;
 
-        // add up file sizes using 64-bit unsigned integer
-        file_size_sum += file_record.m_Size;
-      }
+            // add up file sizes using 64-bit unsigned integer
+            file_size_sum += file_record.m_Size;
+          }
 
-      return file_size_sum;
+          return file_size_sum;
+        }
     }
 
-    public string get_job_file_type()
+    public string job_file_type
     {
-      // The job type is used to build the file name and determines the image
-      // display machanism for the scatter proof (thumb, image, pdf).
-      return m_job.m_TypeName;
+        get
+        {
+          // The job type is used to build the file name and determines the image
+          // display machanism for the scatter proof (thumb, image, pdf).
+          return m_job.m_TypeName;
+        }
     }
 
-    public string get_job_last_mod()
+    public string job_last_mod
     {
-      return m_job.m_ModifyTime.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
+        get
+        {
+          return m_job.m_ModifyTime.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
+        }
     }
 
-    public int get_job_owner_user_id()
+    public int job_owner_user_id
     {
-      return m_job.m_OwnerUserID != null ? (int)m_job.m_OwnerUserID : 0;
+        get
+        {
+          return m_job.m_OwnerUserID != null ? (int)m_job.m_OwnerUserID : 0;
+        }
     }
 
     public string get_job_priority(ref List<int> p_job_prio_list)
@@ -1336,54 +1413,57 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
       return res;
     }
 
-    public string get_job_prio_class()
+    public string job_prio_class
     {
-      string error_msg = null;
+        get
+        {
+          string error_msg = null;
 
-      if (m_proof_task == null)
-        m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
+          if (m_proof_task == null)
+            m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
 
-      Db_job_prio_class prio_class;
-      if (m_proof_task != null)
-        prio_class = m_proof_task.m_PrioClass;
-      else
-        prio_class = m_job.m_PrioClass;
+          Db_job_prio_class prio_class;
+          if (m_proof_task != null)
+            prio_class = m_proof_task.m_PrioClass;
+          else
+            prio_class = m_job.m_PrioClass;
 
-      int message_id = 0;
-      switch (prio_class)
-      {
-        case Db_job_prio_class.k_idle:
-          message_id = 134852867;
-          break;
-        case Db_job_prio_class.k_low:
-          message_id = 134852859;
-          break;
-        case Db_job_prio_class.k_below_normal:
-          message_id = 134852851;
-          break;
-        case Db_job_prio_class.k_normal:
-          message_id = 134852843;
-          break;
-        case Db_job_prio_class.k_above_normal:
-          message_id = 134852835;
-          break;
-        case Db_job_prio_class.k_high:
-          message_id = 134852827;
-          break;
-        case Db_job_prio_class.k_urgent:
-          message_id = 134852819;
-          break;
-      }
+          int message_id = 0;
+          switch (prio_class)
+          {
+            case Db_job_prio_class.k_idle:
+              message_id = 134852867;
+              break;
+            case Db_job_prio_class.k_low:
+              message_id = 134852859;
+              break;
+            case Db_job_prio_class.k_below_normal:
+              message_id = 134852851;
+              break;
+            case Db_job_prio_class.k_normal:
+              message_id = 134852843;
+              break;
+            case Db_job_prio_class.k_above_normal:
+              message_id = 134852835;
+              break;
+            case Db_job_prio_class.k_high:
+              message_id = 134852827;
+              break;
+            case Db_job_prio_class.k_urgent:
+              message_id = 134852819;
+              break;
+          }
 
-      // A class outside the seven listed values returns null rather than a label.
-      if (message_id != 0)
-      {
-        return Messages.get_message(message_id);
-      }
-      else
-      {
-        return null;
-      }
+          // A class outside the seven listed values returns null rather than a label.
+          if (message_id != 0)
+          {
+            return Messages.get_message(message_id);
+          }
+          else
+          {
+            return null;
+          }
+        }
     }
 
     public bool get_can_increment_job_prio_class(int p_delta = 1)
@@ -1412,26 +1492,38 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
       }
     }
 
-    public bool get_can_decrement_job_prio_class()
+    public bool can_decrement_job_prio_class
     {
-      return get_can_increment_job_prio_class(-1);
+        get
+        {
+          return get_can_increment_job_prio_class(-1);
+        }
     }
    
-    public bool get_can_emergency_stop()
+    public bool can_emergency_stop
     {
-      return get_job_status() == "executing";
+        get
+        {
+          return job_status == "executing";
+        }
     }
 
-    public bool get_can_delete_job()
+    public bool can_delete_job
     {
-      return get_job_status() != "executing";
+        get
+        {
+          return job_status != "executing";
+        }
     }
 
-    public bool get_can_repeat_job()
+    public bool can_repeat_job
     {
-      string status = get_job_status();
+        get
+        {
+          string status = job_status;
 
-      return status == "done" || status == "warning" || status == "error";
+          return status == "done" || status == "warning" || status == "error";
+        }
     }
 
     private bool is_masterfile(Ctw_File p_file_record)
@@ -1526,12 +1618,15 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
       return true;
     }
 
-    public bool get_multi_page_preview_enabled()
+    public bool multi_page_preview_enabled
     {
-      if ((m_queue_info.m_wt_record.m_Options & Db_workflow_type_options.k_preview_for_all_pages) == 0)
-        return false;
+        get
+        {
+          if ((m_queue_info.m_wt_record.m_Options & Db_workflow_type_options.k_preview_for_all_pages) == 0)
+            return false;
 
-      return true;
+          return true;
+        }
     }
 
     private string get_main_file_name(out string p_error_msg)
@@ -1708,71 +1803,87 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
       set_jobticket_param(proof_type, cmd_line, out error_message);
     }
     
-    public void set_job_copies_count(int p_count)
+    /// <summary>
+    /// The job ticket's CT60_PROOF_COPIES; 0 when the job ticket holds no number there.
+    /// </summary>
+    public int job_copies_count
     {
-      string error_msg;
-      set_jobticket_param("CT60_PROOF_COPIES", p_count.ToString(), out error_msg);
+      get
+      {
+        string error_msg;
+        int count;
+        int.TryParse(get_jobticket_param("CT60_PROOF_COPIES", out error_msg), out count);
+        return count;
+      }
+      set
+      {
+        string error_msg;
+        set_jobticket_param("CT60_PROOF_COPIES", value.ToString(), out error_msg);
+      }
     }
 
-    public Dictionary<string,Pje_separation> get_modified_colors()
+    public Dictionary<string,Pje_separation> modified_colors
     {
-      string error_message;
-      string new_colors_list = get_jobticket_param("CT60_PROOF_MODIFY_COLOR", out error_message);
-
-
-      if (!string.IsNullOrEmpty(error_message))
-        return null;
-
-      if (string.IsNullOrEmpty(new_colors_list))
-      {
-        return JT.get_param_color_modifications(this);
-      }
-
-      // A value stored by set_modified_colors has the prefix "json:", which is removed before
-      // parsing. An unprefixed value is parsed as it stands.
-      if (new_colors_list.StartsWith(@"json:"))
-        new_colors_list = new_colors_list.Substring(5);
-
-      System.Web.Script.Serialization.JavaScriptSerializer ser = new System.Web.Script.Serialization.JavaScriptSerializer();
-      Dictionary<string, object> d = ser.DeserializeObject(new_colors_list) as Dictionary<string, object>;
-      if (d == null)
-        return null;
-
-      Dictionary<string, Pje_separation> res = new Dictionary<string, Pje_separation>();
-      foreach (var modkey in d)
-      {
-        // Entries that are not JSON objects are skipped. Missing fields become empty strings.
-        Dictionary<string, object> e = modkey.Value as Dictionary<string, object>;
-        if (e != null)
+        get
         {
-          object val;
-          string vis;
-          string name;
+          string error_message;
+          string new_colors_list = get_jobticket_param("CT60_PROOF_MODIFY_COLOR", out error_message);
 
-          if (e.TryGetValue("separationname", out val))
-            name = val as string;
-          else
-            name = string.Empty;
 
-          if (e.TryGetValue("separationvisual", out val))
-            vis = val as string;
-          else
-            vis = string.Empty;
+          if (!string.IsNullOrEmpty(error_message))
+            return null;
 
-          res.Add(modkey.Key, new Pje_separation(name, vis));
+          if (string.IsNullOrEmpty(new_colors_list))
+          {
+            return JT.get_param_color_modifications(this);
+          }
+
+          // A value stored by save_modified_colors has the prefix "json:", which is removed before
+          // parsing. An unprefixed value is parsed as it stands.
+          if (new_colors_list.StartsWith(@"json:"))
+            new_colors_list = new_colors_list.Substring(5);
+
+          System.Web.Script.Serialization.JavaScriptSerializer ser = new System.Web.Script.Serialization.JavaScriptSerializer();
+          Dictionary<string, object> d = ser.DeserializeObject(new_colors_list) as Dictionary<string, object>;
+          if (d == null)
+            return null;
+
+          Dictionary<string, Pje_separation> res = new Dictionary<string, Pje_separation>();
+          foreach (var modkey in d)
+          {
+            // Entries that are not JSON objects are skipped. Missing fields become empty strings.
+            Dictionary<string, object> e = modkey.Value as Dictionary<string, object>;
+            if (e != null)
+            {
+              object val;
+              string vis;
+              string name;
+
+              if (e.TryGetValue("separationname", out val))
+                name = val as string;
+              else
+                name = string.Empty;
+
+              if (e.TryGetValue("separationvisual", out val))
+                vis = val as string;
+              else
+                vis = string.Empty;
+
+              res.Add(modkey.Key, new Pje_separation(name, vis));
+            }
+          }
+          return res;
         }
-      }
-      return res;
     }
 
-    public string set_modified_colors(Dictionary<string, Pje_separation> p_modified_colors)
+    public string save_modified_colors(Dictionary<string, Pje_separation> p_modified_colors)
     {
       Dictionary<string, object> d = new Dictionary<string, object>();
       foreach (var mod in p_modified_colors)
       {
         Dictionary<string, object> m = new Dictionary<string, object>();
-        m["separationname"] = mod.Value.get_name();
-        m["separationvisual"] = mod.Value.get_visual();
+        m["separationname"] = mod.Value.name;
+        m["separationvisual"] = mod.Value.visual;
         d.Add(mod.Key, m);
       }
 
@@ -1940,34 +2051,52 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
       return Basics.dds_parse_float(get_detail_info(k_file_attrib_page_height_mm, p_page_number));
     }
 
-    public string get_detail_info_title()
+    public string detail_info_title
     {
-      return get_detail_info(k_file_attrib_file_title, 0);
+        get
+        {
+          return get_detail_info(k_file_attrib_file_title, 0);
+        }
     }
 
-    public string get_detail_info_creator()
+    public string detail_info_creator
     {
-      return get_detail_info(k_file_attrib_file_creator_tool, 0);
+        get
+        {
+          return get_detail_info(k_file_attrib_file_creator_tool, 0);
+        }
     }
 
-    public string get_detail_info_creation_date()
+    public string detail_info_creation_date
     {
-      return get_detail_info(k_file_attrib_file_creation_date, 0);
+        get
+        {
+          return get_detail_info(k_file_attrib_file_creation_date, 0);
+        }
     }
 
-    public string get_detail_info_author()
+    public string detail_info_author
     {
-      return get_detail_info(k_file_attrib_file_author, 0);
+        get
+        {
+          return get_detail_info(k_file_attrib_file_author, 0);
+        }
     }
 
-    public string get_detail_info_pdf_version()
+    public string detail_info_pdf_version
     {
-      return get_detail_info(k_file_attrib_pdf_version, 0);
+        get
+        {
+          return get_detail_info(k_file_attrib_pdf_version, 0);
+        }
     }
 
-    public string get_detail_info_page_count()
+    public string detail_info_page_count
     {
-      return get_detail_info(k_file_attrib_page_count, 0);
+        get
+        {
+          return get_detail_info(k_file_attrib_page_count, 0);
+        }
     }
 
     //=============================================================================================
@@ -1986,7 +2115,7 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
       Stream output_stream = null;
       string error_msg;
 
-      if (get_is_special_queue_bound_job()) // local queue -> use scatter image rather than preview
+      if (is_special_queue_bound_job) // local queue -> use scatter image rather than preview
       {
         if (!File.Exists(p_scatter_image_path))
           return null;
@@ -2545,15 +2674,15 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
     {
       // Measurement rows are deleted only when no measure values point to them, so rows that still
       // have values survive the job's deletion.
-      DB.g_db_context.Measurements.delete_record_with_where_clause(" where Job_ID=" + get_id() + " AND (SELECT COUNT(*) FROM TCPMeasureValue mv WHERE id = mv.CPMeasurement_ID)=0;", out p_error_msg);
+      DB.g_db_context.Measurements.delete_record_with_where_clause(" where Job_ID=" + id + " AND (SELECT COUNT(*) FROM TCPMeasureValue mv WHERE id = mv.CPMeasurement_ID)=0;", out p_error_msg);
       
       // Each step runs only if the one before succeeded. The job row is deleted last, so a failure
       // leaves it in place.
-      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.JobFiles.delete_record_with_where_clause(" where JobID=" + get_id(), out p_error_msg);
-      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.JobTasks.delete_record_with_where_clause(" where JobID=" + get_id(), out p_error_msg);
-      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.JobTimers.delete_record_with_where_clause("where JobID=" + get_id(), out p_error_msg);
-      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.JobFlags.delete_record_with_where_clause(" where JobID=" + get_id(), out p_error_msg);
-      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.Jobs.delete_record_with_where_clause(" where ID=" + get_id(), out p_error_msg);
+      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.JobFiles.delete_record_with_where_clause(" where JobID=" + id, out p_error_msg);
+      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.JobTasks.delete_record_with_where_clause(" where JobID=" + id, out p_error_msg);
+      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.JobTimers.delete_record_with_where_clause("where JobID=" + id, out p_error_msg);
+      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.JobFlags.delete_record_with_where_clause(" where JobID=" + id, out p_error_msg);
+      if (string.IsNullOrEmpty(p_error_msg)) DB.g_db_context.Jobs.delete_record_with_where_clause(" where ID=" + id, out p_error_msg);
 
       return string.IsNullOrEmpty(p_error_msg);
     }
@@ -2698,7 +2827,7 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
       new_task.m_WorkflowNodeID = m_proof_task.m_WorkflowNodeID;
       
       // When the queue is held, the repeated task starts out idle.
-      if (m_queue_info.get_is_queue_released())
+      if (m_queue_info.is_queue_released)
         new_task.m_PrioClass = m_job.m_PrioClass;
       else 
         new_task.m_PrioClass = Db_job_prio_class.k_idle;

@@ -401,7 +401,7 @@ namespace MelnoRel.net
 			return result;
 		}
 		
-		public static string get_param_spoco_table(Job_info p_job_info, Queue_info p_queue_info)
+		public static string get_param_spoco_table(Job_info p_job_info, Queue_info p_queue_info = null)
 		{
 			Dorvotro.Vms_cli cmdline_parser = (p_job_info != null) ? p_job_info.get_cmdline_parser() : p_queue_info.get_cmdline_parser();
 			
@@ -466,11 +466,11 @@ namespace MelnoRel.net
 					{
 					  // OMIT takes precedence over CMYK, and CMYK over TARGET, when more than one
 					  // of them is given.
-					  colors[pj_color.get_name()] = new Dorvotro.Colors.Pje_separation("OMIT", (string)null);
+					  colors[pj_color.name] = new Dorvotro.Colors.Pje_separation("OMIT", (string)null);
 					}
 					else if ((cmdline_parser.present(varname + ".CMYK") & 1) > 0)
 					{
-					  colors[pj_color.get_name()] = new Dorvotro.Colors.Pje_separation("CMYK", (string)null);
+					  colors[pj_color.name] = new Dorvotro.Colors.Pje_separation("CMYK", (string)null);
 					}
 					else if ((cmdline_parser.get_value(varname + ".TARGET", out sep_subsep_or_default) &
 						1) > 0)
@@ -480,7 +480,7 @@ namespace MelnoRel.net
 						{
 							return null;
 						}
-						colors[pj_color.get_name()] = pj_target;
+						colors[pj_color.name] = pj_target;
 					}
 				}
 			}
@@ -501,8 +501,8 @@ namespace MelnoRel.net
 			{
 				source = kvp.Key;
 				Dorvotro.Colors.Pje_separation color = kvp.Value;
-				tgt = color.get_name();
-				string visual = color.get_visual();
+				tgt = color.name;
+				string visual = color.visual;
 				omit = false;
 				cmyk = false;
 				if (string.IsNullOrEmpty(tgt) || tgt == "OMIT" || tgt == "NONE")
@@ -810,11 +810,14 @@ namespace MelnoRel.net
 				p_list.add_job_ticket_param("CT60_PROOF_LAYOUT_MIRROR", "0");
 			}
 		}
-		public static string[] get_known_sep_select()
+		public static string[] known_sep_select
 		{
-			string known_separations = "C,M,Y,K,CM,CY,CK,MY,MK,YK,CMY,CMYK,SPOT,ALL,PRINTGRAY";
-			string[] sep_select = known_separations.Split(',');
-			return sep_select;
+		    get
+		    {
+    			string known_separations = "C,M,Y,K,CM,CY,CK,MY,MK,YK,CMY,CMYK,SPOT,ALL,PRINTGRAY";
+    			string[] sep_select = known_separations.Split(',');
+    			return sep_select;
+		    }
 		}
 		public static string[] get_param_layout_sep_select(Job_info p_job_info, Queue_info p_queue_info)
 		{
@@ -991,34 +994,40 @@ namespace MelnoRel.net
 			p_list.add_job_ticket_param("CT60_CERTIFY_STATUS_MINIMUM", p_value);
 		}
 
-		public static string get_param_smtp_server()
+		public static string param_smtp_server
 		{
-			// The JobServer is the one communicating with the SMTP server,
-			// thus we should read a JobServer setting and NOT a queue
-			// setting which might differ per queue!!!
-			string named_value;
-			// The value is only used when named_value comes back empty and the value itself is not
-			// empty. Otherwise the result is an empty string.
-			string value1 = System_info.get_system_parameter("SYSTEM_SMTP_SERVERNAME", out named_value, false);
-			if (string.IsNullOrEmpty(named_value) && string.IsNullOrEmpty(value1) == false)
-			{
-				return value1;
-			}
-			return "";
+		    get
+		    {
+    			// The JobServer is the one communicating with the SMTP server,
+    			// thus we should read a JobServer setting and NOT a queue
+    			// setting which might differ per queue!!!
+    			string named_value;
+    			// The value is only used when named_value comes back empty and the value itself is not
+    			// empty. Otherwise the result is an empty string.
+    			string value1 = System_info.get_system_parameter("SYSTEM_SMTP_SERVERNAME", out named_value, false);
+    			if (string.IsNullOrEmpty(named_value) && string.IsNullOrEmpty(value1) == false)
+    			{
+    				return value1;
+    			}
+    			return "";
+		    }
 		}
 		
-		public static string get_param_sys_email_addr()
+		public static string param_sys_email_addr
 		{
-			// The JobServer is the one communicating with the SMTP server,
-			// thus we should read a JobServer setting and NOT a queue
-			// setting which might differ per queue!!!
-			string named_value;
-			string value1 = System_info.get_system_parameter("SYSTEM_EMAIL_ADDRESS", out named_value, false);
-			if (string.IsNullOrEmpty(named_value) && string.IsNullOrEmpty(value1) == false)
-			{
-				return value1;
-			}
-			return "";
+		    get
+		    {
+    			// The JobServer is the one communicating with the SMTP server,
+    			// thus we should read a JobServer setting and NOT a queue
+    			// setting which might differ per queue!!!
+    			string named_value;
+    			string value1 = System_info.get_system_parameter("SYSTEM_EMAIL_ADDRESS", out named_value, false);
+    			if (string.IsNullOrEmpty(named_value) && string.IsNullOrEmpty(value1) == false)
+    			{
+    				return value1;
+    			}
+    			return "";
+		    }
 		}
 		public static string get_param_notification_email(Job_info p_job_info, Queue_info p_queue_info)
 		{
@@ -1051,33 +1060,36 @@ namespace MelnoRel.net
 		/// Lists every known event, set to false, in the order that
 		/// set_param_notification_events_ex writes them.
 		/// </summary>
-		public static OrderedDictionary get_known_notification_events()
+		public static OrderedDictionary known_notification_events
 		{
-			OrderedDictionary result = new OrderedDictionary();
-			result["all_events"] = false;
-			result["info"] = false;
-			result["success"] = false;
-			result["warning"] = false;
-			result["error"] = false;
-			result["fatal"] = false;
-			result["generate_softproof_begin"] = false;
-			result["generate_softproof_end"] = false;
-			result["reconstruct_begin"] = false;
-			result["reconstruct_end"] = false;
-			result["print_begin"] = false;
-			result["print_end"] = false;
-			result["added_to_scatterq"] = false;
-			result["requested_certification"] = false;
-			result["copied_to_error_folder"] = false;
-			result["copied_to_success_folder"] = false;
-			result["copied_to_output_folder"] = false;
-			result["copied_to_unknown_folder"] = false;
-			return result;
+		    get
+		    {
+    			OrderedDictionary result = new OrderedDictionary();
+    			result["all_events"] = false;
+    			result["info"] = false;
+    			result["success"] = false;
+    			result["warning"] = false;
+    			result["error"] = false;
+    			result["fatal"] = false;
+    			result["generate_softproof_begin"] = false;
+    			result["generate_softproof_end"] = false;
+    			result["reconstruct_begin"] = false;
+    			result["reconstruct_end"] = false;
+    			result["print_begin"] = false;
+    			result["print_end"] = false;
+    			result["added_to_scatterq"] = false;
+    			result["requested_certification"] = false;
+    			result["copied_to_error_folder"] = false;
+    			result["copied_to_success_folder"] = false;
+    			result["copied_to_output_folder"] = false;
+    			result["copied_to_unknown_folder"] = false;
+    			return result;
+		    }
 		}
 
 		public static OrderedDictionary get_param_notification_events_ex(Job_info p_job_info, Queue_info p_queue_info)
 		{
-			OrderedDictionary result = get_known_notification_events();
+			OrderedDictionary result = known_notification_events;
 			string param_value = "";
 			param_value = get_param_notification_events(p_job_info, p_queue_info);
 			if (!string.IsNullOrEmpty(param_value))

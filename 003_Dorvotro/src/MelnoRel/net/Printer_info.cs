@@ -323,7 +323,7 @@ namespace MelnoRel.net
         {
             foreach (var queue_info in m_queue_info_list)
             {
-                if (p_queue_id == queue_info.get_queue_id())
+                if (p_queue_id == queue_info.queue_id)
                 {
                     return queue_info;
                 }
@@ -346,45 +346,60 @@ namespace MelnoRel.net
             return null;
         }
 
-        public int get_id()
+        public int id
         {
-            return m_printer.m_ID;
+            get
+            {
+                return m_printer.m_ID;
+            }
         }
 
-        public Db_printer_device_kind get_device_kind()
+        public Db_printer_device_kind device_kind
         {
-            return m_printer.m_DeviceKind;
+            get
+            {
+                return m_printer.m_DeviceKind;
+            }
         }
 
-        public string get_device_name()
+        public string device_name
         {
-            return m_printer.m_DeviceName;
+            get
+            {
+                return m_printer.m_DeviceName;
+            }
         }
 
-        public string get_display_name()
+        public string display_name
         {
-            return m_printer.m_DisplayName;
+            get
+            {
+                return m_printer.m_DisplayName;
+            }
         }
 
         /// <summary>
         /// Returns the start time while a calibration is running, meaning a start exists and either
         /// no end is set or the start is later than the end. Otherwise it returns null.
         /// </summary>
-        public DateTime? get_is_calibration_active()
+        public DateTime? is_calibration_active
         {
-            if (m_printer.m_CalibrationStartTime == null)
+            get
             {
+                if (m_printer.m_CalibrationStartTime == null)
+                {
+                    return null;
+                }
+                if (m_printer.m_CalibrationEndTime == null)
+                {
+                    return m_printer.m_CalibrationStartTime;
+                }
+                if (m_printer.m_CalibrationStartTime > m_printer.m_CalibrationEndTime)
+                {
+                    return m_printer.m_CalibrationStartTime;
+                };
                 return null;
             }
-            if (m_printer.m_CalibrationEndTime == null)
-            {
-                return m_printer.m_CalibrationStartTime;
-            }
-            if (m_printer.m_CalibrationStartTime > m_printer.m_CalibrationEndTime)
-            {
-                return m_printer.m_CalibrationStartTime;
-            };
-            return null;
         }
 
         /// <summary>
@@ -413,8 +428,8 @@ namespace MelnoRel.net
                     return 0;
                 }
 
-                var is_special_queue_bound_job_x = x.get_is_special_queue_bound_job();
-                var is_special_queue_bound_job_y = y.get_is_special_queue_bound_job();
+                var is_special_queue_bound_job_x = x.is_special_queue_bound_job;
+                var is_special_queue_bound_job_y = y.is_special_queue_bound_job;
                 if (is_special_queue_bound_job_x && is_special_queue_bound_job_y)
                 {
                     var cmp = string.Compare(x.m_queue_info.printer_get_display_name(), y.m_queue_info.printer_get_display_name(), StringComparison.InvariantCultureIgnoreCase);
@@ -457,7 +472,7 @@ namespace MelnoRel.net
 
                     case 1:
                         {
-                            var cmp = string.Compare(x.get_job_status(), y.get_job_status(), StringComparison.InvariantCultureIgnoreCase);
+                            var cmp = string.Compare(x.job_status, y.job_status, StringComparison.InvariantCultureIgnoreCase);
                             if (cmp != 0)
                             {
                                 return cmp * m_sort_order;
@@ -477,7 +492,7 @@ namespace MelnoRel.net
                         {
                             // The owner name is looked up for both jobs on every comparison, which
                             // makes this column the most costly to sort.
-                            var cmp = string.Compare(User_info.get_user_name_for_id(x.get_job_owner_user_id()), User_info.get_user_name_for_id(y.get_job_owner_user_id()), StringComparison.InvariantCultureIgnoreCase);
+                            var cmp = string.Compare(User_info.get_user_name_for_id(x.job_owner_user_id), User_info.get_user_name_for_id(y.job_owner_user_id), StringComparison.InvariantCultureIgnoreCase);
                             if (cmp != 0)
                             {
                                 return cmp * m_sort_order;
@@ -486,7 +501,7 @@ namespace MelnoRel.net
                         }
                     case 4:
                         {
-                            var cmp = string.Compare(x.get_job_prio_class(), y.get_job_prio_class(), StringComparison.InvariantCultureIgnoreCase);
+                            var cmp = string.Compare(x.job_prio_class, y.job_prio_class, StringComparison.InvariantCultureIgnoreCase);
                             if (cmp != 0)
                             {
                                 return cmp * m_sort_order;
@@ -504,18 +519,18 @@ namespace MelnoRel.net
                         }
                         break;
                     case 6:
-                        if (x.get_job_file_size() > y.get_job_file_size())
+                        if (x.job_file_size > y.job_file_size)
                         {
                             return m_sort_order;
                         }
-                        if (x.get_job_file_size() < y.get_job_file_size())
+                        if (x.job_file_size < y.job_file_size)
                         {
                             return -1 * m_sort_order;
                         }
                         break;
                     case 7:
                         {
-                            var cmp = string.Compare(x.get_job_file_type(), y.get_job_file_type(), StringComparison.InvariantCultureIgnoreCase);
+                            var cmp = string.Compare(x.job_file_type, y.job_file_type, StringComparison.InvariantCultureIgnoreCase);
                             if (cmp != 0)
                             {
                                 return cmp * m_sort_order;
@@ -533,11 +548,11 @@ namespace MelnoRel.net
                         }
                         break;
                     case 9:
-                        if (x.get_job_progress() > y.get_job_progress())
+                        if (x.job_progress > y.job_progress)
                         {
                             return m_sort_order;
                         }
-                        if (x.get_job_progress() < y.get_job_progress())
+                        if (x.job_progress < y.job_progress)
                         {
                             return -1 * m_sort_order;
                         }
@@ -595,7 +610,7 @@ namespace MelnoRel.net
 				{
 					var queue_info = printer_info.m_queue_info_list[ i ];
 
-					if ( p_specific_queue_id != 0 && p_specific_queue_id != queue_info.get_queue_id() )
+					if ( p_specific_queue_id != 0 && p_specific_queue_id != queue_info.queue_id )
 					{
 						continue;
 					}
@@ -604,7 +619,7 @@ namespace MelnoRel.net
 					if ( may_see_scatter_form )
 					{
 						// if it's a scatter queue, then display all jobs, because also jobs are displayed that are detected modified by rip ahead
-						may_see_scatter_form_job = queue_info.get_is_scatter_proof_queue();
+						may_see_scatter_form_job = queue_info.is_scatter_proof_queue;
 			        }
 
                     // A queue that returns an error gives a null or empty list and is skipped. Its

@@ -14,6 +14,14 @@ namespace MelnoRel.net
 	/// </summary>
 	public class Queue_info
 	{
+		/// <summary>
+		/// Scatter-proof bits of the queue's print_extra_options.
+		/// </summary>
+		public static class e_scatter_proof_flags
+		{
+			public const Db_print_extra_options e_sp_is_paused = Db_print_extra_options.k_sp_is_paused;
+		}
+
 		public Ctw_WorkflowType m_wt_record;
 		public Ctw_WorkflowNode m_wn_record;
 
@@ -294,7 +302,7 @@ namespace MelnoRel.net
 				for (int i = 0 ; i < jobs.Count ; ++ i)
 				{
 					Job_info job_info = new Job_info (jobs[i], this);
-					if (job_info.get_is_special_queue_bound_job ())
+					if (job_info.is_special_queue_bound_job)
 					{
 						m_scatter_form = job_info;
 						if (p_include_scatter_form)
@@ -350,24 +358,30 @@ namespace MelnoRel.net
 		/// <summary>
 		/// Return the primary key ID of the workflow type record.
 		/// </summary>
-		public int get_queue_id()
+		public int queue_id
 		{
-			int id = m_wt_record.m_ID;
-			return id;
+		    get
+		    {
+    			int id = m_wt_record.m_ID;
+    			return id;
+		    }
 		}
 
 		/// <summary>
 		/// Return the primary key ID of the workflow node (printer) record or return
 		/// 0 if there is no match.
 		/// </summary>
-		public int get_printer_id()
+		public int printer_id
 		{
-			int id = 0;
-			if (m_wn_record.m_PrinterID != null)
-			{
-				id = m_wn_record.m_PrinterID.Value;
-			}
-			return id;
+		    get
+		    {
+    			int id = 0;
+    			if (m_wn_record.m_PrinterID != null)
+    			{
+    				id = m_wn_record.m_PrinterID.Value;
+    			}
+    			return id;
+		    }
 		}
 
 		/// <summary>
@@ -497,12 +511,15 @@ namespace MelnoRel.net
 		/// together with the triggering job. This shall not cause any hiccups though APGSCS-1020
 		/// has already been fixed to stop adding page pool jobs to this list in the first place.
 		/// </summary>
-		public List<int> get_scatter_proof_pending_job_ids()
+		public List<int> scatter_proof_pending_job_ids
 		{
-			string error_msg;
+		    get
+		    {
+    			string error_msg;
 
-			List<int> job_ids = get_scatter_proof_pending_job_ids (out error_msg);
-			return job_ids;
+    			List<int> job_ids = get_scatter_proof_pending_job_ids (out error_msg);
+    			return job_ids;
+		    }
 		}
 
 		/// <summary>
@@ -1117,12 +1134,15 @@ namespace MelnoRel.net
 		/// <summary>
 		/// Check if the queue executes the scatter proof operation.
 		/// </summary>
-		public bool get_is_scatter_proof_queue()
+		public bool is_scatter_proof_queue
 		{
-			string error_msg;
+		    get
+		    {
+    			string error_msg;
 			
-			bool is_spq = get_is_scatter_proof_queue (out error_msg);
-			return is_spq;
+    			bool is_spq = get_is_scatter_proof_queue (out error_msg);
+    			return is_spq;
+		    }
 		}
 
 		/// <summary>
@@ -1147,11 +1167,14 @@ namespace MelnoRel.net
 		/// <summary>
 		/// Retrieve the print_extra_options of the printer queue.
 		/// </summary>
-		public Db_print_extra_options get_scatter_proof_options()
+		public Db_print_extra_options scatter_proof_options
 		{
-			string err_msg;
+		    get
+		    {
+    			string err_msg;
 
-			return get_scatter_proof_options (out err_msg);
+    			return get_scatter_proof_options (out err_msg);
+		    }
 		}
 
 		/// <summary>
@@ -1176,30 +1199,39 @@ namespace MelnoRel.net
 		/// The release queue and uqueue queue operations work by toggling
 		/// a flag bit in m_QueueIsHeld.
 		/// </summary>
-		public bool get_is_queue_released()
+		public bool is_queue_released
 		{
-			// Bit 0 of QueueIsHeld is the user hold; bit 0x80 is the master hold used by
-			// calibration, and the two are changed independently.
-			bool is_released = (m_wn_record.m_QueueIsHeld & 1) == 0;
-			return is_released;
+		    get
+		    {
+    			// Bit 0 of QueueIsHeld is the user hold; bit 0x80 is the master hold used by
+    			// calibration, and the two are changed independently.
+    			bool is_released = (m_wn_record.m_QueueIsHeld & 1) == 0;
+    			return is_released;
+		    }
 		}
 
-		public bool get_is_queue_hold_by_master_queue_hold()
+		public bool is_queue_hold_by_master_queue_hold
 		{
-			bool	is_held = (m_wn_record.m_QueueIsHeld & 0x80) != 0;
-			return is_held;
+		    get
+		    {
+    			bool	is_held = (m_wn_record.m_QueueIsHeld & 0x80) != 0;
+    			return is_held;
+		    }
 		}
 		
 		/// <summary>
 		/// Checks the status of queue being set to scatter proof timer.
 		/// </summary>
 		/// <returns>returns the timer of the queue</returns>
-		public uint? get_scatter_proof_timer()
+		public uint? scatter_proof_timer
 		{
-			uint? scatter_proof_timer;
+		    get
+		    {
+    			uint? scatter_proof_timer;
 			
-			scatter_proof_timer = m_wn_record.m_TimerIntervalSeconds;
-			return scatter_proof_timer;
+    			scatter_proof_timer = m_wn_record.m_TimerIntervalSeconds;
+    			return scatter_proof_timer;
+		    }
 		}
 
 		/// <summary>
@@ -1217,6 +1249,7 @@ namespace MelnoRel.net
 			m_wn_record.m_TimerIntervalSeconds = p_scatter_proof_timer;
 			DB.g_db_context.WorkflowNodes.update_record (m_wn_record, out p_error_msg);
 		}
+
 		
 		/// <summary>
 		/// It sets the default Timer Interval Seconds to 1min, in case if any queue has a 
@@ -1247,28 +1280,34 @@ namespace MelnoRel.net
 		/// ready for scatter form printing
 		/// </summary>
 		/// <returns></returns>
-		public bool get_can_scatter_proof_now ()
+		public bool can_scatter_proof_now
 		{
-			List<int> pending_job_ids;
+		    get
+		    {
+    			List<int> pending_job_ids;
 			
-			Db_print_extra_options print_extra_options = get_scatter_proof_options();
-			if ((print_extra_options & Db_print_extra_options.k_manual) == 0)
-			{
-				return false;
-			}
+    			Db_print_extra_options print_extra_options = scatter_proof_options;
+    			if ((print_extra_options & Db_print_extra_options.k_manual) == 0)
+    			{
+    				return false;
+    			}
 			
-			pending_job_ids = get_scatter_proof_pending_job_ids();
+    			pending_job_ids = scatter_proof_pending_job_ids;
 			
-			return pending_job_ids.Count != 0;
+    			return pending_job_ids.Count != 0;
+		    }
 		}
 
 		/// <summary>
 		/// Return the workflow node name of the printer queue.
 		/// </summary>
-		public string get_printer_queue_name()
+		public string printer_queue_name
 		{
-			string queue_name = m_wn_record.m_Name;
-			return queue_name;
+		    get
+		    {
+    			string queue_name = m_wn_record.m_Name;
+    			return queue_name;
+		    }
 		}
 
 		/// <summary>
@@ -1370,10 +1409,13 @@ namespace MelnoRel.net
 		/// <summary>
 		/// Check if the queue prints dot proofs only.
 		/// </summary>
-		public bool get_queue_is_dot_proof_queue()
+		public bool queue_is_dot_proof_queue
 		{
-			bool is_dot_proof_only = JT.get_param_is_dot_proof_only (get_cmdline_parser());
-			return is_dot_proof_only;
+		    get
+		    {
+    			bool is_dot_proof_only = JT.get_param_is_dot_proof_only (get_cmdline_parser());
+    			return is_dot_proof_only;
+		    }
 		}
 
 		/// <summary>
@@ -1388,33 +1430,36 @@ namespace MelnoRel.net
 		/// <summary>
 		/// Return the scatter form job of the queue or null if there is none.
 		/// </summary>
-		public Job_info get_scatter_form_job()
+		public Job_info scatter_form_job
 		{
-			if (m_no_scatter_form_job)
-			{
-				return null;
-			}
+		    get
+		    {
+    			if (m_no_scatter_form_job)
+    			{
+    				return null;
+    			}
 
-			if (m_scatter_form != null)
-			{
-				return m_scatter_form;
-			}
+    			if (m_scatter_form != null)
+    			{
+    				return m_scatter_form;
+    			}
 
-			if (m_wt_record.m_WorkflowTimerJobID != null && m_wt_record.m_WorkflowTimerJobID.Value != 0)
-			{
-				string error_msg;
-				NJM_Job job_record = DB.g_db_context.Jobs.find_id (m_wt_record.m_WorkflowTimerJobID.Value,
-						out error_msg);
-				if (job_record != null)
-				{
-					m_scatter_form = new Job_info (job_record, this);
-					return m_scatter_form;
-				}
-			}
+    			if (m_wt_record.m_WorkflowTimerJobID != null && m_wt_record.m_WorkflowTimerJobID.Value != 0)
+    			{
+    				string error_msg;
+    				NJM_Job job_record = DB.g_db_context.Jobs.find_id (m_wt_record.m_WorkflowTimerJobID.Value,
+    						out error_msg);
+    				if (job_record != null)
+    				{
+    					m_scatter_form = new Job_info (job_record, this);
+    					return m_scatter_form;
+    				}
+    			}
 
-			// Remembers that there is no scatter form job so the database is not asked again.
-			m_no_scatter_form_job = true;
-			return null;
+    			// Remembers that there is no scatter form job so the database is not asked again.
+    			m_no_scatter_form_job = true;
+    			return null;
+		    }
 		}
 
 		/// <summary>
@@ -1526,7 +1571,7 @@ namespace MelnoRel.net
 
 				foreach (Ctw_UserGroupMembership ugm in allowed_users)
 				{
-					if (user_info.get_id() == ugm.m_UserID)
+					if (user_info.id == ugm.m_UserID)
 					{
 						privileged_users.Add (user_info);
 						break;
@@ -1554,7 +1599,7 @@ namespace MelnoRel.net
 
 			foreach (Ctw_UserGroupMembership ugm in allowed_users)
 			{
-				if (p_user_info.get_id() == ugm.m_UserID)
+				if (p_user_info.id == ugm.m_UserID)
 				{
 					return true;
 				}
@@ -1579,7 +1624,7 @@ namespace MelnoRel.net
 
 				Ctw_UserGroupMembership ugm = new Ctw_UserGroupMembership();
 				ugm.m_UserGroupID = m_wt_record.m_AllowUserGroupID.Value;
-				ugm.m_UserID = p_user_info.get_id();
+				ugm.m_UserID = p_user_info.id;
 
 				bool success = DB.g_db_context.UserGroupMemberships.insert_record (ugm, p_modifying_user_id,
 						out p_error_msg);
@@ -1598,7 +1643,7 @@ namespace MelnoRel.net
 
 			foreach (Ctw_UserGroupMembership ugm in allowed_users)
 			{
-				if (p_user_info.get_id() == ugm.m_UserID)
+				if (p_user_info.id == ugm.m_UserID)
 				{
 					bool success = DB.g_db_context.UserGroupMemberships.delete_record (ugm);
 					if (success)
@@ -1670,7 +1715,7 @@ namespace MelnoRel.net
 		public bool ensure_calibration_job_exists (int p_printer_id, out int p_cal_job_id, bool p_auto_cal,
 				out string p_error_msg)
 		{
-			NJM_Job job_record = get_calibrator_job_record (get_queue_id(), out p_error_msg);
+			NJM_Job job_record = get_calibrator_job_record (queue_id, out p_error_msg);
 			if (job_record != null)
 			{
 				p_cal_job_id = job_record.m_ID;
@@ -1685,10 +1730,10 @@ namespace MelnoRel.net
 				return false;
 			}
 
-			string job_name = printer_rec.m_DeviceName + "_" + get_printer_queue_name() + " calibrator";
+			string job_name = printer_rec.m_DeviceName + "_" + printer_queue_name + " calibrator";
 			// This custom id is how add_calib_log_message finds the calibrator job again; the two
 			// formats must match.
-			string custom_job_id = "CALILB-P" + p_printer_id + "-Q" + get_queue_id();
+			string custom_job_id = "CALILB-P" + p_printer_id + "-Q" + queue_id;
 			int admin_user_id = System_info.get_default_admin_user_id();
 
 			Ctw_WorkflowType wt_record = null;
@@ -1799,7 +1844,7 @@ namespace MelnoRel.net
 			p_timer_at_Months = "";
 			p_timer_interval_seconds = 0;
 
-			NJM_Job job_record = get_calibrator_job_record (get_queue_id(), out p_error_msg);
+			NJM_Job job_record = get_calibrator_job_record (queue_id, out p_error_msg);
 			if (job_record == null)
 			{
 				return false;
@@ -2189,7 +2234,7 @@ namespace MelnoRel.net
 				return false;
 			}
 
-			printer_id = queue_info.get_printer_id();
+			printer_id = queue_info.printer_id;
 
 			List<Ctw_WorkflowNode> wnodes = DB.g_db_context.WorkflowNodes.find_list (
 					"WHERE PrinterID = " + printer_id, out p_error_msg);
@@ -2631,7 +2676,7 @@ namespace MelnoRel.net
 				NJM_Job job_record = new NJM_Job();
 				job_record.m_Name = p_job_name;
 				job_record.m_TypeName = p_file_type.ToLowerInvariant ();
-				job_record.m_WorkflowTypeID = get_queue_id();
+				job_record.m_WorkflowTypeID = queue_id;
 				job_record.m_OwnerUserID = p_for_user_id;
 				job_record.m_PrioClass = Db_job_prio_class.k_normal;
 				// "*" stands in until the job ID is known and the real master file name can be
@@ -3591,7 +3636,7 @@ namespace MelnoRel.net
 		{
 			int watching_job_id = 0;		
 			
-			get_queue_watched_folder (get_queue_id(), out string wf, out watching_job_id, out p_error_msg);
+			get_queue_watched_folder (queue_id, out string wf, out watching_job_id, out p_error_msg);
 
 			bool success = delete_empty_queue (out p_error_msg);
 			if (success && watching_job_id != 0)

@@ -313,7 +313,7 @@ namespace MelnoRel.net
                     if (queue != null)
                     {
                         Job_info job = new Job_info(jobs[i], queue);
-                        if (!job.get_is_special_queue_bound_job())
+                        if (!job.is_special_queue_bound_job)
                         {
                             arcJobs.Add(job);
                         }

@@ -14,6 +14,13 @@ namespace MelnoRel.net
     /// </summary>
     public class User_info
     {
+        /// <summary>
+        /// Licence figures (printers, users). The licence data they come from is not part of this
+        /// code, so there is no licence: -1, which no count fits (0 would mean unlimited).
+        /// </summary>
+        public int num_licensed_printers { get { return -1; } }
+        public int lic_max_user_count { get { return -1; } }
+
 
         /// <summary>The ColorTunerWeb NJM_Users record for this User_info.</summary>
         public Ctw_User m_user;
@@ -35,6 +42,16 @@ namespace MelnoRel.net
             ,   "priv_certification_view"           // 10
             ,   "priv_certification_edit"           // 11
             ,   "priv_customizing_edit"             // 12
+            ,   "priv_oration_access"               // 13
+            ,   "priv_printer_queue_change"         // 14
+            ,   "priv_printer_priv_change"          // 15
+            ,   "priv_information_access"           // 16
+            ,   "priv_replotting_access"            // 17
+            ,   "priv_queue_management"             // 18
+            ,   "priv_certify_print"                // 19
+            ,   "priv_super_user"                   // 20
+            ,   "priv_allow_printer_admin"          // 21
+            ,   "priv_limit_print"                  // 22
         };
 
         /// <summary>The names of privileges used in forms.</summary>
@@ -52,10 +69,20 @@ namespace MelnoRel.net
             , "May view certification"              // 10
             , "May edit certification"              // 11
             , "May edit custom UI appearance"       // 12
+            , "May access orations"                 // 13
+            , "May change printer queues"           // 14
+            , "May change printer privileges"       // 15
+            , "May access information"              // 16
+            , "May replot"                          // 17
+            , "May manage queues"                   // 18
+            , "May print certifications"            // 19
+            , "Super user"                          // 20
+            , "May administer printers"             // 21
+            , "Limited printing"                    // 22
         };
 
         /// <summary>The IDs of the user groups that manage these privileges.</summary>
-        private static int[] g_priv_user_group_ids = new int[13];
+        private static int[] g_priv_user_group_ids = new int[(int)Priv.k_num_privileges];
 
         /// <summary>The default settings for the privileges.</summary>
         private static bool[] g_priv_default_value = new bool[] {
@@ -72,6 +99,8 @@ namespace MelnoRel.net
             ,   true                                // 10
             ,   true                                // 11
             ,   false                               // 12
+            ,   false, false, false, false, false   // 13-17
+            ,   false, false, false, false, false   // 18-22
         };
 
         private static string g_priv_user_group_ids_for_in = null;
@@ -208,18 +237,24 @@ namespace MelnoRel.net
         /// Get the ID of the user.
         /// </summary>
         /// <returns></returns>
-        public int get_id()
+        public int id
         {
-            return m_user.m_ID;
+            get
+            {
+                return m_user.m_ID;
+            }
         }
 
         /// <summary>
         /// Get the email address for the user.
         /// </summary>
         /// <returns>The email address for the user.</returns>
-        public string get_email_address()
+        public string email_address
         {
-            return m_user.m_eMail;
+            get
+            {
+                return m_user.m_eMail;
+            }
         }
 
         /// <summary>
@@ -239,9 +274,12 @@ namespace MelnoRel.net
         /// <summary>
         /// Get the login name of the user.
         /// </summary>
-        public string get_login_name()
+        public string login_name
         {
-            return m_user.m_LoginName;
+            get
+            {
+                return m_user.m_LoginName;
+            }
         }
 
         /// <summary>
@@ -253,7 +291,7 @@ namespace MelnoRel.net
         {
             if (p_login_name == null)
             {
-                if (get_login_name() == "administrator" || get_login_name() == "operator")
+                if (login_name == "administrator" || login_name == "operator")
                 {
                     return false;
                 }
@@ -423,7 +461,7 @@ namespace MelnoRel.net
             {
                 Ctw_UserGroupMembership ugm = new Ctw_UserGroupMembership();
                 ugm.m_UserGroupID = User_info.g_priv_user_group_ids[(int)p_privilege];
-                ugm.m_UserID = this.get_id();
+                ugm.m_UserID = this.id;
                 // Enable the privilege by creating a user_group_membership for this privilege.
                 bool flag = DB.g_db_context.UserGroupMemberships.insert_record(ugm, p_modifying_user_id, out p_error_msg);
                 if (flag)
@@ -490,7 +528,7 @@ namespace MelnoRel.net
             {
                 Ctw_UserGroupMembership user_group_membership = new Ctw_UserGroupMembership();
                 user_group_membership.m_UserGroupID = User_info.g_priv_user_group_ids[(int)p_privilege];
-                user_group_membership.m_UserID = user_info.get_id();
+                user_group_membership.m_UserID = user_info.id;
                 DB.g_db_context.UserGroupMemberships.insert_record(user_group_membership, p_modifying_user_id, out p_error_msg);
 
                 if (!String.IsNullOrEmpty(p_error_msg))
