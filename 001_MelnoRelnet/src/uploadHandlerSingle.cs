@@ -302,7 +302,7 @@ namespace MelnoRel.net
           uploadHandler.Upload_file info = uploadHandler.get_upload_folder(temp_upload_dir, uploaded_file.FileName);
           uploadHandler.copy_file(uploaded_file.InputStream, info.m_saved_filename);
 
-          uploadHandler.Upload_file_info file_info = uploadHandler.dorvotro_query_file_info(info.m_saved_filename, false, out error_msg);
+          System_info.Upload_file_info file_info = System_info.dorvotro_query_file_info(info.m_saved_filename, false, out error_msg);
 
           // We must use the original filename for training, and a file that only contains one separation for job.
           string new_file_name = info.m_filename;
