@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using Dorvotro.ColorTunerWeb;
+using MelnoRel.net;
+
+namespace MelnoRel.Tests
+{
+    /// <summary>
+    /// The site served by scripts/start.sh on 127.0.0.1, called over HTTP as a browser does, and
+    /// the rows the tests put into its database through the project's own table classes.
+    /// </summary>
+    public class Site
+    {
+        public static readonly string Url = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("MELNOREL_PORT") ?? "8080") + "/";
+        private static int s_unique = Environment.TickCount & 0xFFFFFF;
+        public readonly HttpClient Http;
+
+        static Site()
+        {
+            DB.init_db("DSN=" + Db.Dsn);
+        }
+
+        /// <summary>
+        /// A browser session logged on as p_user_id the way the site issues its ticket: the first
+        /// request rebuilds the session from the query string (print.aspx allows it).
+        /// </summary>
+        public Site(int p_user_id, bool p_native = false)
+        {
+            Http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Url) };
+            Http.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) Gecko/20100101 Firefox/128.0");
+            if (p_user_id != 0)
+                Get("print.aspx?x=1&lang=&n=" + (p_native ? "1" : "0") + "&id=" + p_user_id + "&nm=u" + p_user_id);
+        }
+
+        public string Get(string p_path)
+        {
+            HttpResponseMessage response = Send(p_path);
+            string body = response.Content.ReadAsStringAsync().Result;
+            if (!response.IsSuccessStatusCode)
+                throw new Exception(p_path + " answered " + (int)response.StatusCode + ": " + body);
+            return body;
+        }
+
+        public HttpResponseMessage Send(string p_path)
+        {
+            return Http.GetAsync(p_path).Result;
+        }
+
+        public string Async(string p_query)
+        {
+            return Get("AsyncCT.ashx?" + p_query);
+        }
+
+        public static string Unique(string p_prefix)
+        {
+            return p_prefix + System.Threading.Interlocked.Increment(ref s_unique);
+        }
+
+        public static T Insert<T>(Dorvotro.DB_interface.Dorvotro_db_set<T> p_set, T p_row) where T : class, new()
+        {
+            string error;
+            if (!p_set.insert_record(p_row, out error))
+                throw new Exception(error);
+            return p_row;
+        }
+
+        public static Ctw_User User()
+        {
+            return Insert(DB.g_db_context.Users, new Ctw_User { m_LoginName = Unique("user"), m_eMail = "u@localhost" });
+        }
+
+        public static Ctw_Printer Printer()
+        {
+            string name = Unique("printer");
+            return Insert(DB.g_db_context.Printers, new Ctw_Printer { m_DeviceName = name, m_DisplayName = name, m_DeviceKind = Db_printer_device_kind.k_printer });
+        }
+
+        /// <summary>A queue of the printer: its workflow type and the PROOF node on the printer.</summary>
+        public static Ctw_WorkflowNode Queue(Ctw_Printer p_printer, int? p_allow_group = null)
+        {
+            string name = Unique("queue");
+            Ctw_WorkflowType type = Insert(DB.g_db_context.WorkflowTypes, new Ctw_WorkflowType
+                { m_Name = name, m_InternalName = name, m_WorkflowClass = name, m_AllowUserGroupID = p_allow_group });
+            return Insert(DB.g_db_context.WorkflowNodes, new Ctw_WorkflowNode
+                { m_Name = name, m_InternalName = "PROOF", m_WorkflowTypeID = type.m_ID, m_PrinterID = p_printer.m_ID, m_InputFolder = "PROOF" });
+        }
+
+        /// <summary>A job in the queue with its current (History 0) task on the PROOF node.</summary>
+        public static NJM_Job Job(Ctw_WorkflowNode p_queue, string p_name = null, Db_job_task_status p_status = Db_job_task_status.k_waiting,
+            Db_job_prio_class p_prio = Db_job_prio_class.k_normal, int? p_owner = null)
+        {
+            NJM_Job job = Insert(DB.g_db_context.Jobs, new NJM_Job
+                { m_Name = p_name ?? Unique("job"), m_WorkflowTypeID = p_queue.m_WorkflowTypeID, m_OwnerUserID = p_owner, m_PrioClass = p_prio,
+                  m_JobRootFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Unique("jobroot")) });
+            Insert(DB.g_db_context.JobTasks, new Ctw_JobTask
+                { m_JobID = job.m_ID, m_WorkflowNodeID = p_queue.m_ID, m_TaskIdent = "proof", m_Status = p_status, m_PrioClass = p_prio,
+                  m_StatusModifyTime = DateTime.Now });
+            return job;
+        }
+    }
+}
