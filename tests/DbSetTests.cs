@@ -1,0 +1,38 @@
+using Dorvotro.ColorTunerWeb;
+using MelnoRel.net;
+using Xunit;
+
+namespace MelnoRel.Tests
+{
+    public class DbSetTests
+    {
+        [Fact]
+        public void Record_round_trip_insert_find_update_delete()
+        {
+            var printer = Site.Printer();
+            string error;
+            var found = DB.g_db_context.Printers.find_id(printer.m_ID, out error);
+            Assert.Equal(printer.m_DeviceName, found.m_DeviceName);
+            found.m_DisplayName = "renamed";
+            Assert.True(DB.g_db_context.Printers.update_record(found, out error), error);
+            Assert.Equal("renamed", DB.g_db_context.Printers.find_id(printer.m_ID).m_DisplayName);
+            Assert.True(DB.g_db_context.Printers.delete_record(found, out error), error);
+            Assert.Null(DB.g_db_context.Printers.find_id(printer.m_ID));
+        }
+
+        [Fact]
+        public void A_value_with_a_quote_goes_through_the_parameter_binding()
+        {
+            string error = null;
+            var connection = Dorvotro.Odbc_intf.get_persistent_connection("DSN=" + Db.Dsn, out error);
+            var user = Site.Insert(DB.g_db_context.Users, new Ctw_User { m_LoginName = Site.Unique("o'brien") });
+            using (var reader = Dorvotro.Odbc_intf.db_query_ex(connection, "SELECT ID FROM TUser WHERE LoginName=?", ref error, user.m_LoginName))
+            {
+                Assert.Null(error);
+                Assert.True(reader.Read());
+                Assert.Equal(user.m_ID, reader.GetInt32(0));
+            }
+            Dorvotro.Odbc_intf.return_persistent_connection(connection);
+        }
+    }
+}
