@@ -42,7 +42,10 @@ ini = configparser.ConfigParser(); ini.optionxform = str
 ini.read("/etc/odbc.ini")
 for name, database in ((dsn, db), (lynx_dsn, lynx_db)):
     ini[name] = {"Driver": "MariaDB Unicode", "Server": "localhost", "Socket": "/run/mysqld/mysqld.sock",
-                 "Database": database, "User": user, "Password": pw, "Option": "3"}
+                 "Database": database, "User": user, "Password": pw, "Option": "3",
+                 # The table classes leave NOT NULL columns without defaults out of an insert
+                 # and expect MySQL's non-strict mode to fill them in.
+                 "InitStmt": "SET SESSION sql_mode='NO_ENGINE_SUBSTITUTION'"}
 with open("/etc/odbc.ini", "w") as f:
     ini.write(f, space_around_delimiters=False)
 PY

@@ -49,4 +49,8 @@ for i in $(seq 1 60); do
   [ "$code" != "000" ] && [ "$code" != "502" ] && break
   sleep 1
 done
+# The first request of each page compiles it; make that happen once, before anyone calls.
+for page in core.aspx print.aspx detail2.aspx usermanager2.aspx AsyncCT.ashx imagehandler.ashx; do
+  curl -s -o /dev/null -A "Mozilla/5.0" "http://127.0.0.1:$port/$page" || true
+done
 echo "MelnoRel.net: http://127.0.0.1:$port/core.aspx"

@@ -99,5 +99,26 @@ namespace MelnoRel.Tests
                   m_StatusModifyTime = DateTime.Now });
             return job;
         }
+
+        /// <summary>
+        /// A job-ticket value as the site stores it: the class's TParameterName "&lt;name&gt;@&lt;class&gt;::"
+        /// (Kind 3, the queue default) and the job's TParameterData on its edition.
+        /// </summary>
+        public static Ctw_ParameterData Ticket(NJM_Job p_job, string p_name, string p_value, string p_queue_default = null)
+        {
+            string error;
+            var type = DB.g_db_context.WorkflowTypes.find_id(p_job.m_WorkflowTypeID.Value);
+            var edition = DB.g_db_context.Editions.find_single("WHERE TJob_ID = " + p_job.m_ID, out error)
+                ?? Insert(DB.g_db_context.Editions, new Ctw_Edition { m_Name = Unique("edition"), m_TNewspaper_ID = 1, m_TJob_ID = p_job.m_ID });
+            var name = DB.g_db_context.ParameterNames.find_single("WHERE Kind = 3 AND Name = " + DB.db_quote(p_name + "@" + type.m_WorkflowClass + "::"), out error)
+                ?? Insert(DB.g_db_context.ParameterNames, new Ctw_ParameterName { m_Kind = 3, m_Name = p_name + "@" + type.m_WorkflowClass + "::", m_DefaultValue = p_queue_default });
+            return Insert(DB.g_db_context.ParameterDatas, new Ctw_ParameterData { m_Kind = 3, m_Object_ID = edition.m_ID, m_TParameterName_ID = name.m_ID, m_Value = p_value });
+        }
+
+        public static string Ticket_value(NJM_Job p_job, string p_name)
+        {
+            string error;
+            return MelnoRel.net.Job_info.create_with_id(p_job.m_ID, out error).get_jobticket_param(p_name, out error);
+        }
     }
 }

@@ -2838,7 +2838,22 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
       new_task.m_StatusModifyTime = DateTime.Now;
       new_task.m_StatusModifyUserID = p_logged_on_user_id;
 
-      DB.g_db_context.JobTasks.insert_record(new_task, p_logged_on_user_id, out p_error_msg);
+      // The JobID index is unique over job, node, ident and History, and History 0 is the
+      // current task: the earlier runs move one History step back, the highest first.
+      List<Ctw_JobTask> earlier_tasks = DB.g_db_context.JobTasks.find_list("WHERE JobID = " + m_job.m_ID
+          + " AND WorkflowNodeID = " + new_task.m_WorkflowNodeID + " AND TaskIdent = " + DB.db_quote(new_task.m_TaskIdent)
+          + " ORDER BY History DESC", out p_error_msg);
+      foreach (Ctw_JobTask earlier_task in earlier_tasks ?? new List<Ctw_JobTask>())
+      {
+        earlier_task.m_History++;
+        if (string.IsNullOrEmpty(p_error_msg))
+          DB.g_db_context.JobTasks.update_record(earlier_task, out p_error_msg);
+      }
+
+      if (string.IsNullOrEmpty(p_error_msg))
+        DB.g_db_context.JobTasks.insert_record(new_task, p_logged_on_user_id, out p_error_msg);
+      if (!string.IsNullOrEmpty(p_error_msg))
+        return;
 
       // as in set_status of njm_job class  
       m_job.m_Status_Error_Time = null;
