@@ -94,9 +94,14 @@ namespace MelnoRel.Tests
             NJM_Job job = Insert(DB.g_db_context.Jobs, new NJM_Job
                 { m_Name = p_name ?? Unique("job"), m_WorkflowTypeID = p_queue.m_WorkflowTypeID, m_OwnerUserID = p_owner, m_PrioClass = p_prio,
                   m_JobRootFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Unique("jobroot")) });
-            Insert(DB.g_db_context.JobTasks, new Ctw_JobTask
+            var task = Insert(DB.g_db_context.JobTasks, new Ctw_JobTask
                 { m_JobID = job.m_ID, m_WorkflowNodeID = p_queue.m_ID, m_TaskIdent = "proof", m_Status = p_status, m_PrioClass = p_prio,
                   m_StatusModifyTime = DateTime.Now });
+            // An insert leaves the enums' first values (suspended, idle) to the column defaults.
+            string error;
+            task.m_Status = p_status;
+            task.m_PrioClass = p_prio;
+            DB.g_db_context.JobTasks.update_record(task, out error);
             return job;
         }
 
