@@ -48,6 +48,26 @@ namespace MelnoRel.Tests
             return Http.GetAsync(p_path).Result;
         }
 
+        public string Post(string p_path, params string[] p_name_values)
+        {
+            var fields = new List<KeyValuePair<string, string>>();
+            for (int i = 0; i + 1 < p_name_values.Length; i += 2)
+                fields.Add(new KeyValuePair<string, string>(p_name_values[i], p_name_values[i + 1]));
+            HttpResponseMessage response = Http.PostAsync(p_path, new FormUrlEncodedContent(fields)).Result;
+            string body = response.Content.ReadAsStringAsync().Result;
+            if (!response.IsSuccessStatusCode)
+                throw new Exception(p_path + " answered " + (int)response.StatusCode + ": " + body);
+            return body;
+        }
+
+        /// <summary>The site's log (Logger), where the user manager reports refusals.</summary>
+        public static string Log()
+        {
+            string file = "/tmp/melnorel/log/colortuner.log";
+            using (var stream = new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+                return new System.IO.StreamReader(stream).ReadToEnd();
+        }
+
         public string Async(string p_query)
         {
             return Get("AsyncCT.ashx?" + p_query);
