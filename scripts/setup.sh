@@ -54,3 +54,12 @@ cd "$root"
 dotnet build -c Release -v q -nologo 003_Dorvotro/setup/Db_setup.csproj >/dev/null
 MONO_IOMAP=all mono 003_Dorvotro/setup/bin/Db_setup.exe ctw "DSN=$DSN"
 
+
+# The job folders: the JOB_ROOT_FOLDER system parameter points at a folder on this machine.
+mkdir -p "${MELNOREL_JOB_ROOT:-/tmp/melnorel/jobs}"
+mysql -uroot "$DB" <<SQL
+SET SESSION sql_mode='NO_ENGINE_SUBSTITUTION';
+INSERT INTO TParameterName (Kind, Name, DefaultValue, Description)
+  SELECT -1, 'JOB_ROOT_FOLDER', '${MELNOREL_JOB_ROOT:-/tmp/melnorel/jobs}', 'Folder of the job folders'
+  FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM TParameterName WHERE Kind = -1 AND Name = 'JOB_ROOT_FOLDER');
+SQL

@@ -68,6 +68,18 @@ namespace MelnoRel.Tests
                 return new System.IO.StreamReader(stream).ReadToEnd();
         }
 
+        /// <summary>A multipart form post with one file, as the upload window sends it.</summary>
+        public string Upload(string p_path, string p_file_name, byte[] p_content, params string[] p_name_values)
+        {
+            var form = new MultipartFormDataContent();
+            for (int i = 0; i + 1 < p_name_values.Length; i += 2)
+                form.Add(new StringContent(p_name_values[i + 1]), p_name_values[i]);
+            if (p_file_name != null)
+                form.Add(new ByteArrayContent(p_content), "userfile", p_file_name);
+            HttpResponseMessage response = Http.PostAsync(p_path, form).Result;
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
         public string Async(string p_query)
         {
             return Get("AsyncCT.ashx?" + p_query);
@@ -105,6 +117,22 @@ namespace MelnoRel.Tests
                 { m_Name = name, m_InternalName = name, m_WorkflowClass = name, m_AllowUserGroupID = p_allow_group });
             return Insert(DB.g_db_context.WorkflowNodes, new Ctw_WorkflowNode
                 { m_Name = name, m_InternalName = "PROOF", m_WorkflowTypeID = type.m_ID, m_PrinterID = p_printer.m_ID, m_InputFolder = "PROOF" });
+        }
+
+        /// <summary>
+        /// The first node of a queue's main path (input folder "PlanJob"), and the class's
+        /// job-ticket definition p_name with its queue default.
+        /// </summary>
+        public static Ctw_WorkflowNode Plan_node(Ctw_WorkflowNode p_queue)
+        {
+            return Insert(DB.g_db_context.WorkflowNodes, new Ctw_WorkflowNode
+                { m_Name = Unique("plan"), m_InternalName = "PLANJOB", m_WorkflowTypeID = p_queue.m_WorkflowTypeID, m_InputFolder = "PlanJob" });
+        }
+
+        public static Ctw_ParameterName Ticket_name(Ctw_WorkflowNode p_queue, string p_name, string p_queue_default)
+        {
+            var type = DB.g_db_context.WorkflowTypes.find_id(p_queue.m_WorkflowTypeID);
+            return Insert(DB.g_db_context.ParameterNames, new Ctw_ParameterName { m_Kind = 3, m_Name = p_name + "@" + type.m_WorkflowClass + "::", m_DefaultValue = p_queue_default });
         }
 
         /// <summary>A job in the queue with its current (History 0) task on the PROOF node.</summary>

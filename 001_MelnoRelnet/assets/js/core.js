@@ -120,3 +120,5 @@ document.addEventListener('dblclick', function (ev) {
   if (el && el.getAttribute) openExtraWindow(gJobDetailUrl + '?CURJOBID=' + el.getAttribute('jobid'));
 });
 window.addEventListener('load', function () { if (document.getElementById('printerQueueTree')) loadTree('init'); });
+function $(id) { return document.getElementById(id); }
+function $Fset(id, value) { var e = document.getElementById(id) || document.getElementsByName(id)[0]; if (e) e.value = value; }

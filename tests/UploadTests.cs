@@ -1,0 +1,93 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using Dorvotro.ColorTunerWeb;
+using MelnoRel.net;
+using Xunit;
+
+namespace MelnoRel.Tests
+{
+    /// <summary>Upload a file to make a print job; job and queue settings (JOBS J9, J10).</summary>
+    public class UploadTests
+    {
+        private static readonly byte[] Pdf = Encoding.ASCII.GetBytes("%PDF-1.4\n1 0 obj<</Type/Catalog>>endobj\ntrailer<</Root 1 0 R>>\n%%EOF\n");
+
+        private static NJM_Job Uploaded(Ctw_WorkflowNode p_queue)
+        {
+            return DB.g_db_context.Jobs.find_list("WHERE WorkflowTypeID = " + p_queue.m_WorkflowTypeID).SingleOrDefault();
+        }
+
+        [Fact]
+        public void An_uploaded_pdf_becomes_a_job_with_its_rows_its_folder_and_its_ticket()
+        {
+            var queue = Site.Queue(Site.Printer());
+            var plan = Site.Plan_node(queue);
+            Site.Ticket_name(queue, "CT60_PROOF_COPIES", "1");
+            var site = new Site(Site.User().m_ID, true);
+            string name = Site.Unique("upload") + ".pdf";
+            site.Upload("uploadHandlerSingle.ashx", name, Pdf, "CURQUEID", queue.m_WorkflowTypeID.ToString(), "lp_copies", "3");
+            var job = Uploaded(queue);
+            Assert.NotNull(job);
+            Assert.Equal("pdf", job.m_TypeName);
+            Assert.Equal(name, job.m_DisplayName);
+            Assert.EndsWith("$" + job.m_ID, job.m_Name);
+            Assert.Equal(Pdf, File.ReadAllBytes(Path.Combine(job.m_JobRootFolder, "_uploaded_files_", "V1", name)));
+            Assert.NotNull(DB.g_db_context.Editions.find_single("WHERE TJob_ID = " + job.m_ID, out string error));
+            var tasks = DB.g_db_context.JobTasks.find_list("WHERE JobID = " + job.m_ID);
+            Assert.Contains(tasks, t => t.m_WorkflowNodeID == plan.m_ID);
+            Assert.Contains(tasks, t => t.m_WorkflowNodeID == queue.m_ID);
+            Assert.Equal("3", Site.Ticket_value(job, "CT60_PROOF_COPIES"));
+        }
+
+        [Fact]
+        public void The_upload_window_offers_the_printers_queues_and_their_settings()
+        {
+            var printer = Site.Printer();
+            var queue = Site.Queue(printer);
+            var site = new Site(Site.User().m_ID, true);
+            string form = site.Async("REQTYPE=getWindowContent&REQPARAM1=uploadWin&CURPRIID=" + printer.m_ID + "&CURQUEID=" + queue.m_WorkflowTypeID);
+            Assert.Contains("userfile", form);
+            Assert.Contains("value=\"" + queue.m_WorkflowTypeID + "\"", site.Async("REQTYPE=getQueuesForPrinter&REQPARAM1=" + printer.m_ID + "&REQPARAM2=" + queue.m_WorkflowTypeID));
+            Assert.Contains("copycounter", site.Async("REQTYPE=getParamsForQueue&REQPARAM1=" + queue.m_WorkflowTypeID));
+        }
+
+        [Fact]
+        public void A_jpeg_is_identified_by_its_content()
+        {
+            var queue = Site.Queue(Site.Printer());
+            Site.Plan_node(queue);
+            var site = new Site(Site.User().m_ID, true);
+            site.Upload("uploadHandlerSingle.ashx", "photo.bin", new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 0, 16, (byte)'J', (byte)'F', (byte)'I', (byte)'F' },
+                "CURQUEID", queue.m_WorkflowTypeID.ToString());
+            Assert.Equal("jpeg", Uploaded(queue).m_TypeName);
+        }
+
+        [Fact]
+        public void Settings_change_a_job_ticket_value_and_a_queue_default()
+        {
+            var queue = Site.Queue(Site.Printer());
+            var job = Site.Job(queue);
+            Site.Ticket(job, "CT60_PROOF_COPIES", "1", "1");
+            var site = new Site(Site.User().m_ID, true);
+            site.Async("REQTYPE=getWindowContent&REQPARAM1=settingsWin&CURJOBID=" + job.m_ID);
+            site.Upload("uploadHandlerSingle.ashx", null, null, "justSettings", "1", "CURJOBID", job.m_ID.ToString(), "lp_copies", "4");
+            Assert.Equal("4", Site.Ticket_value(job, "CT60_PROOF_COPIES"));
+            site.Upload("uploadHandlerSingle.ashx", null, null, "justSettings", "1", "CURQUEID", queue.m_WorkflowTypeID.ToString(), "lp_copies", "7");
+            var type = DB.g_db_context.WorkflowTypes.find_id(queue.m_WorkflowTypeID);
+            Assert.Equal("7", DB.g_db_context.ParameterNames.find_single("WHERE Kind = 3 AND Name = " + DB.db_quote("CT60_PROOF_COPIES@" + type.m_WorkflowClass + "::"), out string error).m_DefaultValue);
+        }
+
+        [Fact]
+        public void A_post_without_a_file_or_without_a_logon_makes_no_job()
+        {
+            var queue = Site.Queue(Site.Printer());
+            Site.Plan_node(queue);
+            new Site(Site.User().m_ID, true).Upload("uploadHandlerSingle.ashx", null, null, "CURQUEID", queue.m_WorkflowTypeID.ToString());
+            Assert.Null(Uploaded(queue));
+            Assert.Contains("Potential upload file limit detected.", Site.Log());
+            string answer = new Site(0).Upload("uploadHandlerSingle.ashx", "a.pdf", Pdf, "CURQUEID", queue.m_WorkflowTypeID.ToString());
+            Assert.Contains("[134851411]", answer);
+            Assert.Null(Uploaded(queue));
+        }
+    }
+}
