@@ -5,6 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 dotnet build tests/MelnoRel.Tests.csproj -nologo -v q
+dotnet build 005_DorvotroScanLogTrayApp/DorvotroScanLogTrayApp.csproj -nologo -v q
 MELNOREL_SKIP_SETUP=1 bash scripts/start.sh
 trap 'bash scripts/stop.sh' EXIT
 dotnet test tests/MelnoRel.Tests.csproj --no-build -nologo -v q

@@ -12,7 +12,7 @@ namespace Dorvotro
     /// Works out when ink pump maintenance is next due from a schedule array: [0] last maintenance
     /// time, [1] interval in weeks, [2..] day names.
     /// </summary>
-    class Ink_maintenance
+    public class Ink_maintenance
     {
         /* ---------------------------------
 
@@ -47,7 +47,11 @@ namespace Dorvotro
            get_due_date
 
            --------------------------------- */
-        public static DateTime get_due_date(string[] p_times, int p_delay_in_secs)
+        /// <summary>
+        /// A negative p_delay_in_secs (the default) means the schedule has no interval in seconds:
+        /// without weeks, the next listed weekday after the last maintenance is due.
+        /// </summary>
+        public static DateTime get_due_date(string[] p_times, int p_delay_in_secs = -1)
         {
             // A null p_times throws here; an empty array starts from now.
             DateTime date_time = get_last_maintenance_date(p_times.Length > 0 ? p_times[0] : null);
