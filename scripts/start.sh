@@ -12,6 +12,7 @@ site="$root/001_MelnoRelnet"
 [ -n "${MELNOREL_SKIP_SETUP:-}" ] || bash "$root/scripts/setup.sh"
 bash "$root/scripts/stop.sh" >/dev/null 2>&1 || true
 dotnet build -nologo -v q "$site/MelnoRel.net.csproj" >/dev/null
+dotnet build -nologo -v q "$root/stubs/ctw_maintenance/ctw_maintenance.csproj" >/dev/null
 mkdir -p "$run/log" "$run/uploads" "$run/jobs" "$site/Works"
 
 cat > "$run/nginx.conf" <<NGINX

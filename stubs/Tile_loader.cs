@@ -18,12 +18,23 @@ namespace MelnoRel.net
         {
             if (!File.Exists(p_file))
                 return 0;
-            using (Bitmap source = new Bitmap(p_file))
-            using (Bitmap target = new Bitmap(p_width, p_height, p_stride, PixelFormat.Format24bppRgb, p_scan0))
-            using (Graphics graphics = Graphics.FromImage(target))
+            // The native library wants '/' in paths.
+            using (Bitmap source = new Bitmap(p_file.Replace('\\', '/')))
+            using (Bitmap tile = new Bitmap(p_width, p_height, PixelFormat.Format24bppRgb))
             {
-                graphics.Clear(Color.White);
-                graphics.DrawImage(source, 0, 0, source.Width, source.Height);
+                using (Graphics graphics = Graphics.FromImage(tile))
+                {
+                    graphics.Clear(Color.White);
+                    graphics.DrawImage(source, 0, 0, source.Width, source.Height);
+                }
+                BitmapData bits = tile.LockBits(new Rectangle(0, 0, p_width, p_height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+                byte[] row = new byte[Math.Min(bits.Stride, p_stride)];
+                for (int y = 0; y < p_height; y++)
+                {
+                    Marshal.Copy(bits.Scan0 + y * bits.Stride, row, 0, row.Length);
+                    Marshal.Copy(row, 0, p_scan0 + y * p_stride, row.Length);
+                }
+                tile.UnlockBits(bits);
             }
             return 1;
         }

@@ -168,6 +168,23 @@ namespace MelnoRel.Tests
             return Insert(DB.g_db_context.ParameterDatas, new Ctw_ParameterData { m_Kind = 3, m_Object_ID = edition.m_ID, m_TParameterName_ID = name.m_ID, m_Value = p_value });
         }
 
+        /// <summary>
+        /// The job's master file with its colour separations (TJobFiles with WorkflowNodeID 0,
+        /// TFile, TFileColorSeparation), as the job server records them.
+        /// </summary>
+        public static void Separations(NJM_Job p_job, params string[] p_name_visual)
+        {
+            string error;
+            string file = p_job.m_JobRootFolder + "\\_uploaded_files_\\V1\\page.pdf";
+            p_job.m_MasterFilename = "page.pdf";
+            DB.g_db_context.Jobs.update_record(p_job, out error);
+            Insert(DB.g_db_context.JobFiles, new Ctw_JobFiles { m_JobID = p_job.m_ID, m_WorkflowNodeID = 0, m_Filename = "page.pdf", m_PersistAsFilename = file });
+            // The job server names the file with backslashes only, as Job_info looks it up.
+            var row = Insert(DB.g_db_context.Files, new Ctw_File { m_Name = file.Replace('/', '\\') });
+            for (int i = 0; i + 1 < p_name_visual.Length; i += 2)
+                Insert(DB.g_db_context.FileColorSeparations, new Ctw_FileColorSeparation { m_FileID = row.m_ID, m_Page = 1, m_SeparationName = p_name_visual[i], m_SeparationVisual = p_name_visual[i + 1] });
+        }
+
         public static string Ticket_value(NJM_Job p_job, string p_name)
         {
             string error;

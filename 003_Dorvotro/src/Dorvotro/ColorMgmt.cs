@@ -85,7 +85,8 @@ namespace Dorvotro
             try
             {
                 result.m_file_last_write_time = File.GetLastWriteTime(p_palette_file);
-                doc.Load(p_palette_file);
+                using (FileStream stream = File.OpenRead(p_palette_file))
+                    doc.Load(stream);
             }
             catch (Exception)
             {
@@ -114,7 +115,9 @@ namespace Dorvotro
                     {
                         string html, visual;
                         Color_block_cs.get_html_color_and_visual_for_lab(lab, out html, out visual);
-                        result.m_spot_colors.Add(new Color_block_cs(name, visual));
+                        Color_block_cs block = new Color_block_cs(name, visual);
+                        block.m_lab_value = lab;
+                        result.m_spot_colors.Add(block);
                         result.m_spot_lab_values.Add(lab);
                         result.m_has_cxf_data.Add(true);
                     }
