@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using Dorvotro.Certification;
 using Dorvotro.ColorTunerWeb;
+using Dorvotro.Measurements;
 using MelnoRel.net;
 
 namespace MelnoRel.Tests
@@ -141,7 +143,8 @@ namespace MelnoRel.Tests
         {
             NJM_Job job = Insert(DB.g_db_context.Jobs, new NJM_Job
                 { m_Name = p_name ?? Unique("job"), m_WorkflowTypeID = p_queue.m_WorkflowTypeID, m_OwnerUserID = p_owner, m_PrioClass = p_prio,
-                  m_JobRootFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Unique("jobroot")) });
+                  // The job server writes Windows-style folders; MONO_IOMAP maps them to this machine's.
+                  m_JobRootFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Unique("jobroot")).Replace('/', '\\') });
             var task = Insert(DB.g_db_context.JobTasks, new Ctw_JobTask
                 { m_JobID = job.m_ID, m_WorkflowNodeID = p_queue.m_ID, m_TaskIdent = "proof", m_Status = p_status, m_PrioClass = p_prio,
                   m_StatusModifyTime = DateTime.Now });
@@ -179,10 +182,38 @@ namespace MelnoRel.Tests
             p_job.m_MasterFilename = "page.pdf";
             DB.g_db_context.Jobs.update_record(p_job, out error);
             Insert(DB.g_db_context.JobFiles, new Ctw_JobFiles { m_JobID = p_job.m_ID, m_WorkflowNodeID = 0, m_Filename = "page.pdf", m_PersistAsFilename = file });
-            // The job server names the file with backslashes only, as Job_info looks it up.
-            var row = Insert(DB.g_db_context.Files, new Ctw_File { m_Name = file.Replace('/', '\\') });
+            var row = Insert(DB.g_db_context.Files, new Ctw_File { m_Name = file });
             for (int i = 0; i + 1 < p_name_visual.Length; i += 2)
                 Insert(DB.g_db_context.FileColorSeparations, new Ctw_FileColorSeparation { m_FileID = row.m_ID, m_Page = 1, m_SeparationName = p_name_visual[i], m_SeparationVisual = p_name_visual[i + 1] });
+        }
+
+        /// <summary>A stored preview image (TFilePreview) of page 1 of the job's master file.</summary>
+        public static void Preview(NJM_Job p_job, byte[] p_png)
+        {
+            string error;
+            var file = DB.g_db_context.Files.find_single("WHERE Name = " + DB.db_quote(p_job.m_JobRootFolder + "\\_uploaded_files_\\V1\\page.pdf"), out error);
+            Insert(DB.g_db_context.FilePreviews, new Ctw_FilePreview { m_FileID = file.m_ID, m_Page = 1, m_Image = p_png });
+        }
+
+        /// <summary>
+        /// A measurement of the job: one patch per (target L, a, b, measured L, a, b) six-tuple,
+        /// with the delta E tolerances OK 2 and warning 4.
+        /// </summary>
+        public static NDLG_CPMeasurement Measurement(NJM_Job p_job, float? p_score, params float[] p_target_actual)
+        {
+            var target = Insert(DB.g_db_context.PrintObjects, new NDLG_CPPrintObject { m_Name = Unique("target") });
+            var measurement = Insert(DB.g_db_context.Measurements, new NDLG_CPMeasurement
+                { m_Job_ID = p_job.m_ID, m_MeasureFinishedTime = DateTime.Now, m_CertificateResult = Db_certification_result.k_inside, m_ScoreCertificateResult = p_score });
+            for (int i = 0; i + 5 < p_target_actual.Length; i += 6)
+            {
+                var field = Insert(DB.g_db_context.PrintObjectPatches, new NDLG_CPMeasurePatchField
+                    { m_Name = "P" + (i / 6 + 1), m_CPPrintObject_ID = target.m_ID, m_Job_ID = p_job.m_ID, m_RefChan0 = 100 - 10 * i, m_RefChan3 = 5 * i,
+                      m_TargetChan0 = p_target_actual[i], m_TargetChan1 = p_target_actual[i + 1], m_TargetChan2 = p_target_actual[i + 2] });
+                Insert(DB.g_db_context.MeasuredValues, new NDLG_CPMeasureValue
+                    { m_CPMeasurement_ID = measurement.m_ID, m_CPMeasurePatchField_ID = field.m_ID, m_Chan0 = p_target_actual[i + 3],
+                      m_Chan1 = p_target_actual[i + 4], m_Chan2 = p_target_actual[i + 5], m_DeltaEToleranceOK = 2, m_DeltaEToleranceWarn = 4 });
+            }
+            return measurement;
         }
 
         public static string Ticket_value(NJM_Job p_job, string p_name)
