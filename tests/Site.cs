@@ -82,6 +82,11 @@ namespace MelnoRel.Tests
             return response.Content.ReadAsStringAsync().Result;
         }
 
+        public string Post_xml(string p_path, string p_xml)
+        {
+            return Http.PostAsync(p_path, new StringContent(p_xml, System.Text.Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
+        }
+
         public string Async(string p_query)
         {
             return Get("AsyncCT.ashx?" + p_query);
