@@ -53,6 +53,7 @@ PY
 cd "$root"
 dotnet build -c Release -v q -nologo 003_Dorvotro/setup/Db_setup.csproj >/dev/null
 MONO_IOMAP=all mono 003_Dorvotro/setup/bin/Db_setup.exe ctw "DSN=$DSN"
+MONO_IOMAP=all mono 003_Dorvotro/setup/bin/Db_setup.exe lynx "DSN=$LYNX_DSN" | tail -1
 
 
 # The job folders: the JOB_ROOT_FOLDER system parameter points at a folder on this machine.

@@ -3,6 +3,9 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Odbc;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using Dorvotro.DB_interface;
 
 namespace Dorvotro
@@ -96,11 +99,58 @@ namespace Dorvotro
             }
         }
 
+        [DllImport("odbc32.dll")]
+        private static extern short SQLAllocHandle(short p_type, IntPtr p_input, out IntPtr p_output);
+        [DllImport("odbc32.dll", CharSet = CharSet.Unicode)]
+        private static extern short SQLExecDirectW(IntPtr p_statement, string p_text, int p_length);
+        [DllImport("odbc32.dll", CharSet = CharSet.Unicode)]
+        private static extern short SQLGetDiagRecW(short p_type, IntPtr p_handle, short p_record, StringBuilder p_state,
+            out int p_native_error, StringBuilder p_message, short p_buffer_length, out short p_text_length);
+        [DllImport("odbc32.dll")]
+        private static extern short SQLFreeHandle(short p_type, IntPtr p_handle);
+
+        /// <summary>
+        /// A stored routine or trigger body holds ';'. The MariaDB driver runs it, but asking it for
+        /// further results afterwards (which OdbcCommand always does) crashes the process, so such a
+        /// statement is executed directly on the connection's ODBC handle.
+        /// </summary>
+        private static int exec_compound_statement(OdbcConnection p_connection, string p_sql, ref string p_error_msg)
+        {
+            const short k_handle_stmt = 3;
+            SafeHandle connection_handle = (SafeHandle)typeof(OdbcConnection)
+                .GetField("_connectionHandle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p_connection);
+            IntPtr statement;
+            if (SQLAllocHandle(k_handle_stmt, connection_handle.DangerousGetHandle(), out statement) != 0)
+            {
+                p_error_msg = "Cannot allocate an ODBC statement.";
+                return -1;
+            }
+            try
+            {
+                short rc = SQLExecDirectW(statement, p_sql, p_sql.Length);
+                if (rc == 0 || rc == 1)
+                    return 0;
+                StringBuilder state = new StringBuilder(6), message = new StringBuilder(1024);
+                int native_error;
+                short length;
+                SQLGetDiagRecW(k_handle_stmt, statement, 1, state, out native_error, message, (short)message.Capacity, out length);
+                p_error_msg = "ERROR [" + state + "] " + message;
+                return -1;
+            }
+            finally
+            {
+                SQLFreeHandle(k_handle_stmt, statement);
+            }
+        }
+
         /// <summary>
         /// Returns the number of rows affected, or -1 with p_error_msg set when the statement fails.
         /// </summary>
         public static int db_nonquery_ex(OdbcConnection p_connection, string p_sql, ref string p_error_msg, params object[] p_args)
         {
+            string head = p_sql.TrimStart().ToUpperInvariant();
+            if (head.StartsWith("CREATE PROCEDURE") || head.StartsWith("CREATE FUNCTION") || head.StartsWith("CREATE TRIGGER"))
+                return exec_compound_statement(p_connection, p_sql, ref p_error_msg);
             try
             {
                 using (OdbcCommand command = make_command(p_connection, p_sql, p_args))
