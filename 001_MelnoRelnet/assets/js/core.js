@@ -120,5 +120,19 @@ document.addEventListener('dblclick', function (ev) {
   if (el && el.getAttribute) openExtraWindow(gJobDetailUrl + '?CURJOBID=' + el.getAttribute('jobid'));
 });
 window.addEventListener('load', function () { if (document.getElementById('printerQueueTree')) loadTree('init'); });
-function $(id) { return document.getElementById(id); }
+// The few Prototype.js helpers the server-built HTML calls.
+function $(el) { return typeof el == 'string' ? document.getElementById(el) : el; }
+function $$(selector) {
+  var list = Array.prototype.slice.call(document.querySelectorAll(selector));
+  list.invoke = function (method, arg) { this.forEach(function (e) { e[method](arg); }); };
+  return list;
+}
+Element.prototype.addClassName = function (c) { this.classList.add(c); return this; };
+Element.prototype.removeClassName = function (c) { this.classList.remove(c); return this; };
+Element.prototype.up = function (selector) { return this.parentNode && this.parentNode.closest ? this.parentNode.closest(selector) : null; };
+var Event = window.Event || {};
+Event.stop = function (ev) { if (ev) { ev.preventDefault(); ev.stopPropagation(); } };
+String.prototype.unescapeHTMLwithControlChars = function () {
+  var t = document.createElement('textarea'); t.innerHTML = this; return t.value;
+};
 function $Fset(id, value) { var e = document.getElementById(id) || document.getElementsByName(id)[0]; if (e) e.value = value; }
