@@ -28,6 +28,8 @@ http {
     listen 127.0.0.1:$port;
     root $site;
     location /assets/ { }
+    # The images the pages name and the tree does not hold are shown as the blank placeholder.
+    location /assets/img/ { try_files \$uri /assets/img/tpixel.gif; }
     location / {
       index core.aspx;
       fastcgi_split_path_info ^(.+?\.(?:aspx|ashx))(/.*)\$;

@@ -82,6 +82,7 @@ namespace MelnoRel.Tests
             Assert.Contains("jobDetail_" + job.m_ID, site.Async("REQTYPE=jobdetails&REQPARAM1=job&CURJOBID=" + job.m_ID));
             Assert.False(string.IsNullOrEmpty(site.Async("REQTYPE=jobdetails&REQPARAM1=queue&CURQUEID=" + queue.m_WorkflowTypeID)));
             Assert.False(string.IsNullOrEmpty(site.Async("REQTYPE=jobdetails&REQPARAM1=printer&CURPRIID=" + printer.m_ID)));
+            Assert.Equal("", site.Async("REQTYPE=jobdetails&REQPARAM1=job&CURJOBID=99999999"));
         }
 
         [Fact]

@@ -40,7 +40,7 @@ function loadJobList(extra) {
   ajax(params, function (t) { setHtml('jobList', t); });
 }
 function loadDetails(tab) {
-  ajax({ REQTYPE: 'jobdetails', REQPARAM1: tab || 'init' }, function (t) { setHtml('detailPane', t); });
+  ajax({ REQTYPE: 'jobdetails', REQPARAM1: tab || 'details' }, function (t) { setHtml('detailPane', t); });
 }
 function onActivatableClick(el) {
   if (!el) return;
