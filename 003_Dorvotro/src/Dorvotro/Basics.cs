@@ -108,8 +108,8 @@ namespace Dorvotro
 
         /// <summary>
         /// Parses a separation's visual string in the given colour space ("LAB", "CMYK", "RGB")
-        /// into p_values: either letter-number pairs as the library writes them ("L50A-2B3",
-        /// "C102K20"; a missing channel is 0) or "SPACE(v1,v2,...)".
+        /// into p_values: letter-number pairs as the library writes them ("L50A-2B3", "C102K20");
+        /// a missing channel is 0.
         /// </summary>
         public static bool dds_parse_sep_color(string p_visual, string p_space, float[] p_values, int p_flags)
         {
@@ -117,18 +117,6 @@ namespace Dorvotro
                 return false;
             string visual = p_visual.Trim();
             Array.Clear(p_values, 0, p_values.Length);
-            if (visual.StartsWith(p_space + "(", StringComparison.OrdinalIgnoreCase) && visual.EndsWith(")"))
-            {
-                string[] parts = visual.Substring(p_space.Length + 1, visual.Length - p_space.Length - 2).Split(',');
-                if (parts.Length != p_space.Length)
-                    return false;
-                for (int i = 0; i < parts.Length; i++)
-                {
-                    if (!Single.TryParse(parts[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out p_values[i]))
-                        return false;
-                }
-                return true;
-            }
             int pos = 0;
             bool any = false;
             while (pos < visual.Length)

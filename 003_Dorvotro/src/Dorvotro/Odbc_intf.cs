@@ -41,17 +41,19 @@ namespace Dorvotro
 
         public static OdbcConnection get_persistent_connection(string p_connection_string, out string p_error_msg)
         {
-            p_error_msg = null;
             OdbcConnection connection;
+            string pooled_key;
             ConcurrentBag<OdbcConnection> bag = s_pool.GetOrAdd(p_connection_string, key => new ConcurrentBag<OdbcConnection>());
             while (bag.TryTake(out connection))
             {
                 if (connection.State == ConnectionState.Open)
+                {
+                    p_error_msg = null;
                     return connection;
-                s_pool_keys.TryRemove(connection, out p_error_msg);
+                }
+                s_pool_keys.TryRemove(connection, out pooled_key);
                 connection.Dispose();
             }
-            p_error_msg = null;
             connection = db_connect(p_connection_string, out p_error_msg);
             if (connection != null)
                 s_pool_keys[connection] = p_connection_string;
