@@ -59,6 +59,16 @@ namespace MelnoRel.net
             return result;
         }
 
+        /// <summary>The palettes offered in the separation dialog: the job's own first, then the system's.</summary>
+        private static List<Palette_file> get_offered_palette_files(Job_info p_job_info)
+        {
+            List<Palette_file> palettes = get_dorvotro_system_palette_files();
+            Palette_file job_palette = get_job_scgx_palette(p_job_info);
+            if (job_palette != null)
+                palettes.Insert(0, job_palette);
+            return palettes;
+        }
+
         /// <summary>
         /// The dialog for one separation (p_sep_name, p_sep_visual): its new name and visual, and
         /// the palettes to pick a spot colour from. The new name and visual start as p_spot_name
@@ -67,10 +77,7 @@ namespace MelnoRel.net
         public static string modify_job_separation_dialog(Session_state p_session_state, Job_info p_job_info, string p_spot_name, string p_sep_visual,
             string p_sep_name, string p_spot_visual, string p_user_agent)
         {
-            List<Palette_file> palettes = get_dorvotro_system_palette_files();
-            Palette_file job_palette = get_job_scgx_palette(p_job_info);
-            if (job_palette != null)
-                palettes.Insert(0, job_palette);
+            List<Palette_file> palettes = get_offered_palette_files(p_job_info);
             StringBuilder html = new StringBuilder("<div class=\"modifyJobSeparation\" id=\"modifyJobSeparation\">");
             html.Append("<input type=\"hidden\" id=\"mjs_sep_name\" value=\"" + WebUtility.HtmlEncode(p_sep_name) + "\" />");
             html.Append("<input type=\"hidden\" id=\"mjs_sep_visual\" value=\"" + WebUtility.HtmlEncode(p_sep_visual) + "\" />");
@@ -92,12 +99,7 @@ namespace MelnoRel.net
         /// </summary>
         public static string select_palette_file(Session_state p_session_state, Job_info p_job_info, string p_sep_name, string p_palette_file)
         {
-            Palette_file chosen = null;
-            Palette_file job_palette = get_job_scgx_palette(p_job_info);
-            List<Palette_file> palettes = get_dorvotro_system_palette_files();
-            if (job_palette != null)
-                palettes.Insert(0, job_palette);
-            chosen = palettes.Find(p => p.m_palette_file == p_palette_file);
+            Palette_file chosen = get_offered_palette_files(p_job_info).Find(p => p.m_palette_file == p_palette_file);
             p_session_state.m_modify_job_separation_dialog_selected_palette = chosen;
             if (chosen == null)
                 return "";
