@@ -119,13 +119,13 @@ namespace MelnoRel.Tests
         [Fact]
         public void Lynx_odbc_queries_fetch_by_column_and_by_name()
         {
-            OdbcConnectionHolder holder = new OdbcConnectionHolder();
+            System.Data.Odbc.OdbcConnection connection = null;
             string error = null;
-            Assert.Equal(1, Lynx_odbc_intf_base.connect("DSN=" + Db.Dsn, ref holder.Connection, ref error));
+            Assert.Equal(1, Lynx_odbc_intf_base.connect("DSN=" + Db.Dsn, ref connection, ref error));
             var user = Site.User();
             Lynx_DB_query query = null;
             int affected = 0;
-            Assert.Equal(1, Lynx_odbc_intf.query(holder.Connection, "SELECT ID, LoginName FROM TUser WHERE ID = " + user.m_ID, ref query, ref affected, ref error));
+            Assert.Equal(1, Lynx_odbc_intf.query(connection, "SELECT ID, LoginName FROM TUser WHERE ID = " + user.m_ID, ref query, ref affected, ref error));
             using (query)
             {
                 Assert.Equal(0, query.IsEOF());
@@ -136,12 +136,7 @@ namespace MelnoRel.Tests
                 Assert.Equal(user.m_ID, id);
                 Assert.Equal(user.m_LoginName, name);
             }
-            Lynx_odbc_intf_base.disconnect(holder.Connection);
-        }
-
-        private class OdbcConnectionHolder
-        {
-            public System.Data.Odbc.OdbcConnection Connection;
+            Lynx_odbc_intf_base.disconnect(connection);
         }
 
         /// <summary>A local SMTP server on 127.0.0.1 that takes one message.</summary>

@@ -11,7 +11,6 @@ namespace Dorvotro
     /// </summary>
     public class Oem_config
     {
-        public string m_oem_internal_name;
         public string m_product_name;
         public string m_product_topic;
         public string m_manufacturer_name;
@@ -55,7 +54,6 @@ namespace Dorvotro
 
         public Oem_config(string p_oem_internal_name)
         {
-            m_oem_internal_name = p_oem_internal_name;
             m_product_name = p_oem_internal_name;
             string file = Path.Combine(s_settings_dir ?? AppDomain.CurrentDomain.BaseDirectory, p_oem_internal_name + ".oem");
             if (!File.Exists(file))
