@@ -56,11 +56,15 @@ MONO_IOMAP=all mono 003_Dorvotro/setup/bin/Db_setup.exe ctw "DSN=$DSN"
 MONO_IOMAP=all mono 003_Dorvotro/setup/bin/Db_setup.exe lynx "DSN=$LYNX_DSN" | tail -1
 
 
-# The job folders: the JOB_ROOT_FOLDER system parameter points at a folder on this machine.
-mkdir -p "${MELNOREL_JOB_ROOT:-/tmp/melnorel/jobs}"
+# The job folders: the JOB_ROOT_FOLDER system parameter points at a folder on this machine, in
+# the Windows form the code writes and reads (backslashes; MONO_IOMAP maps them).
+job_root=${MELNOREL_JOB_ROOT:-/tmp/melnorel/jobs}
+mkdir -p "$job_root"
+win_root=$(printf '%s' "$job_root" | sed 's,/,\\\\,g')
 mysql -uroot "$DB" <<SQL
 SET SESSION sql_mode='NO_ENGINE_SUBSTITUTION';
 INSERT INTO TParameterName (Kind, Name, DefaultValue, Description)
-  SELECT -1, 'JOB_ROOT_FOLDER', '${MELNOREL_JOB_ROOT:-/tmp/melnorel/jobs}', 'Folder of the job folders'
+  SELECT -1, 'JOB_ROOT_FOLDER', '', 'Folder of the job folders'
   FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM TParameterName WHERE Kind = -1 AND Name = 'JOB_ROOT_FOLDER');
+UPDATE TParameterName SET DefaultValue = '$win_root' WHERE Kind = -1 AND Name = 'JOB_ROOT_FOLDER';
 SQL

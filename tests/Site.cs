@@ -77,7 +77,12 @@ namespace MelnoRel.Tests
             for (int i = 0; i + 1 < p_name_values.Length; i += 2)
                 form.Add(new StringContent(p_name_values[i + 1]), p_name_values[i]);
             if (p_file_name != null)
-                form.Add(new ByteArrayContent(p_content), "userfile", p_file_name);
+            {
+                // Written out, so that an empty file name is sent as a browser sends it.
+                var file = new ByteArrayContent(p_content);
+                file.Headers.TryAddWithoutValidation("Content-Disposition", "form-data; name=\"userfile\"; filename=\"" + p_file_name + "\"");
+                form.Add(file);
+            }
             HttpResponseMessage response = Http.PostAsync(p_path, form).Result;
             return response.Content.ReadAsStringAsync().Result;
         }

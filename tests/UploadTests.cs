@@ -37,6 +37,31 @@ namespace MelnoRel.Tests
             Assert.Contains(tasks, t => t.m_WorkflowNodeID == plan.m_ID);
             Assert.Contains(tasks, t => t.m_WorkflowNodeID == queue.m_ID);
             Assert.Equal("3", Site.Ticket_value(job, "CT60_PROOF_COPIES"));
+
+            // The job server stores the master file's preview under the folder the job keeps.
+            var file = Site.Insert(DB.g_db_context.Files, new Ctw_File { m_Name = job.m_JobRootFolder + "\\_uploaded_files_\\V1\\" + name });
+            var stored = new MemoryStream();
+            using (var image = new System.Drawing.Bitmap(60, 30))
+                image.Save(stored, System.Drawing.Imaging.ImageFormat.Png);
+            Site.Insert(DB.g_db_context.FilePreviews, new Ctw_FilePreview { m_FileID = file.m_ID, m_Page = 1, m_Image = stored.ToArray() });
+            var thumb = site.Send("imagehandler.ashx/thumb/" + job.m_ID + "/" + job.m_ID + ".T.png").Content.ReadAsByteArrayAsync().Result;
+            using (var shown = new System.Drawing.Bitmap(new MemoryStream(thumb)))
+                Assert.Equal(new System.Drawing.Size(30, 15), shown.Size);
+        }
+
+        [Fact]
+        public void The_upload_form_as_shown_with_its_ticked_notify_boxes_makes_the_job_with_those_events()
+        {
+            var printer = Site.Printer();
+            var queue = Site.Queue(printer);
+            Site.Plan_node(queue);
+            Site.Ticket_name(queue, "mail_on_events", "warning,error");
+            var site = new Site(Site.User().m_ID, true);
+            string form = site.Async("REQTYPE=getWindowContent&REQPARAM1=uploadWin&CURPRIID=" + printer.m_ID + "&CURQUEID=" + queue.m_WorkflowTypeID);
+            Assert.Contains("id=\"notify_error\" name=\"notify_error\" checked=\"checked\"", form);
+            site.Upload("uploadHandlerSingle.ashx", Site.Unique("notify") + ".pdf", Pdf, "CURQUEID", queue.m_WorkflowTypeID.ToString(),
+                "notify_warning", "on", "notify_error", "on");
+            Assert.Equal("warning,error", Site.Ticket_value(Uploaded(queue), "mail_on_events"));
         }
 
         [Fact]
@@ -78,13 +103,19 @@ namespace MelnoRel.Tests
         }
 
         [Fact]
-        public void A_post_without_a_file_or_without_a_logon_makes_no_job()
+        public void A_post_without_a_file_with_an_empty_file_part_or_without_a_logon_makes_no_job()
         {
             var queue = Site.Queue(Site.Printer());
             Site.Plan_node(queue);
             new Site(Site.User().m_ID, true).Upload("uploadHandlerSingle.ashx", null, null, "CURQUEID", queue.m_WorkflowTypeID.ToString());
             Assert.Null(Uploaded(queue));
             Assert.Contains("Potential upload file limit detected.", Site.Log());
+            // A browser sends the file part with an empty name when no file was chosen.
+            string[] folders = Directory.GetDirectories("/tmp/melnorel/uploads");
+            string empty = new Site(Site.User().m_ID, true).Upload("uploadHandlerSingle.ashx", "", new byte[0], "CURQUEID", queue.m_WorkflowTypeID.ToString());
+            Assert.Contains("<input", empty);
+            Assert.Null(Uploaded(queue));
+            Assert.Equal(folders, Directory.GetDirectories("/tmp/melnorel/uploads"));
             string answer = new Site(0).Upload("uploadHandlerSingle.ashx", "a.pdf", Pdf, "CURQUEID", queue.m_WorkflowTypeID.ToString());
             Assert.Contains("[134851411]", answer);
             Assert.Null(Uploaded(queue));

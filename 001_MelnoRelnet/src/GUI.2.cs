@@ -320,7 +320,10 @@ namespace MelnoRel.net
 
 			int cur_printer_id = p_cur_printer_id;
 
-			Printer_info.Printer_list_options printer_filter = p_session_state.get_printer_list_options(out msg);
+			// An error from loading the job or queue above stays in msg, so that it is shown below.
+			string filter_msg;
+			Printer_info.Printer_list_options printer_filter = p_session_state.get_printer_list_options(out filter_msg);
+			msg = string.IsNullOrEmpty(msg) ? filter_msg : msg;
 			List<Printer_info> printer_list = null;
 			int copy_count;
 

@@ -95,7 +95,7 @@ namespace MelnoRel.net
         }
 
         System.Web.HttpFileCollection files = p_context.Request.Files;
-        if (files == null || files.Count == 0)
+        if (files == null || files.Count == 0 || files[0].FileName == "")
         {
           session.log_warning("Potential upload file limit detected.");
           html_close_and_exit(p_context);
@@ -161,7 +161,7 @@ namespace MelnoRel.net
       if (state != null && state.m_shown_events != null) // window.opener didn't play around with it.
       {
         OrderedDictionary known_notification_events = JT.known_notification_events;
-        foreach (DictionaryEntry entry in known_notification_events)
+        foreach (DictionaryEntry entry in JT.known_notification_events)
         {
           string event_name = entry.Key as string;
           if (state.m_shown_events.Contains(event_name) && post_params["notify_" + event_name] != null)
