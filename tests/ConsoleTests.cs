@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using Dorvotro.ColorTunerWeb;
 using MelnoRel.net;
@@ -86,12 +87,23 @@ namespace MelnoRel.Tests
         }
 
         [Fact]
-        public void Log_popups_of_a_job()
+        public void Log_popups_show_the_job_servers_log_rows_and_the_examination_log()
         {
-            var job = Site.Job(Site.Queue(Site.Printer()));
+            var queue = Site.Queue(Site.Printer());
+            var job = Site.Job(queue);
+            var softproof = Site.Insert(DB.g_db_context.WorkflowNodes, new Ctw_WorkflowNode
+                { m_Name = Site.Unique("csp"), m_InternalName = "CREATESOFTPROOF", m_WorkflowTypeID = queue.m_WorkflowTypeID });
+            foreach (var node_text in new[] { (queue.m_ID, "Preflight passed"), (softproof.m_ID, "Softproof written") })
+                Site.Insert(DB.g_db_context.ActionLogs, new Ctw_ActionLog { m_JobID = job.m_ID, m_WorkflowNodeID = node_text.Item1, m_TaskIdent = "proof",
+                    m_MsgName = "MSG_LOG_VHFSVR_TASK_RAWLOG", m_ServerHostName = "rip", m_Message = "-VHFSVR-I," + node_text.Item2, m_CreateTime = System.DateTime.Now });
+            string folder = job.m_JobRootFolder.Replace('\\', '/') + "/_uploaded_files_/V1/.DeepZoom";
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(folder + "/ORIGINALCMYK.log", "-CTWMAINT-W,Page examined\n");
             var site = new Site(Site.User().m_ID, true);
-            foreach (string window in new[] { "preflightWin", "softproofLog", "examinationLog", "certifiedWin" })
-                Assert.False(string.IsNullOrEmpty(site.Async("REQTYPE=getWindowContent&REQPARAM1=" + window + "&REQPARAM2=" + job.m_ID + "&CURJOBID=" + job.m_ID)), window);
+            string query = "REQTYPE=getWindowContent&CURJOBID=" + job.m_ID + "&REQPARAM2=" + job.m_ID + "&REQPARAM1=";
+            Assert.Contains("Preflight passed", site.Async(query + "preflightWin"));
+            Assert.Contains("Softproof written", site.Async(query + "softproofLog"));
+            Assert.Contains("Page examined", site.Async(query + "examinationLog&REQPARAM3=ORIGINALCMYK"));
         }
     }
 }

@@ -71,8 +71,8 @@ namespace MelnoRel.Tests
             string target = "CURQUEID=" + queue.m_WorkflowTypeID + "&SELIDS=";
             Assert.Contains("RPC-SUCCESS", Fxn(site, "fxnHold", target));
             Assert.Equal(1, DB.g_db_context.WorkflowNodes.find_id(queue.m_ID).m_QueueIsHeld & 1);
-            Assert.DoesNotContain("RPC-SUCCESS", Fxn(site, "fxnRelease", target));
-            Assert.DoesNotContain("RPC-SUCCESS", Fxn(site, "fxnRelease1", target));
+            Assert.Contains("[134525370]", Fxn(site, "fxnRelease", target));
+            Assert.Contains("[134525370]", Fxn(site, "fxnRelease1", target));
             Assert.Equal(1, DB.g_db_context.WorkflowNodes.find_id(queue.m_ID).m_QueueIsHeld & 1);
             Assert.DoesNotContain("RPC-SUCCESS", Fxn(site, "fxnDelete", target));
             Assert.NotNull(DB.g_db_context.WorkflowTypes.find_id(queue.m_WorkflowTypeID));

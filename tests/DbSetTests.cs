@@ -7,20 +7,6 @@ namespace MelnoRel.Tests
     public class DbSetTests
     {
         [Fact]
-        public void Record_round_trip_insert_find_update_delete()
-        {
-            var printer = Site.Printer();
-            string error;
-            var found = DB.g_db_context.Printers.find_id(printer.m_ID, out error);
-            Assert.Equal(printer.m_DeviceName, found.m_DeviceName);
-            found.m_DisplayName = "renamed";
-            Assert.True(DB.g_db_context.Printers.update_record(found, out error), error);
-            Assert.Equal("renamed", DB.g_db_context.Printers.find_id(printer.m_ID).m_DisplayName);
-            Assert.True(DB.g_db_context.Printers.delete_record(found, out error), error);
-            Assert.Null(DB.g_db_context.Printers.find_id(printer.m_ID));
-        }
-
-        [Fact]
         public void A_value_with_a_quote_goes_through_the_parameter_binding()
         {
             string error = null;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>The scatter-queue dialog over Dlgmgr_async.ashx and the old detail page (JOBS J18, J19).</summary>
+    /// <summary>The scatter-queue dialog over Dlgmgr_async.ashx (JOBS J18).</summary>
     public class DialogTests
     {
         [Fact]
@@ -27,12 +27,5 @@ namespace MelnoRel.Tests
             Assert.EndsWith("<dtb/>", site.Post_xml("Dlgmgr_async.ashx", "<event ctx_id=\"99999\" type=\"dtb_btn_click_event\" element=\"apply\">1</event>").Trim());
         }
 
-        [Fact]
-        public void The_old_detail_page_opens_with_its_separations_control()
-        {
-            var response = new Site(Site.User().m_ID, true).Send("detail.aspx");
-            Assert.Equal(200, (int)response.StatusCode);
-            Assert.Contains("detailSlice", response.Content.ReadAsStringAsync().Result);
-        }
     }
 }

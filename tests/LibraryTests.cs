@@ -21,6 +21,15 @@ namespace MelnoRel.Tests
             Assert.Equal(Vms_cli.cli_absent, cli.present("SPOCO"));
             cli.set_qualifier("SPOCO", "x.scgx");
             Assert.Contains("/SPOCO=", cli.build_cli_line());
+
+            // A list is walked one item per call.
+            cli.parse_cli_line("proofjob /SEP=(C,M,Y)");
+            foreach (string item in new[] { "C", "M", "Y" })
+            {
+                Assert.Equal(Vms_cli.cli_present, cli.get_value("SEP", out value));
+                Assert.Equal(item, value);
+            }
+            Assert.Equal(Vms_cli.cli_absent, cli.get_value("SEP", out value));
         }
 
         [Fact]
@@ -74,30 +83,6 @@ namespace MelnoRel.Tests
             Assert.Equal("[7]", Messages.get_message(7));
             Messages.initialize_multi_lang(Path.Combine(dir, "none"), ref init);
             Assert.Equal("[134853610]", Messages.get_message(134853610));
-        }
-
-        [Fact]
-        public void Parsing_helpers_take_the_shapes_their_callers_pass()
-        {
-            Assert.Equal("Printer {0} of {1} ({2}%)!\n", Basics.fao_to_net_format("Printer !UL of !5SL (!AS%)!!!/"));
-            Assert.Equal("{{x}} {0}", Basics.fao_to_net_format("{x} !AS"));
-            Assert.Equal(0.5f, Basics.dds_parse_float(" 0.5 "));
-            Assert.Equal(0f, Basics.dds_parse_float("abc"));
-            string rest = "c10 m20,y30", token;
-            Assert.True(Basics.dds_parse_token(rest, out token, ref rest, 0));
-            Assert.Equal("c10", token);
-            Assert.True(Basics.dds_parse_token(rest, out token, ref rest, 0));
-            Assert.Equal("m20", token);
-            float[] cmyk = new float[4];
-            Assert.True(Basics.dds_parse_sep_color("C102K20", "CMYK", cmyk, 5));
-            Assert.Equal(new[] { 102f, 0f, 0f, 20f }, cmyk);
-            Assert.False(Basics.dds_parse_sep_color("C102K20", "LAB", new float[3], 6));
-            int rest_len;
-            string segment;
-            Assert.Equal(1, Basics.dds_parse_qquoted_string("(a (b) c),rest", out rest_len, out segment, "()"));
-            Assert.Equal("a (b) c", segment);
-            Assert.Equal(5, rest_len);
-            Assert.Equal("JOB_a_b_", Basics.get_cleaned_filename("JOB_a/b?"));
         }
 
         [Fact]

@@ -62,12 +62,22 @@ namespace MelnoRel.Tests
             return body;
         }
 
-        /// <summary>The site's log (Logger), where the user manager reports refusals.</summary>
-        public static string Log()
+        private const string k_log = "/tmp/melnorel/log/colortuner.log";
+
+        /// <summary>The end of the site's log (Logger) now: Log(end) reads what the site appends after it.</summary>
+        public static long Log_end()
         {
-            string file = "/tmp/melnorel/log/colortuner.log";
-            using (var stream = new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+            return System.IO.File.Exists(k_log) ? new System.IO.FileInfo(k_log).Length : 0;
+        }
+
+        /// <summary>What the site appended to its log, where the user manager reports refusals, after p_from.</summary>
+        public static string Log(long p_from)
+        {
+            using (var stream = new System.IO.FileStream(k_log, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+            {
+                stream.Seek(p_from, System.IO.SeekOrigin.Begin);
                 return new System.IO.StreamReader(stream).ReadToEnd();
+            }
         }
 
         /// <summary>A multipart form post with one file, as the upload window sends it.</summary>

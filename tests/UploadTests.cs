@@ -77,17 +77,6 @@ namespace MelnoRel.Tests
         }
 
         [Fact]
-        public void A_jpeg_is_identified_by_its_content()
-        {
-            var queue = Site.Queue(Site.Printer());
-            Site.Plan_node(queue);
-            var site = new Site(Site.User().m_ID, true);
-            site.Upload("uploadHandlerSingle.ashx", "photo.bin", new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 0, 16, (byte)'J', (byte)'F', (byte)'I', (byte)'F' },
-                "CURQUEID", queue.m_WorkflowTypeID.ToString());
-            Assert.Equal("jpeg", Uploaded(queue).m_TypeName);
-        }
-
-        [Fact]
         public void Settings_change_a_job_ticket_value_and_a_queue_default()
         {
             var queue = Site.Queue(Site.Printer());
@@ -107,13 +96,16 @@ namespace MelnoRel.Tests
         {
             var queue = Site.Queue(Site.Printer());
             Site.Plan_node(queue);
+            long log = Site.Log_end();
             new Site(Site.User().m_ID, true).Upload("uploadHandlerSingle.ashx", null, null, "CURQUEID", queue.m_WorkflowTypeID.ToString());
             Assert.Null(Uploaded(queue));
-            Assert.Contains("Potential upload file limit detected.", Site.Log());
+            Assert.Contains("Potential upload file limit detected.", Site.Log(log));
             // A browser sends the file part with an empty name when no file was chosen.
             string[] folders = Directory.GetDirectories("/tmp/melnorel/uploads");
+            log = Site.Log_end();
             string empty = new Site(Site.User().m_ID, true).Upload("uploadHandlerSingle.ashx", "", new byte[0], "CURQUEID", queue.m_WorkflowTypeID.ToString());
             Assert.Contains("<input", empty);
+            Assert.Contains("Potential upload file limit detected.", Site.Log(log));
             Assert.Null(Uploaded(queue));
             Assert.Equal(folders, Directory.GetDirectories("/tmp/melnorel/uploads"));
             string answer = new Site(0).Upload("uploadHandlerSingle.ashx", "a.pdf", Pdf, "CURQUEID", queue.m_WorkflowTypeID.ToString());

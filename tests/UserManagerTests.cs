@@ -44,6 +44,8 @@ namespace MelnoRel.Tests
             DB.g_db_context.Users.update_record(other, out error);
             string list = admin.Async("REQTYPE=getUm2UserView&REQPARAM1=1");
             Assert.True(list.IndexOf(other.m_LoginName) < list.IndexOf(">" + name + "<"));
+            list = admin.Async("REQTYPE=getUm2UserView&REQPARAM1=1");
+            Assert.True(list.IndexOf(other.m_LoginName) > list.IndexOf(">" + name + "<"));
             Assert.Contains("name=\"userid\" value=\"" + user.id + "\"", admin.Async("REQTYPE=um2EditUser&REQPARAM1=" + user.id));
 
             admin.Async("REQTYPE=deleteUser&REQPARAM1=" + user.id);
@@ -68,10 +70,12 @@ namespace MelnoRel.Tests
             Assert.NotNull(Load("administrator"));
 
             var taken = Site.User();
+            long log = Site.Log_end();
             admin.Post("usermanager2.aspx", "formname", "userform", "mode", "edit_user", "userid", plain_user.m_ID.ToString(), "um_input_name", taken.m_LoginName);
-            Assert.Contains("[" + Message.USER_NAME_USED + "]", Site.Log());
+            Assert.Contains("[" + Message.USER_NAME_USED + "]", Site.Log(log));
+            log = Site.Log_end();
             admin.Post("usermanager2.aspx", "formname", "userform", "mode", "edit_user", "userid", plain_user.m_ID.ToString(), "um_input_name", "bad/name");
-            Assert.Contains("[" + Message.INVALID_USER_NAME + "]", Site.Log());
+            Assert.Contains("[" + Message.INVALID_USER_NAME + "]", Site.Log(log));
             Assert.NotNull(Load(plain_user.m_LoginName));
         }
     }

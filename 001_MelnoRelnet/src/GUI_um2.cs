@@ -38,9 +38,8 @@ namespace MelnoRel.net
 
         private static IEnumerable<User_info> um2_sorted_users(Session_state p_session_state, List<User_info> p_users, Dictionary<int, int> p_job_counts)
         {
-            List<KeyValuePair<string, int>> sort = p_session_state.m_userlist_current_sort_option;
-            string method = sort.Count > 0 ? sort[0].Key : "getloginname";
-            bool descending = sort.Count > 0 && sort[0].Value < 0;
+            string method = get_user_view_sort_method(p_session_state.m_userlist_recent_sort_column);
+            bool descending = ct_sortable_get_sort_feedback(p_session_state.m_userlist_current_sort_option, method) < 0;
             Func<User_info, object> key;
             switch (method)
             {
@@ -73,7 +72,9 @@ namespace MelnoRel.net
             html.Append("<table class=\"um_userlist\"><tr>");
             int[] headers = { Msgnums.UM2_HDR_LOGIN, Msgnums.UM2_HDR_EMAIL, Msgnums.UM2_HDR_LAST_LOGIN, Msgnums.UM2_HDR_JOBS };
             for (int i = 0; i < headers.Length; i++)
-                html.Append("<th class=\"um_sortable\" onclick=\"um2SortUsers(" + (i + 1) + ");\">" + um2_msg(headers[i]) + "</th>");
+                html.Append("<th class=\"um_sortable\" onclick=\"um2SortUsers(" + (i + 1) + ");\" title=\""
+                    + WebUtility.HtmlEncode(sorting_user_view_tooltip(p_session_state.m_userlist_current_sort_option, i + 1, p_session_state.m_userlist_recent_sort_column))
+                    + "\">" + um2_msg(headers[i]) + "</th>");
             foreach (Priv priv in g_um2_privileges)
                 html.Append("<th class=\"um_priv\">" + WebUtility.HtmlEncode(User_info.get_priv_internal_name(priv)) + "</th>");
             html.Append("<th></th></tr>");

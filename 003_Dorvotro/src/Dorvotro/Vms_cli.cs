@@ -359,7 +359,7 @@ namespace Dorvotro
                 m_last_qualifier = p_qualifier;
                 m_value_index = 0;
             }
-            else if (m_value_index > 0)
+            else
             {
                 ++m_value_index;
             }

@@ -241,8 +241,8 @@ namespace MelnoRel.net
         public int id
         {
             get
-            {
-                return m_job.m_ID;
+        {
+            return m_job.m_ID;
             }
         }
 
@@ -252,8 +252,8 @@ namespace MelnoRel.net
         public int printer_queue_id
         {
             get
-            {
-                return m_job.m_WorkflowTypeID ?? 0;
+        {
+            return m_job.m_WorkflowTypeID ?? 0;
             }
         }
 
@@ -263,8 +263,8 @@ namespace MelnoRel.net
         public Queue_info printer_queue
         {
             get
-            {
-                return m_queue_info;
+        {
+            return m_queue_info;
             }
         }
 
@@ -290,12 +290,12 @@ namespace MelnoRel.net
         public bool is_special_queue_bound_job
         {
             get
-            {
-                // A job is queue-bound only when the workflow type's timer job ID equals this job's
-                // ID. Such a job is skipped by the multi-hold, multi-release and multi-priority loops.
-                if (m_queue_info.m_wt_record.m_WorkflowTimerJobID != m_job.m_ID)
-                    return false;
-                return true;
+        {
+            // A job is queue-bound only when the workflow type's timer job ID equals this job's
+            // ID. Such a job is skipped by the multi-hold, multi-release and multi-priority loops.
+            if (m_queue_info.m_wt_record.m_WorkflowTimerJobID != m_job.m_ID)
+                return false;
+            return true;
             }
         }
 
@@ -328,8 +328,8 @@ namespace MelnoRel.net
         public bool is_calib_job
         {
             get
-            {
-                return m_queue_info.m_wt_record.m_WorkflowClass == "TALNENIX_CT60_CALIBRATOR";
+        {
+            return m_queue_info.m_wt_record.m_WorkflowClass == "TALNENIX_CT60_CALIBRATOR";
             }
         }
 
@@ -339,10 +339,10 @@ namespace MelnoRel.net
         public string job_name
         {
             get
-            {
-                if (m_job.m_DisplayName == null)
-                    return m_job.m_Name;
-                return m_job.m_DisplayName;
+        {
+            if (m_job.m_DisplayName == null)
+                return m_job.m_Name;
+            return m_job.m_DisplayName;
             }
         }
 
@@ -353,19 +353,19 @@ namespace MelnoRel.net
         public string job_status
         {
             get
-            { 
-                string error_msg = null;
+        { 
+            string error_msg = null;
 
-                if (m_proof_task == null)
-                    m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
+            if (m_proof_task == null)
+                m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
 
-                // If the task lookup fails or finds nothing, "error" is returned and the database
-                // message is dropped. The get_can_* methods below build on this string.
-                if (m_proof_task != null)
-                    return job_status_from_job_task(m_proof_task);
-                else
-                    return "error";
-            }
+            // If the task lookup fails or finds nothing, "error" is returned and the database
+            // message is dropped. The can_* members below build on this string.
+            if (m_proof_task != null)
+                return job_status_from_job_task(m_proof_task);
+            else
+                return "error";
+        }
         }
 
         //=========================================================================
@@ -375,28 +375,28 @@ namespace MelnoRel.net
         public string job_secret
         {
             get
-            {
-                // The job ID, creation time and workflow type ID are joined with commas. The time uses
-                // the fixed pattern "yyyy/MM/ss-HH:mm:ss" with the invariant culture. This pattern has
-                // no day and holds seconds twice, so it must stay exactly as written, or every secret
-                // handed out earlier stops matching.
-                string[] secret_components = new string[]
-            { 
-              ""+m_job.m_ID,
-              ","+m_job.m_CreateTime.ToString("yyyy/MM/ss-HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
-              ","+m_job.m_WorkflowTypeID,
-            };
-                string secret = secret_components[0] + secret_components[1] + secret_components[2];
+        {
+            // The job ID, creation time and workflow type ID are joined with commas. The time uses
+            // the fixed pattern "yyyy/MM/ss-HH:mm:ss" with the invariant culture. This pattern has
+            // no day and holds seconds twice, so it must stay exactly as written, or every secret
+            // handed out earlier stops matching.
+            string[] secret_components = new string[]
+        { 
+          ""+m_job.m_ID,
+          ","+m_job.m_CreateTime.ToString("yyyy/MM/ss-HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
+          ","+m_job.m_WorkflowTypeID,
+        };
+            string secret = secret_components[0] + secret_components[1] + secret_components[2];
 
-                string err;
-                string site = System_info.get_system_parameter("SITE_IDENT_INTERN", out err);
-                // The site identity is appended only when the system parameter exists. The same job
-                // therefore yields different secrets on sites with different SITE_IDENT_INTERN values.
-                if (site != null)
-                    secret = secret + "," + site;
+            string err;
+            string site = System_info.get_system_parameter("SITE_IDENT_INTERN", out err);
+            // The site identity is appended only when the system parameter exists. The same job
+            // therefore yields different secrets on sites with different SITE_IDENT_INTERN values.
+            if (site != null)
+                secret = secret + "," + site;
 
-                return Dorvotro.Encrypt.md5_string(secret);
-            }
+            return Dorvotro.Encrypt.md5_string(secret);
+        }
         }
 
         //=========================================================================
@@ -551,58 +551,58 @@ namespace MelnoRel.net
     public string last_scatter_form_status
     {
         get
+    {
+      string error_mesg;
+      string p_scat_prf_queue;
+      string state;
+      p_scat_prf_queue = get_jobticket_param("SCATTER_PROOF_QUEUE_MEMBER", out error_mesg);
+      if (!string.IsNullOrEmpty(p_scat_prf_queue))
+      {
+        string last_pghts_id_tag = "LAST_PREFLIGHT_LOG_ID=";
+
+        // The ticket value can carry a baseline in the form "LAST_PREFLIGHT_LOG_ID=<n>". Only
+        // ACTION_END logs with an ID greater than n count for the status. If n does not parse, it
+        // becomes 0 and all logs count.
+        if(p_scat_prf_queue.StartsWith(last_pghts_id_tag))
         {
-          string error_mesg;
-          string p_scat_prf_queue;
-          string state;
-          p_scat_prf_queue = get_jobticket_param("SCATTER_PROOF_QUEUE_MEMBER", out error_mesg);
-          if (!string.IsNullOrEmpty(p_scat_prf_queue))
+          int q_last_prf_log_id;
+          int.TryParse(p_scat_prf_queue.Substring(last_pghts_id_tag.Length), out q_last_prf_log_id);
+
+          string sql_p_log = "WHERE JobID = " + m_job.m_ID +
+                " AND WorkflowNodeID = " + m_queue_info.m_wn_record.m_ID +
+                " AND ID > " + q_last_prf_log_id +
+                " AND MsgName = " + DB.db_quote("MSG_LOG_VHFSVR_ACTION_END") +
+                " ORDER BY ID DESC LIMIT 1";
+
+          List<Ctw_ActionLog> job_tasks = DB.g_db_context.ActionLogs.find_list(sql_p_log, out error_mesg);
+          if (job_tasks != null && job_tasks.Count!=0)
           {
-            string last_pghts_id_tag = "LAST_PREFLIGHT_LOG_ID=";
+            // The severity bits are checked from worst to best: fatal and error both map to
+            // "error", then warning, and anything else is "done".
+            if ((job_tasks[0].m_Severity & Db_job_task_severity.k_fatal) != 0)
+              state = "error";
+            else if ((job_tasks[0].m_Severity & Db_job_task_severity.k_error) != 0)
+              state = "error";
+            else if ((job_tasks[0].m_Severity & Db_job_task_severity.k_warning) != 0)
+              state = "warning";
+            else
+              state = "done";
 
-            // The ticket value can carry a baseline in the form "LAST_PREFLIGHT_LOG_ID=<n>". Only
-            // ACTION_END logs with an ID greater than n count for the status. If n does not parse, it
-            // becomes 0 and all logs count.
-            if(p_scat_prf_queue.StartsWith(last_pghts_id_tag))
-            {
-              int q_last_prf_log_id;
-              int.TryParse(p_scat_prf_queue.Substring(last_pghts_id_tag.Length), out q_last_prf_log_id);
-
-              string sql_p_log = "WHERE JobID = " + m_job.m_ID +
-                    " AND WorkflowNodeID = " + m_queue_info.m_wn_record.m_ID +
-                    " AND ID > " + q_last_prf_log_id +
-                    " AND MsgName = " + DB.db_quote("MSG_LOG_VHFSVR_ACTION_END") +
-                    " ORDER BY ID DESC LIMIT 1";
-
-              List<Ctw_ActionLog> job_tasks = DB.g_db_context.ActionLogs.find_list(sql_p_log, out error_mesg);
-              if (job_tasks != null && job_tasks.Count!=0)
-              {
-                // The severity bits are checked from worst to best: fatal and error both map to
-                // "error", then warning, and anything else is "done".
-                if ((job_tasks[0].m_Severity & Db_job_task_severity.k_fatal) != 0)
-                  state = "error";
-                else if ((job_tasks[0].m_Severity & Db_job_task_severity.k_error) != 0)
-                  state = "error";
-                else if ((job_tasks[0].m_Severity & Db_job_task_severity.k_warning) != 0)
-                  state = "warning";
-                else
-                  state = "done";
-
-                return state;
-              }
-            }
+            return state;
           }
+        }
+      }
 
-          // find last task status - used for repeat jobs
-          Ctw_JobTask last_job_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_mesg, true, false);
-          if (last_job_task != null)
-          {
-            state = job_status_from_job_task(last_job_task);
-          }
-          else
-            state = "error";
+      // find last task status - used for repeat jobs
+      Ctw_JobTask last_job_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_mesg, true, false);
+      if (last_job_task != null)
+      {
+        state = job_status_from_job_task(last_job_task);
+      }
+      else
+        state = "error";
 
-          return state;
+      return state;
         }
     }
 
@@ -930,60 +930,60 @@ namespace MelnoRel.net
     public string job_softproof_status
     {
         get
+    {
+      string error_msg;
+
+      // Find out whether the job needs a softproof (option CGATS.21 file upload in job ticket)
+      if (get_jobticket_param("CT60_GENERATE_SOFTPROOF",out error_msg) != "1")
+        return "none";
+
+      get_softproof_job_task(out error_msg);
+      if (m_softproof_task != null)
+      {
+        string softproof_approval = get_jobticket_param("softproof_approval3", out error_msg);
+        if(softproof_approval == null)
+          softproof_approval = "";
+
+        // The softproof approval value maps to a tab state. An empty or missing value means the
+        // softproof exists but has not been judged yet.
+        switch (softproof_approval)
         {
-          string error_msg;
+          case "":
+            return "available";
 
-          // Find out whether the job needs a softproof (option CGATS.21 file upload in job ticket)
-          if (get_jobticket_param("CT60_GENERATE_SOFTPROOF",out error_msg) != "1")
+          case "reject":				// sets tab style as red
+            return "rejected";
+
+          case "release":				// sets tab style to default
+            return "approved";
+
+          case "release_but":		    // sets tab style to yellow
+            return "critical";
+
+          default:
+            Logger.trigger_error("unknown status: softproof_approval3='" + softproof_approval + "'", 512);
             return "none";
-
-          get_softproof_job_task(out error_msg);
-          if (m_softproof_task != null)
-          {
-            string softproof_approval = get_jobticket_param("softproof_approval3", out error_msg);
-            if(softproof_approval == null)
-              softproof_approval = "";
-
-            // The softproof approval value maps to a tab state. An empty or missing value means the
-            // softproof exists but has not been judged yet.
-            switch (softproof_approval)
-            {
-              case "":
-                return "available";
-
-              case "reject":				// sets tab style as red
-                return "rejected";
-
-              case "release":				// sets tab style to default
-                return "approved";
-
-              case "release_but":		    // sets tab style to yellow
-                return "critical";
-
-              default:
-                Logger.trigger_error("unknown status: softproof_approval3='" + softproof_approval + "'", 512);
-                return "none";
-            }
-          }
-
-          if (!string.IsNullOrEmpty(error_msg))
-            return "error";
-
-          get_create_softproof_job_task(out error_msg);
-          if (!string.IsNullOrEmpty(error_msg))
-            return "error";
-
-          // When the softproof task does not exist yet, the state depends on the create-softproof
-          // task. A missing or unfinished create task means "creating", and a finished one means
-          // creation ended without a softproof, reported as "failure".
-          if (m_create_softproof_task == null)
-            return "creating";
-        
-          if (m_create_softproof_task.m_Status != Db_job_task_status.k_terminated)
-            return "creating";
-      
-          return "failure";
         }
+      }
+
+      if (!string.IsNullOrEmpty(error_msg))
+        return "error";
+
+      get_create_softproof_job_task(out error_msg);
+      if (!string.IsNullOrEmpty(error_msg))
+        return "error";
+
+      // When the softproof task does not exist yet, the state depends on the create-softproof
+      // task. A missing or unfinished create task means "creating", and a finished one means
+      // creation ended without a softproof, reported as "failure".
+      if (m_create_softproof_task == null)
+        return "creating";
+        
+      if (m_create_softproof_task.m_Status != Db_job_task_status.k_terminated)
+        return "creating";
+      
+      return "failure";
+    }
     }
 
     public string get_softproof_file_name(out string p_error_msg)
@@ -1007,135 +1007,135 @@ namespace MelnoRel.net
     public string job_certification_status
     {
         get
-        {
-          // Find out whether the job needs a certification (option CGATS.21 file upload in job ticket)
-          string error_message;
-          string last_param_value = get_jobticket_param("CT60_CERTIFY_JOB", out error_message);
+    {
+      // Find out whether the job needs a certification (option CGATS.21 file upload in job ticket)
+      string error_message;
+      string last_param_value = get_jobticket_param("CT60_CERTIFY_JOB", out error_message);
 
-          if (last_param_value != "1")
-            return "none";
+      if (last_param_value != "1")
+        return "none";
 
-          // Check whether the job is already certified:
-          Certification_info proof_cert = get_job_proof_certificate(out error_message);
-          // Only a reported error is checked here. If the certificate lookup returns null without an
-          // error message, the next call will throw.
-          if (!string.IsNullOrEmpty(error_message))
-            return "error";
+      // Check whether the job is already certified:
+      Certification_info proof_cert = get_job_proof_certificate(out error_message);
+      // Only a reported error is checked here. If the certificate lookup returns null without an
+      // error message, the next call will throw.
+      if (!string.IsNullOrEmpty(error_message))
+        return "error";
 
-          float? cert_score;
-          string oldStyle = proof_cert.get_certificate_status(out error_message, out cert_score);
-          switch (oldStyle)
-          {
-            case "missing":
-              return "waiting";
+      float? cert_score;
+      string oldStyle = proof_cert.get_certificate_status(out error_message, out cert_score);
+      switch (oldStyle)
+      {
+        case "missing":
+          return "waiting";
 
-            case "inside":
-              return "approved";
+        case "inside":
+          return "approved";
 
-            case "warning":
-              return "critical";
+        case "warning":
+          return "critical";
 
-            case "outside":
-              return "rejected";
-          }
+        case "outside":
+          return "rejected";
+      }
 
-          Logger.trigger_error("unexpected certification status " + oldStyle, 512);
-          return "none";
-        }
+      Logger.trigger_error("unexpected certification status " + oldStyle, 512);
+      return "none";
+    }
     }
 
     public int job_progress
     {
         get
-        {
-          string error_msg = null;
+    {
+      string error_msg = null;
 
-          if (m_proof_task == null)
-            m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
+      if (m_proof_task == null)
+        m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
 
-          if (m_proof_task != null && m_proof_task.m_PercentDone != null)
-          {
-            // A missing task or a missing percentage counts as 0.
-            return (int)m_proof_task.m_PercentDone;
-          }
+      if (m_proof_task != null && m_proof_task.m_PercentDone != null)
+      {
+        // A missing task or a missing percentage counts as 0.
+        return (int)m_proof_task.m_PercentDone;
+      }
       
-          return 0;
-        }
+      return 0;
+    }
     }
 
     public bool is_scatter_queue_member
     {
         get
-        {
-          string error_msg = null;
-          List<int> pending_jobs = m_queue_info.get_scatter_proof_pending_job_ids(out error_msg);
-          if (pending_jobs == null)
-            return false;
+    {
+      string error_msg = null;
+      List<int> pending_jobs = m_queue_info.get_scatter_proof_pending_job_ids(out error_msg);
+      if (pending_jobs == null)
+        return false;
       
-          return pending_jobs.Contains(m_job.m_ID);
-        }
+      return pending_jobs.Contains(m_job.m_ID);
+    }
     }
 
     public string job_scatter_proof_status
     {
         get
+    {
+      string job_scatter_proof_status, message, ticket_val;
+      ticket_val = get_jobticket_param("SCATTER_PROOF_QUEUE_MEMBER", out message);
+      if (ticket_val != null)
+      {
+        // Everything after "PROOF_STATUS=", which is 13 characters, is taken as the status. For
+        // example, "PROOF_STATUS=warning" gives "warning". Any other text, including text that
+        // follows a value, falls into the default case.
+        int idx = ticket_val.IndexOf("PROOF_STATUS=");
+        if (idx >= 0)
         {
-          string job_scatter_proof_status, message, ticket_val;
-          ticket_val = get_jobticket_param("SCATTER_PROOF_QUEUE_MEMBER", out message);
-          if (ticket_val != null)
+          message = ticket_val.Substring(idx + 13);
+          switch(message)
           {
-            // Everything after "PROOF_STATUS=", which is 13 characters, is taken as the status. For
-            // example, "PROOF_STATUS=warning" gives "warning". Any other text, including text that
-            // follows a value, falls into the default case.
-            int idx = ticket_val.IndexOf("PROOF_STATUS=");
-            if (idx >= 0)
-            {
-              message = ticket_val.Substring(idx + 13);
-              switch(message)
-              {
-                case "success":
-                  job_scatter_proof_status = "done";
-                  break;
-                case "warning":
-                  job_scatter_proof_status = "warning";
-                  break;
-                default:
-                  job_scatter_proof_status = "wait";
-                  Logger.trigger_error("Unexpected PROOF_STATUS: '" + message + "'", 512);
-                  break;
-              }
-            }
-            else
+            case "success":
+              job_scatter_proof_status = "done";
+              break;
+            case "warning":
+              job_scatter_proof_status = "warning";
+              break;
+            default:
               job_scatter_proof_status = "wait";
+              Logger.trigger_error("Unexpected PROOF_STATUS: '" + message + "'", 512);
+              break;
           }
-          else
-            job_scatter_proof_status = "wait";
-      
-          return job_scatter_proof_status;
         }
+        else
+          job_scatter_proof_status = "wait";
+      }
+      else
+        job_scatter_proof_status = "wait";
+      
+      return job_scatter_proof_status;
+    }
     }
 
     public int is_emergency_stop_requested
     {
         get
-        {
-          string error_msg = null;
-          if (m_proof_task == null)
-            m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
+    {
+      string error_msg = null;
+      if (m_proof_task == null)
+        m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
 
-          if (m_proof_task != null && m_proof_task.m_History == 0 && m_proof_task.m_Status == Db_job_task_status.k_executing)
-          {
-            // The kill-request-seen bit is checked first, so a request the worker has already noticed
-            // reports 2 even though the kill-requested bit is set too. A request not yet seen reports
-            // 1, and 0 means no request.
-            if ((m_proof_task.m_Flags & Db_job_task_flags.k_kill_request_seen) != 0)
-              return 2;
+      if (m_proof_task != null && m_proof_task.m_History == 0 && m_proof_task.m_Status == Db_job_task_status.k_executing)
+      {
+        // The kill-request-seen bit is checked first, so a request the worker has already noticed
+        // reports 2 even though the kill-requested bit is set too. A request not yet seen reports
+        // 1, and 0 means no request.
+        if ((m_proof_task.m_Flags & Db_job_task_flags.k_kill_request_seen) != 0)
+          return 2;
 
-            if ((m_proof_task.m_Flags & Db_job_task_flags.k_kill_requested) != 0)
-              return 1;
-          }
-          return 0;
-        }
+        if ((m_proof_task.m_Flags & Db_job_task_flags.k_kill_requested) != 0)
+          return 1;
+      }
+      return 0;
+    }
     }
 
     public string last_scatter_proof_time
@@ -1143,25 +1143,25 @@ namespace MelnoRel.net
         get
         {
           if (!is_special_queue_bound_job)
-            return "";
+        return "";
 
-          string where_clause =
-          "WHERE JobID = " + m_job.m_ID + " AND WorkflowNodeID = " + m_queue_info.m_wn_record.m_ID;
+      string where_clause =
+      "WHERE JobID = " + m_job.m_ID + " AND WorkflowNodeID = " + m_queue_info.m_wn_record.m_ID;
 
-          string error_msg;
-          Ctw_JobTimer job_timer = DB.g_db_context.JobTimers.find_single(where_clause, out error_msg);
+      string error_msg;
+      Ctw_JobTimer job_timer = DB.g_db_context.JobTimers.find_single(where_clause, out error_msg);
 
-          DateTime? proof_start_time;
-          if (job_timer != null)
-            proof_start_time = job_timer.m_TimerTimestamp;
-          else
-            proof_start_time = m_queue_info.m_wn_record.m_TimerTimestamp;
+      DateTime? proof_start_time;
+      if (job_timer != null)
+        proof_start_time = job_timer.m_TimerTimestamp;
+      else
+        proof_start_time = m_queue_info.m_wn_record.m_TimerTimestamp;
 
-          if (proof_start_time == null)
-            return "";
+      if (proof_start_time == null)
+        return "";
 
-          DateTime proof_start_time_value = (DateTime)proof_start_time;
-          return proof_start_time_value.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
+      DateTime proof_start_time_value = (DateTime)proof_start_time;
+      return proof_start_time_value.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
         }
     }
 
@@ -1210,41 +1210,41 @@ namespace MelnoRel.net
         get
         {
           if (!is_special_queue_bound_job)
-            return "";
+        return "";
 
-          string error_msg = null;
-          if (m_proof_task == null)
-            m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
+      string error_msg = null;
+      if (m_proof_task == null)
+        m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
 
-          if (m_proof_task == null)
-            return "";
+      if (m_proof_task == null)
+        return "";
 
-          if (m_proof_task.m_IssuedBy != Db_job_task_issued_by.k_time || m_proof_task.m_History != 0)
-            return "";
+      if (m_proof_task.m_IssuedBy != Db_job_task_issued_by.k_time || m_proof_task.m_History != 0)
+        return "";
 
-          if (m_proof_task.m_Status != Db_job_task_status.k_executing && m_proof_task.m_Status != Db_job_task_status.k_waiting)
-            return "";
+      if (m_proof_task.m_Status != Db_job_task_status.k_executing && m_proof_task.m_Status != Db_job_task_status.k_waiting)
+        return "";
 
-          if (m_proof_task.m_PrioClass == Db_job_prio_class.k_idle)
-            return "";
+      if (m_proof_task.m_PrioClass == Db_job_prio_class.k_idle)
+        return "";
 
-          // Both low bits of QueueIsHeld are tested, so either bit means the queue is held. A held
-          // queue, or a node without an interval, has no next run time.
-          if ((m_queue_info.m_wn_record.m_QueueIsHeld & 3) != 0
-              || m_queue_info.m_wn_record.m_TimerIntervalSeconds == null )
-            return "";
+      // Both low bits of QueueIsHeld are tested, so either bit means the queue is held. A held
+      // queue, or a node without an interval, has no next run time.
+      if ((m_queue_info.m_wn_record.m_QueueIsHeld & 3) != 0
+          || m_queue_info.m_wn_record.m_TimerIntervalSeconds == null )
+        return "";
 
-          DateTime start_time;
-          if (m_queue_info.m_wn_record.m_TimerTimestamp != null)
-            start_time = (DateTime)m_queue_info.m_wn_record.m_TimerTimestamp;
-          else
-            start_time = m_proof_task.m_CreateTime;
+      DateTime start_time;
+      if (m_queue_info.m_wn_record.m_TimerTimestamp != null)
+        start_time = (DateTime)m_queue_info.m_wn_record.m_TimerTimestamp;
+      else
+        start_time = m_proof_task.m_CreateTime;
 
-          // The next run is the last timer time, or failing that the task's creation time, plus the
-          // interval. For example, 10:00:00 plus 900 seconds gives 10:15:00.
-          DateTime proof_start_time = start_time + new TimeSpan(0, 0, (int)m_queue_info.m_wn_record.m_TimerIntervalSeconds);
-          return proof_start_time.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
-        }
+      // The next run is the last timer time, or failing that the task's creation time, plus the
+      // interval. For example, 10:00:00 plus 900 seconds gives 10:15:00.
+      DateTime proof_start_time = start_time + new TimeSpan(0, 0, (int)m_queue_info.m_wn_record.m_TimerIntervalSeconds);
+      return proof_start_time.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
+    }
     }
 
     private List<Ctw_File> get_file_list(out string p_error_msg)
@@ -1334,52 +1334,52 @@ namespace MelnoRel.net
     public UInt64 job_file_size
     {
         get
-        {
-          string error_msg = null;
+    {
+      string error_msg = null;
 
-          if (m_file_list == null)
-            m_file_list = get_file_list(out error_msg);
-          if (m_file_list == null)
-            return 0;
+      if (m_file_list == null)
+        m_file_list = get_file_list(out error_msg);
+      if (m_file_list == null)
+        return 0;
 
-          UInt64 file_size_sum = 0;
-          foreach (var file_record in m_file_list)
-          {
-            // exclude webserver's temporary files, e.g. DeepZoom image directory from adding up the "job size"
-            if (file_record.m_Name.IndexOf("\\.DeepZoom\\") >= 0) 
-              continue;
+      UInt64 file_size_sum = 0;
+      foreach (var file_record in m_file_list)
+      {
+        // exclude webserver's temporary files, e.g. DeepZoom image directory from adding up the "job size"
+        if (file_record.m_Name.IndexOf("\\.DeepZoom\\") >= 0) 
+          continue;
 
-            // add up file sizes using 64-bit unsigned integer
-            file_size_sum += file_record.m_Size;
-          }
+        // add up file sizes using 64-bit unsigned integer
+        file_size_sum += file_record.m_Size;
+      }
 
-          return file_size_sum;
-        }
+      return file_size_sum;
+    }
     }
 
     public string job_file_type
     {
         get
-        {
-          // The job type is used to build the file name and determines the image
-          // display machanism for the scatter proof (thumb, image, pdf).
-          return m_job.m_TypeName;
-        }
+    {
+      // The job type is used to build the file name and determines the image
+      // display machanism for the scatter proof (thumb, image, pdf).
+      return m_job.m_TypeName;
+    }
     }
 
     public string job_last_mod
     {
         get
-        {
-          return m_job.m_ModifyTime.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
-        }
+    {
+      return m_job.m_ModifyTime.ToString(Messages.get_message(134848875), CultureInfo.InvariantCulture);
+    }
     }
 
     public int job_owner_user_id
     {
         get
-        {
-          return m_job.m_OwnerUserID != null ? (int)m_job.m_OwnerUserID : 0;
+    {
+      return m_job.m_OwnerUserID != null ? (int)m_job.m_OwnerUserID : 0;
         }
     }
 
@@ -1416,54 +1416,54 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
     public string job_prio_class
     {
         get
-        {
-          string error_msg = null;
+    {
+      string error_msg = null;
 
-          if (m_proof_task == null)
-            m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
+      if (m_proof_task == null)
+        m_proof_task = get_job_task(m_queue_info.m_wn_record.m_ID, out error_msg);
 
-          Db_job_prio_class prio_class;
-          if (m_proof_task != null)
-            prio_class = m_proof_task.m_PrioClass;
-          else
-            prio_class = m_job.m_PrioClass;
+      Db_job_prio_class prio_class;
+      if (m_proof_task != null)
+        prio_class = m_proof_task.m_PrioClass;
+      else
+        prio_class = m_job.m_PrioClass;
 
-          int message_id = 0;
-          switch (prio_class)
-          {
-            case Db_job_prio_class.k_idle:
-              message_id = 134852867;
-              break;
-            case Db_job_prio_class.k_low:
-              message_id = 134852859;
-              break;
-            case Db_job_prio_class.k_below_normal:
-              message_id = 134852851;
-              break;
-            case Db_job_prio_class.k_normal:
-              message_id = 134852843;
-              break;
-            case Db_job_prio_class.k_above_normal:
-              message_id = 134852835;
-              break;
-            case Db_job_prio_class.k_high:
-              message_id = 134852827;
-              break;
-            case Db_job_prio_class.k_urgent:
-              message_id = 134852819;
-              break;
-          }
+      int message_id = 0;
+      switch (prio_class)
+      {
+        case Db_job_prio_class.k_idle:
+          message_id = 134852867;
+          break;
+        case Db_job_prio_class.k_low:
+          message_id = 134852859;
+          break;
+        case Db_job_prio_class.k_below_normal:
+          message_id = 134852851;
+          break;
+        case Db_job_prio_class.k_normal:
+          message_id = 134852843;
+          break;
+        case Db_job_prio_class.k_above_normal:
+          message_id = 134852835;
+          break;
+        case Db_job_prio_class.k_high:
+          message_id = 134852827;
+          break;
+        case Db_job_prio_class.k_urgent:
+          message_id = 134852819;
+          break;
+      }
 
-          // A class outside the seven listed values returns null rather than a label.
-          if (message_id != 0)
-          {
-            return Messages.get_message(message_id);
-          }
-          else
-          {
-            return null;
-          }
-        }
+      // A class outside the seven listed values returns null rather than a label.
+      if (message_id != 0)
+      {
+        return Messages.get_message(message_id);
+      }
+      else
+      {
+        return null;
+      }
+    }
     }
 
     public bool get_can_increment_job_prio_class(int p_delta = 1)
@@ -1495,11 +1495,11 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
     public bool can_decrement_job_prio_class
     {
         get
-        {
-          return get_can_increment_job_prio_class(-1);
-        }
+    {
+      return get_can_increment_job_prio_class(-1);
     }
-   
+    }
+
     public bool can_emergency_stop
     {
         get
@@ -1522,7 +1522,7 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
         {
           string status = job_status;
 
-          return status == "done" || status == "warning" || status == "error";
+      return status == "done" || status == "warning" || status == "error";
         }
     }
 
@@ -1621,11 +1621,11 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
     public bool multi_page_preview_enabled
     {
         get
-        {
-          if ((m_queue_info.m_wt_record.m_Options & Db_workflow_type_options.k_preview_for_all_pages) == 0)
-            return false;
+    {
+      if ((m_queue_info.m_wt_record.m_Options & Db_workflow_type_options.k_preview_for_all_pages) == 0)
+        return false;
 
-          return true;
+      return true;
         }
     }
 
@@ -1809,8 +1809,8 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
     public int job_copies_count
     {
       get
-      {
-        string error_msg;
+    {
+      string error_msg;
         int count;
         int.TryParse(get_jobticket_param("CT60_PROOF_COPIES", out error_msg), out count);
         return count;
@@ -1825,55 +1825,55 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
     public Dictionary<string,Pje_separation> modified_colors
     {
         get
-        {
-          string error_message;
-          string new_colors_list = get_jobticket_param("CT60_PROOF_MODIFY_COLOR", out error_message);
+    {
+      string error_message;
+      string new_colors_list = get_jobticket_param("CT60_PROOF_MODIFY_COLOR", out error_message);
 
 
-          if (!string.IsNullOrEmpty(error_message))
-            return null;
+      if (!string.IsNullOrEmpty(error_message))
+        return null;
 
-          if (string.IsNullOrEmpty(new_colors_list))
-          {
-            return JT.get_param_color_modifications(this);
-          }
+      if (string.IsNullOrEmpty(new_colors_list))
+      {
+        return JT.get_param_color_modifications(this);
+      }
 
           // A value stored by save_modified_colors has the prefix "json:", which is removed before
-          // parsing. An unprefixed value is parsed as it stands.
-          if (new_colors_list.StartsWith(@"json:"))
-            new_colors_list = new_colors_list.Substring(5);
+      // parsing. An unprefixed value is parsed as it stands.
+      if (new_colors_list.StartsWith(@"json:"))
+        new_colors_list = new_colors_list.Substring(5);
 
-          System.Web.Script.Serialization.JavaScriptSerializer ser = new System.Web.Script.Serialization.JavaScriptSerializer();
-          Dictionary<string, object> d = ser.DeserializeObject(new_colors_list) as Dictionary<string, object>;
-          if (d == null)
-            return null;
+      System.Web.Script.Serialization.JavaScriptSerializer ser = new System.Web.Script.Serialization.JavaScriptSerializer();
+      Dictionary<string, object> d = ser.DeserializeObject(new_colors_list) as Dictionary<string, object>;
+      if (d == null)
+        return null;
 
-          Dictionary<string, Pje_separation> res = new Dictionary<string, Pje_separation>();
-          foreach (var modkey in d)
-          {
-            // Entries that are not JSON objects are skipped. Missing fields become empty strings.
-            Dictionary<string, object> e = modkey.Value as Dictionary<string, object>;
-            if (e != null)
-            {
-              object val;
-              string vis;
-              string name;
+      Dictionary<string, Pje_separation> res = new Dictionary<string, Pje_separation>();
+      foreach (var modkey in d)
+      {
+        // Entries that are not JSON objects are skipped. Missing fields become empty strings.
+        Dictionary<string, object> e = modkey.Value as Dictionary<string, object>;
+        if (e != null)
+        {
+          object val;
+          string vis;
+          string name;
 
-              if (e.TryGetValue("separationname", out val))
-                name = val as string;
-              else
-                name = string.Empty;
+          if (e.TryGetValue("separationname", out val))
+            name = val as string;
+          else
+            name = string.Empty;
 
-              if (e.TryGetValue("separationvisual", out val))
-                vis = val as string;
-              else
-                vis = string.Empty;
+          if (e.TryGetValue("separationvisual", out val))
+            vis = val as string;
+          else
+            vis = string.Empty;
 
-              res.Add(modkey.Key, new Pje_separation(name, vis));
-            }
-          }
-          return res;
+          res.Add(modkey.Key, new Pje_separation(name, vis));
         }
+      }
+      return res;
+    }
     }
 
     public string save_modified_colors(Dictionary<string, Pje_separation> p_modified_colors)
@@ -2054,48 +2054,48 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
     public string detail_info_title
     {
         get
-        {
-          return get_detail_info(k_file_attrib_file_title, 0);
-        }
+    {
+      return get_detail_info(k_file_attrib_file_title, 0);
+    }
     }
 
     public string detail_info_creator
     {
         get
-        {
-          return get_detail_info(k_file_attrib_file_creator_tool, 0);
-        }
+    {
+      return get_detail_info(k_file_attrib_file_creator_tool, 0);
+    }
     }
 
     public string detail_info_creation_date
     {
         get
-        {
-          return get_detail_info(k_file_attrib_file_creation_date, 0);
-        }
+    {
+      return get_detail_info(k_file_attrib_file_creation_date, 0);
+    }
     }
 
     public string detail_info_author
     {
         get
-        {
-          return get_detail_info(k_file_attrib_file_author, 0);
-        }
+    {
+      return get_detail_info(k_file_attrib_file_author, 0);
+    }
     }
 
     public string detail_info_pdf_version
     {
         get
-        {
-          return get_detail_info(k_file_attrib_pdf_version, 0);
-        }
+    {
+      return get_detail_info(k_file_attrib_pdf_version, 0);
+    }
     }
 
     public string detail_info_page_count
     {
         get
-        {
-          return get_detail_info(k_file_attrib_page_count, 0);
+    {
+      return get_detail_info(k_file_attrib_page_count, 0);
         }
     }
 
@@ -2851,7 +2851,7 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
       }
 
       if (string.IsNullOrEmpty(p_error_msg))
-        DB.g_db_context.JobTasks.insert_record(new_task, p_logged_on_user_id, out p_error_msg);
+      DB.g_db_context.JobTasks.insert_record(new_task, p_logged_on_user_id, out p_error_msg);
       if (!string.IsNullOrEmpty(p_error_msg))
         return;
 

@@ -824,7 +824,7 @@ namespace MelnoRel.net
 			string error;
 			string param_value = (p_job_info != null) ? p_job_info.get_jobticket_param("CT60_PROOF_SEPSELECT", out error) : p_queue_info.get_print_queue_parameter("CT60_PROOF_SEPSELECT", out error);
 			// A lookup error or an empty value means all separations. Entries are split on commas
-			// without trimming or checking them against get_known_sep_select.
+			// without trimming or checking them against known_sep_select.
 			if (string.IsNullOrEmpty(error) == false || string.IsNullOrEmpty(param_value))
 			{
 				return new string[] { "ALL" };
