@@ -11,7 +11,9 @@ namespace MelnoRel.Tests
         {
             string error = null;
             var connection = Dorvotro.Odbc_intf.get_persistent_connection("DSN=" + Db.Dsn, out error);
-            var user = Site.Insert(DB.g_db_context.Users, new Ctw_User { m_LoginName = Site.Unique("o'brien") });
+            var user = Site.User();
+            user.m_LoginName = Site.Unique("o'brien");
+            Assert.True(DB.g_db_context.Users.update_record(user, out error), error);
             using (var reader = Dorvotro.Odbc_intf.db_query_ex(connection, "SELECT ID FROM TUser WHERE LoginName=?", ref error, user.m_LoginName))
             {
                 Assert.Null(error);
