@@ -57,10 +57,11 @@ MONO_IOMAP=all mono 003_Dorvotro/setup/bin/Db_setup.exe lynx "DSN=$LYNX_DSN" | t
 
 
 # The job folders: the JOB_ROOT_FOLDER system parameter points at a folder on this machine, in
-# the Windows form the code writes and reads (backslashes; MONO_IOMAP maps them).
+# the Windows form the code writes and reads (backslashes, and one at the end so that the job
+# folders joined to it keep that form; MONO_IOMAP maps them).
 job_root=${MELNOREL_JOB_ROOT:-/tmp/melnorel/jobs}
 mkdir -p "$job_root"
-win_root=$(printf '%s' "$job_root" | sed 's,/,\\\\,g')
+win_root=$(printf '%s/' "$job_root" | sed 's,/,\\\\,g')
 mysql -uroot "$DB" <<SQL
 SET SESSION sql_mode='NO_ENGINE_SUBSTITUTION';
 INSERT INTO TParameterName (Kind, Name, DefaultValue, Description)

@@ -17,20 +17,23 @@ namespace MelnoRel.Tests
         }
 
         [Fact]
-        public void The_report_status_follows_from_the_measured_values_and_the_tolerances()
+        public void The_report_compares_the_measured_values_with_the_print_objects_tolerances()
         {
             var site = new Site(Site.User().m_ID, true);
-            var inside = Site.Job(Site.Queue(Site.Printer()));
-            Site.Measurement(inside, 87.5f, 50, 0, 0, 50.5f, 0.5f, 0, 90, 0, 0, 90, 0, 1);
-            string report = site.Async("REQTYPE=getWindowContent&REQPARAM1=certifiedWin&REQPARAM2=" + inside.m_ID + "&CURJOBID=" + inside.m_ID);
+            // Delta E 1 and 3: the average 2 is within the mean tolerance, the worst patch P2 within 3 only.
+            float[] values = { 50, 0, 0, 50, 0, 1, 90, 0, 0, 90, 0, 3 };
+            var loose = Site.Job(Site.Queue(Site.Printer()));
+            Site.Measurement(loose, 87.5f, 3, values);
+            string report = site.Async("REQTYPE=getWindowContent&REQPARAM1=certifiedWin&REQPARAM2=" + loose.m_ID + "&CURJOBID=" + loose.m_ID);
             Assert.Contains("ct_cert_data", report);
-            Assert.Contains(" color: black;", report);
+            Assert.Contains(">2.00<", report);
+            Assert.Contains("3.00 (P2)", report);
             Assert.DoesNotContain("rgb(255,   0, 0)", report);
 
-            var outside = Site.Job(Site.Queue(Site.Printer()));
-            Site.Measurement(outside, null, 50, 0, 0, 50, 0, 0, 90, 0, 0, 80, 0, 0);
-            string printed = site.Get("print.aspx/job/" + outside.m_ID + "/certifiedLog");
-            Assert.Contains("ct_cert_data", printed);
+            var strict = Site.Job(Site.Queue(Site.Printer()));
+            Site.Measurement(strict, null, 1, values);
+            string printed = site.Get("print.aspx/job/" + strict.m_ID + "/certifiedLog");
+            Assert.Contains("3.00 (P2)", printed);
             Assert.Contains("rgb(255,   0, 0)", printed);
         }
 
@@ -38,7 +41,7 @@ namespace MelnoRel.Tests
         public void Gamut_and_score_images_are_drawn_at_their_sizes()
         {
             var job = Site.Job(Site.Queue(Site.Printer()));
-            Site.Measurement(job, 91f, 50, 60, 40, 51, 60, 40, 60, -40, -40, 61, -40, -40, 85, -5, 80, 85, -5, 79);
+            Site.Measurement(job, 91f, 3, 50, 60, 40, 51, 60, 40, 60, -40, -40, 61, -40, -40, 85, -5, 80, 85, -5, 79);
             var site = new Site(Site.User().m_ID, true);
             using (var gamut = Png(site, "imagehandler.ashx/jobCertGamut/" + job.m_ID + "/gamut.png?v=1"))
                 Assert.Equal(new Size(400, 400), gamut.Size);

@@ -45,6 +45,24 @@ namespace MelnoRel.Tests
         }
 
         [Fact]
+        public void An_uploaded_job_without_separation_rows_is_examined_with_the_process_separations_and_logs_it()
+        {
+            var queue = Site.Queue(Site.Printer());
+            Site.Plan_node(queue);
+            var site = new Site(Site.User().m_ID, true);
+            string name = Site.Unique("fresh") + ".pdf";
+            site.Upload("uploadHandlerSingle.ashx", name, System.Text.Encoding.ASCII.GetBytes("%PDF-1.4\n%%EOF\n"), "CURQUEID", queue.m_WorkflowTypeID.ToString());
+            var job = DB.g_db_context.Jobs.find_list("WHERE WorkflowTypeID = " + queue.m_WorkflowTypeID)[0];
+            // The job server has registered the master file, and not yet its separations.
+            Site.Insert(DB.g_db_context.Files, new Dorvotro.ColorTunerWeb.Ctw_File { m_Name = job.m_JobRootFolder + "\\_uploaded_files_\\V1\\" + name });
+            Assert.Contains("gPreviewStatus = 'available'", Open_until_available(site, job));
+            var tile = site.Send("Tile_sender.ashx?job_id=" + job.m_ID + "&tileLevel=9&tilePositionX=0&tilePositionY=0&separations=0");
+            Assert.Equal("image/jpeg", tile.Content.Headers.ContentType.MediaType);
+            string log = site.Async("REQTYPE=getWindowContent&REQPARAM1=examinationLog&CURJOBID=" + job.m_ID + "&REQPARAM2=" + job.m_ID + "&REQPARAM3=ORIGINALCMYK");
+            Assert.Contains("4 separation(s)", log);
+        }
+
+        [Fact]
         public void A_stale_examination_is_put_back_so_that_it_can_start_again()
         {
             var job = Site.Job(Site.Queue(Site.Printer()));

@@ -216,22 +216,35 @@ namespace MelnoRel.Tests
         }
 
         /// <summary>
-        /// A measurement of the job: one patch per (target L, a, b, measured L, a, b) six-tuple,
-        /// with the delta E tolerances OK 2 and warning 4.
+        /// A measurement of the job as the measuring side writes it: its print object (four
+        /// channels, Lab targets, CIE76, mean tolerance OK 2 / warning 4 and maximum p_max_ok /
+        /// twice that) and one patch per (target L, a, b, measured L, a, b) six-tuple, the patches
+        /// going through cyan, magenta, yellow and black.
         /// </summary>
-        public static NDLG_CPMeasurement Measurement(NJM_Job p_job, float? p_score, params float[] p_target_actual)
+        public static NDLG_CPMeasurement Measurement(NJM_Job p_job, float? p_score, float p_max_ok, params float[] p_target_actual)
         {
-            var target = Insert(DB.g_db_context.PrintObjects, new NDLG_CPPrintObject { m_Name = Unique("target") });
+            string[] inks = { "Cyan", "Magenta", "Yellow", "Black", "", "", "", "" };
+            var target = Insert(DB.g_db_context.PrintObjects, new NDLG_CPPrintObject { m_Name = Unique("target"), m_NumChannels = 4,
+                m_PatchFieldsPerLine = 2, m_RefValueIdent = "ref.txt", m_TargetValueIdent = "target.txt", m_DeltaEType = Db_certification_delta_e_type.k_dE,
+                m_ToleranceMeanValue = 2, m_ToleranceMeanValueWarn = 4, m_ToleranceAbsMaximum = p_max_ok, m_ToleranceAbsMaximumWarn = 2 * p_max_ok,
+                m_InkNameCh0 = inks[0], m_InkNameCh1 = inks[1], m_InkNameCh2 = inks[2], m_InkNameCh3 = inks[3],
+                m_InkNameCh4 = "", m_InkNameCh5 = "", m_InkNameCh6 = "", m_InkNameCh7 = "",
+                m_InkSubstCh0 = "", m_InkSubstCh1 = "", m_InkSubstCh2 = "", m_InkSubstCh3 = "",
+                m_InkSubstCh4 = "", m_InkSubstCh5 = "", m_InkSubstCh6 = "", m_InkSubstCh7 = "" });
             var measurement = Insert(DB.g_db_context.Measurements, new NDLG_CPMeasurement
-                { m_Job_ID = p_job.m_ID, m_MeasureFinishedTime = DateTime.Now, m_CertificateResult = Db_certification_result.k_inside, m_ScoreCertificateResult = p_score });
+                { m_Job_ID = p_job.m_ID, m_CPPrintObject_ID = target.m_ID, m_MeasureDeviceProperties = "", m_MeasureFinishedTime = DateTime.Now,
+                  m_CertificateResult = Db_certification_result.k_inside, m_ScoreCertificateResult = p_score });
             for (int i = 0; i + 5 < p_target_actual.Length; i += 6)
             {
+                float[] cmyk = new float[4];
+                cmyk[i / 6 % 4] = 100;
                 var field = Insert(DB.g_db_context.PrintObjectPatches, new NDLG_CPMeasurePatchField
-                    { m_Name = "P" + (i / 6 + 1), m_CPPrintObject_ID = target.m_ID, m_Job_ID = p_job.m_ID, m_RefChan0 = 100 - 10 * i, m_RefChan3 = 5 * i,
+                    { m_Name = "P" + (i / 6 + 1), m_CPPrintObject_ID = target.m_ID, m_Job_ID = p_job.m_ID, m_TargetChanUsage = Db_chan_target_usage.k_lab,
+                      m_RefChan0 = cmyk[0], m_RefChan1 = cmyk[1], m_RefChan2 = cmyk[2], m_RefChan3 = cmyk[3],
                       m_TargetChan0 = p_target_actual[i], m_TargetChan1 = p_target_actual[i + 1], m_TargetChan2 = p_target_actual[i + 2] });
                 Insert(DB.g_db_context.MeasuredValues, new NDLG_CPMeasureValue
                     { m_CPMeasurement_ID = measurement.m_ID, m_CPMeasurePatchField_ID = field.m_ID, m_Chan0 = p_target_actual[i + 3],
-                      m_Chan1 = p_target_actual[i + 4], m_Chan2 = p_target_actual[i + 5], m_DeltaEToleranceOK = 2, m_DeltaEToleranceWarn = 4 });
+                      m_Chan1 = p_target_actual[i + 4], m_Chan2 = p_target_actual[i + 5] });
             }
             return measurement;
         }

@@ -3,7 +3,9 @@
 // "pl_sub_create_deepzoom_image" it writes the DeepZoom output the preview page reads, from the
 // job's rows: "<view>.xml" (size, tile size and the separations of the job's master file), one
 // blank white tile per tile position of every level (with the "_spot_<n>" tiles of the further
-// separations), its log on standard output, and it then switches the job's flag to "available".
+// separations), its log on standard output in the renderer's form "-CTWMAINT-<severity>,<text>",
+// and it then switches the job's flag to "available". A job whose master file has no separation
+// rows yet (the job server fills them) gets the four process separations the renderer would find.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -52,15 +54,21 @@ public static class Program
         Job_info job = Job_info.create_with_id(int.Parse(options["jobid"], CultureInfo.InvariantCulture), out error);
         if (job == null)
         {
-            Console.Error.WriteLine("job " + options["jobid"] + ": " + error);
+            log("E", "job " + options["jobid"] + ": " + error);
             return 1;
         }
         try
         {
             // System.Drawing writes through the native library, which wants '/' in paths.
             string folder = job.get_deep_zoom_image_folder(options["target_name"]).Replace('\\', '/');
-            List<Pje_separation> separations = job.get_separation_info(out error) ?? new List<Pje_separation>();
-            Console.WriteLine("job " + job.id + ": " + separations.Count + " separation(s) into " + folder);
+            List<Pje_separation> separations = job.get_separation_info(out error);
+            if (separations == null || separations.Count == 0)
+            {
+                separations = new List<Pje_separation>();
+                foreach (string name_visual in new[] { "Cyan=C255", "Magenta=M255", "Yellow=Y255", "Black=K255" })
+                    separations.Add(new Pje_separation(name_visual.Split('=')[0], name_visual.Split('=')[1]));
+            }
+            log("I", "job " + job.id + ": " + separations.Count + " separation(s) into " + folder);
             write_description(folder + ".xml", separations);
             int files_per_tile = Math.Max(1, (separations.Count + 3) / 4);
             int max_level = (int)Math.Ceiling(Math.Log(k_size, 2));
@@ -81,15 +89,20 @@ public static class Program
                 }
             }
             job.set_flag(options["flag_name"], Job_info.Job_sep_status.c_available);
-            Console.WriteLine("done");
+            log("S", "done");
             return 0;
         }
         catch (Exception ex)
         {
-            Console.Error.WriteLine(ex.Message);
+            log("E", ex.Message);
             job.set_flag(options["flag_name"], Job_info.Job_sep_status.c_error);
             return 1;
         }
+    }
+
+    private static void log(string p_severity, string p_text)
+    {
+        Console.WriteLine("-CTWMAINT-" + p_severity + "," + p_text);
     }
 
     private static void write_description(string p_file, List<Pje_separation> p_separations)

@@ -664,8 +664,9 @@ public class Drwc_block_int_gdi : Drwc_block_int
                                     int p_width, int p_height, string p_image_name,
                                     int p_flags=0)
     {
-    // The file name is the folder plus the name plus ".png". p_flags is not used.
-    System.Drawing.Image image = System.Drawing.Image.FromFile(System.IO.Path.Combine(m_image_folder,p_image_name+".png"));
+    // The file name is the folder plus the name plus ".png". p_flags is not used. The native
+    // image loader takes the path as given, so the folder's '\' become this system's separator.
+    System.Drawing.Image image = System.Drawing.Image.FromFile(System.IO.Path.Combine(m_image_folder,p_image_name+".png").Replace('\\', System.IO.Path.DirectorySeparatorChar));
     try
     {
     if (image!=null)

@@ -2125,7 +2125,8 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
         // bytes are sent.
         if (p_img_w != 0 && p_img_h != 0)
         {
-          using (img = Image.FromFile(p_scatter_image_path))
+          // The native image loader takes the path as given: '\' become this system's separator.
+          using (img = Image.FromFile(p_scatter_image_path.Replace('\\', Path.DirectorySeparatorChar)))
           {
             if (img == null)
               return null;
