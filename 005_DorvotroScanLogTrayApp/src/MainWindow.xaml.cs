@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -41,6 +43,18 @@ namespace DorvotroScanLogTrayApp
         m_log_file_list.SelectedIndex = 0;
         Show();
       }
+    }
+
+    /// <summary>
+    /// The program runs on in the notification area, and its exit menu ends it: closing the window
+    /// hides it. The window is hidden once the closing is over; when the program shuts down, its
+    /// closing goes on regardless and the queued hiding is dropped.
+    /// </summary>
+    protected override void OnClosing(CancelEventArgs e)
+    {
+      base.OnClosing(e);
+      e.Cancel = true;
+      Dispatcher.BeginInvoke(new Action(Hide));
     }
 
     void log_file_selected(object sender, SelectionChangedEventArgs e)
