@@ -18,6 +18,7 @@
     gUploadAreaHtml = '<%= MelnoRel.net.core.get_upload_area_html5() %>';
   </script>
   <script src="<%= MelnoRel.net.Utilities.cache_proof_file_url("assets/js/core.js") %>"></script>
+  <script src="<%= MelnoRel.net.Utilities.cache_proof_file_url("assets/js/jscolor.js") %>"></script>
 </head>
 <body<%= m_body_attr %>>
   <div id="leftSideWrapper" runat="server">
@@ -25,6 +26,11 @@
   </div>
   <div id="LowsidePane" runat="server">
     <div id="controlButtons"></div>
+    <form id="searchForm" onsubmit="doSearch(this.pattern.value);return false;">
+      <input type="search" name="pattern" id="searchPattern" />
+      <input type="button" id="allJobs" value="*" onclick="showAllJobs();" />
+    </form>
+    <div id="listTitle"></div>
     <div id="jobList"></div>
   </div>
   <div id="rightSideWrapper" runat="server">
@@ -40,6 +46,7 @@
     <span id="serverTime"><%= System.Net.WebUtility.HtmlEncode(m_server_time) %></span>
   </div>
   <div id="popupWindow"></div>
+  <div id="contextMenuScript" style="display:none"></div>
   <iframe name="uploadIFrame" id="uploadIFrame" style="display:none"></iframe>
 </body>
 </html>

@@ -31,6 +31,7 @@
     gGfxWidth = <%= m_use_changedjobdetail_gfx_width.ToString(System.Globalization.CultureInfo.InvariantCulture) %>;
     gTileUrl = '<%= m_path_info_killer %>Tile_sender.ashx';
     gDeepZoomUrl = '<%= m_path_info_killer %>imagehandler.ashx/deepzoom/';
+    gPathInfoKiller = '<%= m_path_info_killer %>';
   </script>
   <script src="<%= m_path_info_killer %>assets/js/core.js"></script>
   <script src="<%= m_path_info_killer %>assets/js/detail.js"></script>
@@ -38,12 +39,18 @@
 <body<%= m_body_attr %>>
   <div id="errorMsg"><%= m_error_msg %></div>
   <% if (m_for_cert_data_print) { %><div id="certDataPrint"><%= m_cert_data_print_html %></div><% } else { %>
-  <div id="previewStatus" class="<%= m_preview_status %>"><%= m_preview_status %></div>
+  <div id="previewStatus" class="<%= m_preview_status %>"><a href="#" onclick="openExaminationLog();return false;"><%= m_preview_status %></a>
+    <% if (m_preview_status == "error") { %><input type="button" value="&#8635;" onclick="examineAgain();" /><% } %></div>
+  <div id="previewControls">
+    <input type="button" value="-" onclick="zoom(-1);" /><span id="zoomLevel"></span><input type="button" value="+" onclick="zoom(1);" />
+    <input type="button" value="&lt;" onclick="switchPage(gCurrentPage - 1);" /><span id="pageNumber"></span><input type="button" value="&gt;" onclick="switchPage(gCurrentPage + 1);" />
+  </div>
   <div id="previewImage"><% if (!string.IsNullOrEmpty(m_preview_url)) { %><img src="<%= m_preview_url %>" alt="" /><% } %></div>
   <div id="tileView"></div>
   <div id="jobDetailData"><%= m_job_detail_data %></div>
   <% } %>
   <ctw:JobSeparationsTable ID="m_job_separations_table" runat="server" />
   <div id="popupWindow"></div>
+  <div id="jobMethodScript" style="display:none"></div>
 </body>
 </html>
