@@ -51,7 +51,7 @@ namespace MelnoRel.Tests
             Site.Plan_node(queue);
             var site = new Site(Site.User().m_ID, true);
             string name = Site.Unique("fresh") + ".pdf";
-            site.Upload("uploadHandlerSingle.ashx", name, System.Text.Encoding.ASCII.GetBytes("%PDF-1.4\n%%EOF\n"), "CURQUEID", queue.m_WorkflowTypeID.ToString());
+            site.Upload("uploadHandlerSingle.ashx", name, UploadTests.Pdf, "CURQUEID", queue.m_WorkflowTypeID.ToString());
             var job = DB.g_db_context.Jobs.find_list("WHERE WorkflowTypeID = " + queue.m_WorkflowTypeID)[0];
             // The job server has registered the master file, and not yet its separations.
             Site.Insert(DB.g_db_context.Files, new Dorvotro.ColorTunerWeb.Ctw_File { m_Name = job.m_JobRootFolder + "\\_uploaded_files_\\V1\\" + name });

@@ -10,7 +10,7 @@ namespace MelnoRel.Tests
     /// <summary>Upload a file to make a print job; job and queue settings (JOBS J9, J10).</summary>
     public class UploadTests
     {
-        private static readonly byte[] Pdf = Encoding.ASCII.GetBytes("%PDF-1.4\n1 0 obj<</Type/Catalog>>endobj\ntrailer<</Root 1 0 R>>\n%%EOF\n");
+        internal static readonly byte[] Pdf = Encoding.ASCII.GetBytes("%PDF-1.4\n1 0 obj<</Type/Catalog>>endobj\ntrailer<</Root 1 0 R>>\n%%EOF\n");
 
         private static NJM_Job Uploaded(Ctw_WorkflowNode p_queue)
         {

@@ -94,9 +94,9 @@ function openContextMenu(x, y) {
 // The Actions button of a job row (id "jobBox_<id>click"): the job's context menu beside it.
 function actionMenuFunc(button) {
   button = $(button);
-  var row = $('jobBox_' + button.id.replace(/^jobBox_|click$/g, '')), r = button.getBoundingClientRect();
+  var jobId = button.id.replace(/^jobBox_|click$/g, ''), row = $('jobBox_' + jobId), r = button.getBoundingClientRect();
   if (row) onActivatableClick(row);
-  gCur.job = button.id.replace(/^jobBox_|click$/g, '');
+  gCur.job = jobId;
   openContextMenu(r.left, r.bottom);
 }
 function selectedJobIds() {
