@@ -62,6 +62,9 @@ namespace MelnoRel.Tests
             var site = new Site(Site.User().m_ID, true);
             using (var thumb = Png(site, "imagehandler.ashx/thumb/" + job.m_ID + "/" + job.m_ID + ".T.png"))
                 Assert.Equal(new Size(30, 15), thumb.Size);
+            // At its stored size the preview goes out as it is stored.
+            using (var whole = Png(site, "imagehandler.ashx/thumb/" + job.m_ID + "/" + job.m_ID + ".T.png?x=100&y=50"))
+                Assert.Equal(new Size(100, 50), whole.Size);
             using (var preview = Png(site, "imagehandler.ashx/preview/" + job.m_ID + "/1/job.preview.T.png?x=200&y=180"))
                 Assert.Equal(new Size(200, 100), preview.Size);
 

@@ -21,15 +21,6 @@ namespace MelnoRel.Tests
             Assert.Equal(Vms_cli.cli_absent, cli.present("SPOCO"));
             cli.set_qualifier("SPOCO", "x.scgx");
             Assert.Contains("/SPOCO=", cli.build_cli_line());
-
-            // A list is walked one item per call.
-            cli.parse_cli_line("proofjob /SEP=(C,M,Y)");
-            foreach (string item in new[] { "C", "M", "Y" })
-            {
-                Assert.Equal(Vms_cli.cli_present, cli.get_value("SEP", out value));
-                Assert.Equal(item, value);
-            }
-            Assert.Equal(Vms_cli.cli_absent, cli.get_value("SEP", out value));
         }
 
         [Fact]

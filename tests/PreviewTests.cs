@@ -75,7 +75,7 @@ namespace MelnoRel.Tests
         }
 
         [Fact]
-        public void Palette_search_finds_a_colour_of_a_system_palette_and_misses_another()
+        public void Palette_search_finds_a_colour_of_a_system_palette_and_of_the_jobs_own_and_misses_another()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(dir, "001_MelnoRelnet")))
@@ -93,6 +93,14 @@ namespace MelnoRel.Tests
                 Assert.Contains(Path.GetFileNameWithoutExtension(palette), found);
                 string missed = site.Async("REQTYPE=jobMethod&REQPARAM1=" + job.m_ID + "&REQPARAM2=check_manual_color_input&REQPARAM3=" + color + "X&REQPARAM4=C255&REQPARAM5=Cyan&REQPARAM6=");
                 Assert.DoesNotContain(Path.GetFileNameWithoutExtension(palette), missed);
+
+                // The job's own palette (its ticket's /SPOCOTABLE) is searched first; the name's visual is taken from it.
+                string job_palette = Path.Combine(Path.GetTempPath(), Site.Unique("jobpalette") + ".scgx");
+                File.WriteAllText(job_palette, File.ReadAllText(palette).Replace(color, color + "J"));
+                Site.Ticket(job, "print_proof", "proofjob /SPOCOTABLE=\"" + job_palette + "\"");
+                string own = site.Async("REQTYPE=jobMethod&REQPARAM1=" + job.m_ID + "&REQPARAM2=check_manual_color_input&REQPARAM3=" + color + "J&REQPARAM4=C255&REQPARAM5=Cyan&REQPARAM6=");
+                Assert.Contains("\"paletteName\":\"" + Path.GetFileNameWithoutExtension(job_palette) + "\"", own);
+                Assert.Contains("\"colorVisual\":\"L50", own);
             }
             finally
             {

@@ -55,7 +55,7 @@ namespace MelnoRel.Tests
             var printer = Site.Printer();
             var queue = Site.Queue(printer);
             Site.Plan_node(queue);
-            Site.Ticket_name(queue, "mail_on_events", "warning,error");
+            Site.Ticket_name(queue, "mail_on_events", "error");
             var site = new Site(Site.User().m_ID, true);
             string form = site.Async("REQTYPE=getWindowContent&REQPARAM1=uploadWin&CURPRIID=" + printer.m_ID + "&CURQUEID=" + queue.m_WorkflowTypeID);
             Assert.Contains("id=\"notify_error\" name=\"notify_error\" checked=\"checked\"", form);

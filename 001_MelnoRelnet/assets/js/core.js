@@ -45,8 +45,15 @@ function loadJobList(extra) {
     if (title && gLastList == 'doSearch') title.innerHTML = RAWMSG.TITLE_SEARCH_RESULT;
   });
 }
+// An answer about the selection is applied only while that selection is still the current one:
+// overlapping requests can come back out of order.
+function selection() { return [gCur.printer || 0, gCur.queue || 0, gCur.job || 0].join('/'); }
+function whileSelected(done) {
+  var sel = selection();
+  return function (t) { if (selection() == sel) done(t); };
+}
 function loadDetails(tab) {
-  ajax({ REQTYPE: 'jobdetails', REQPARAM1: tab || 'details' }, function (t) { setHtml('detailPane', t); });
+  ajax({ REQTYPE: 'jobdetails', REQPARAM1: tab || 'details' }, whileSelected(function (t) { setHtml('detailPane', t); }));
 }
 function onActivatableClick(el) {
   if (!el) return;
@@ -60,12 +67,14 @@ function onActivatableClick(el) {
     gCur = { printer: printerId, queue: 0, job: 0 }; gLastList = 'printerjobs'; loadJobList();
     if (el.className.indexOf('treeExpandable') >= 0) loadTree(el.className.indexOf('expanded') >= 0 ? 'collapsePrinter' : 'expandPrinter', printerId);
   }
-  ajax({ REQTYPE: 'setSelectedObject' }, function (t) { setHtml('controlButtons', t); });
+  ajax({ REQTYPE: 'setSelectedObject' }, whileSelected(function (t) { setHtml('controlButtons', t); }));
   loadDetails();
 }
 function updateControlButtons(info, replace) {
   var box = document.getElementById('controlButtons');
-  if (!box || !info) return;
+  var a = (info && info.appliesTo) || {};
+  // The buttons of a selection that is no longer the current one (its answer came late) are not shown.
+  if (!box || !info || [a.printerId || 0, a.queueId || 0, a.jobId || 0].join('/') != selection()) return;
   var html = '';
   for (var fxn in info.enabledInfo) {
     if (!info.enabledInfo[fxn]) continue;
@@ -126,10 +135,10 @@ function openWindow(kind, jobId, view) {
 }
 function dismissWindow() { var w = document.getElementById('popupWindow'); if (w) { w.style.display = 'none'; w.innerHTML = ''; } }
 function endModalDialog() { dismissWindow(); }
-function openExtraWindow(url) { window.open(url, 'ctw_detail_job', gJobDetailFeatures || ''); }
+function openExtraWindow(url, name, features) { window.open(url, name || 'ctw_detail_job', features || gJobDetailFeatures || ''); }
 function sorterHandler(el, col) { loadJobList({ SORTBYCOL: col }); }
-// In the job list (p_target the row's counter) the job's copies change; in the settings window
-// (p_target the id of its field) the field's value, never below 1.
+// In the job list (target the row's counter) the job's copies change; in the settings window
+// (target the id of its field) the field's value, never below 1.
 function changeCopyCount(dir, target, jobId) {
   if (typeof target == 'string') {
     var field = $(target), count = (parseInt(field.value, 10) || 1) + (dir == 'inc' ? 1 : -1);

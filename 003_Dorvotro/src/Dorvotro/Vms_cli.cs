@@ -345,8 +345,8 @@ namespace Dorvotro
         }
 
         /// <summary>
-        /// Calling again with the same option name walks its list one item per call; a different
-        /// name restarts at index 0.
+        /// Each call gives the option's first value (a list's first item); callers read one value
+        /// per name, and a cached parser answers the same on every call.
         /// </summary>
         public int get_value(string p_qualifier, out string p_value)
         {
@@ -359,7 +359,7 @@ namespace Dorvotro
                 m_last_qualifier = p_qualifier;
                 m_value_index = 0;
             }
-            else
+            else if (m_value_index > 0)
             {
                 ++m_value_index;
             }

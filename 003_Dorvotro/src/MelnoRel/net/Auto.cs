@@ -2162,6 +2162,7 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
         if (scimg == null)
         { 
           // no need to modify, snag the file directly:
+          pfs.Position = 0;
           output_stream = pfs;
         }
         else
