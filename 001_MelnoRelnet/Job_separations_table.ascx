@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="MelnoRel.net.Job_separations_table" %>
 <% if (m_view_bag != null) { %>
-<div class="jobSeparations" id="jobSeparations_<%= m_view_bag.m_job_id %>"<%= m_view_bag.m_on_click %>>
+<div class="jobSeparations" id="jobSeparations_<%= m_view_bag.m_job_id %>"<%= m_view_bag.m_show_edit_columns ? "" : m_view_bag.m_on_click %>>
 <% if (!string.IsNullOrEmpty(m_view_bag.m_error_msg)) { %><div class="error"><%= System.Net.WebUtility.HtmlEncode(m_view_bag.m_error_msg) %></div><% } %>
 <table class="separationsTable">
 <% int sep_index = 0; foreach (var sep in m_view_bag.m_job_separations) { %>

@@ -34,6 +34,8 @@ namespace MelnoRel.Tests
             string page = Open_until_available(site, job);
             Assert.Contains("PANTONE 123 C", page);
             Assert.Contains("gPreviewStatus = 'available'", page);
+            Assert.Contains("class=\"viewSep\"", page);
+            Assert.DoesNotContain("openExtraWindow('detail2.aspx", page);
             Assert.True(File.Exists(Path.Combine(job.m_JobRootFolder, "_uploaded_files_", "V1", ".DeepZoom", "ORIGINALCMYK.log")));
             var tile = site.Send("Tile_sender.ashx?job_id=" + job.m_ID + "&tileLevel=9&tilePositionX=0&tilePositionY=0&separations=0");
             Assert.Equal("image/jpeg", tile.Content.Headers.ContentType.MediaType);
