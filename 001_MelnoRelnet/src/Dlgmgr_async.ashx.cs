@@ -20,9 +20,10 @@ namespace MelnoRel.net
 	{
 		public void ProcessRequest(HttpContext p_context)
 		{
-			// The mutex must be released on every path. An exception before ReleaseMutex would
-			// leave it held.
+			// The mutex is released on every path, also when handling the event throws.
 			ScatterQueueDialog.g_serialization_mutex.WaitOne();
+			try
+			{
 
 			String entire_message_string = null;
 			using (StreamReader rdr = new StreamReader(p_context.Request.InputStream, Encoding.UTF8))
@@ -70,8 +71,11 @@ namespace MelnoRel.net
 			p_context.Response.ContentType = "text/xml";
 			p_context.Response.ContentEncoding = System.Text.Encoding.UTF8;
 			p_context.Response.Write(ret_doc.gen_xml_text(false, false));
-
-			ScatterQueueDialog.g_serialization_mutex.ReleaseMutex();
+			}
+			finally
+			{
+				ScatterQueueDialog.g_serialization_mutex.ReleaseMutex();
+			}
 		}
 
 		public bool IsReusable
