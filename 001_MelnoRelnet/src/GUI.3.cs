@@ -638,11 +638,12 @@ namespace MelnoRel.net
 				return Find_spot_color_results;
 			}
 
+			bool exact_search = (p_find_flags&Find_spoco_flags.k_wildcard_search) == 0;
 			foreach (var f in p_files)
 			{
 				// Files already known not to contain this name are skipped without being opened;
-				// the miss list is shared by exact and wildcard searches for the same name string.
-				if (get_spot_color_not_in_this_file(ignore_fn, f.m_palette_file, p_spot_color_name))
+				// only exact searches use the miss list.
+				if (exact_search && get_spot_color_not_in_this_file(ignore_fn, f.m_palette_file, p_spot_color_name))
 				{
 					continue;
 				}
@@ -690,10 +691,10 @@ namespace MelnoRel.net
 					hit.m_has_cxf_data           = matching_has_cxf;
 					Find_spot_color_results.Add(hit);
 				}
-				else
+				else if (exact_search)
 				{
-					// Record a miss only when no name matched in this file, so a repeat search for
-					// the same text skips it.
+					// Record a miss only when an exact search matched no name in this file, so a
+					// repeat exact search for the same text skips it.
 					set_spot_color_not_in_this_file(ignore_fn, f.m_palette_file, p_spot_color_name);
 				}
 			}
