@@ -266,11 +266,15 @@ namespace MelnoRel.net
                 IntPtr p_callback_ctx, IntPtr p_parameter, bool p_wait_for_completion)
         {
             // Engine callbacks run under the same mutex that ScatterQueueDialog uses for
-            // serialization, so they do not interleave with it. If p_delegate throws, ReleaseMutex
-            // is skipped and the mutex stays held.
+            // serialization, so they do not interleave with it. The mutex is released even if
+            // p_delegate throws.
             ScatterQueueDialog.g_serialization_mutex.WaitOne();
-            p_delegate(p_routine, p_callback_ctx, p_parameter);
-            ScatterQueueDialog.g_serialization_mutex.ReleaseMutex();
+            try {
+                p_delegate(p_routine, p_callback_ctx, p_parameter);
+            }
+            finally {
+                ScatterQueueDialog.g_serialization_mutex.ReleaseMutex();
+            }
         }
         public void hide_dialog (int p_dialog_resource_id)
         {
