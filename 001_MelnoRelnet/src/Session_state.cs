@@ -358,8 +358,9 @@ namespace MelnoRel.net
             {
                 m_is_native_gui_context = false;
             }
-            else if (native_string == "1")
+            else if (native_string == "1" && p_http_context.Request.IsLocal)
             {
+                // only the native host, on this machine, opens a super-user context
                 m_is_native_gui_context = true;
             }
             else
