@@ -114,7 +114,7 @@ public class Tile_sender: IHttpHandler, System.Web.SessionState.IReadOnlySession
             }
 
             string l_image_folder = l_image_info.m_dz_image_folder + "\\";
-            string[] l_files = new string[l_file_count];
+            string[] l_files = new string[Math.Max(l_file_count, 1)];
             // Tile path is folder\level\x_y. The extra files get the suffix _spot_1, _spot_2 and
             // so on. These parts come from the query string, hence the check below.
             string l_base_name = l_image_folder + l_level + "\\" + l_x_offset + "_" + l_y_offset;
@@ -143,7 +143,7 @@ public class Tile_sender: IHttpHandler, System.Web.SessionState.IReadOnlySession
                 ImageLockMode.ReadWrite,
                 l_tile_image.PixelFormat
             );
-            // With no separations, l_file_count is 0 and l_files is empty, so l_files[0] throws.
+            // With no separations, l_file_count is 0 and l_files holds only the plain tile path.
             if (l_separation_count == 0) {
                 //assumed this is quite efficient
                  status = Tile_loader.load_tile_into_bitmap(l_files[0], l_tile_width, l_tile_height, l_bitmap_data.Stride, l_bitmap_data.Scan0);
