@@ -395,7 +395,7 @@ public class detail2 : System.Web.UI.Page
 		List<string> sizes = GUI.get_user_specific_informations ("pjesettings", m_session_state) ;
 		if (sizes.Count > 0) {
 			float.TryParse(sizes [0], out m_use_changedjobdetail_gfx_height);
-			float.TryParse(sizes [1], out m_use_changedjobdetail_gfx_width);
+			if (sizes.Count > 1)  float.TryParse(sizes [1], out m_use_changedjobdetail_gfx_width);
 		}
 	}
 
