@@ -60,12 +60,23 @@ namespace MelnoRel.Tests
             Assert.Contains("[" + 134850219 + "]", plain.Async("REQTYPE=um2NewUser"));
             plain.Post("usermanager2.aspx", "formname", "userform", "mode", "edit_user", "userid", plain_user.m_ID.ToString(), "um_input_name", plain_user.m_LoginName + "x");
             Assert.NotNull(Load(plain_user.m_LoginName));
+            // A plain user creates no user and grants no privilege or queue, not even to themself.
+            string error, name = Site.Unique("by_plain");
+            plain.Post("usermanager2.aspx", "formname", "userform", "mode", "new_user", "um_input_name", name, "um_input_passwd", "secret");
+            Assert.Null(Load(name));
+            plain.Post("usermanager2.aspx", "formname", "userform", "mode", "edit_user", "userid", plain_user.m_ID.ToString(), "um_input_priv_super_user", "1");
+            Assert.False(Load(plain_user.m_LoginName).get_privilege(Priv.super_user));
+            var group = Site.Insert(DB.g_db_context.UserGroups, new Ctw_UserGroup { m_Name = Site.Unique("group"), m_InternalName = Site.Unique("group") });
+            var queue = Site.Queue(Site.Printer(), group.m_ID);
+            plain.Post("usermanager2.aspx", "formname", "userqueueform", "queueid", queue.m_WorkflowTypeID.ToString(),
+                "um_user_queue_inlist[]", plain_user.m_ID.ToString(), "um_user_queue_enabled[]", plain_user.m_ID.ToString());
+            Assert.False(Queue_info.create_with_id(queue.m_WorkflowTypeID, out error).get_printer_queue_privilege(Load(plain_user.m_LoginName)));
 
             var admin_user = Site.User();
             var admin = new Site(admin_user.m_ID, true);
             admin.Async("REQTYPE=deleteUser&REQPARAM1=" + admin_user.m_ID);
             Assert.NotNull(Load(admin_user.m_LoginName));
-            var administrator = Load("administrator") ?? User_info.create_new_user("administrator", "pw", 0, out string error);
+            var administrator = Load("administrator") ?? User_info.create_new_user("administrator", "pw", 0, out error);
             admin.Async("REQTYPE=deleteUser&REQPARAM1=" + administrator.id);
             Assert.NotNull(Load("administrator"));
 

@@ -105,7 +105,14 @@ namespace MelnoRel.net
         {
           string user_name = "user '" + form_user_login_name + "' (ID=new)";
           string new_user_err_msg = "Create " + user_name + " by user '" + session.m_logged_on_user_name + "'";
-          user_info = User_info.create_new_user(form_user_login_name, form_user_passwd, session.m_logged_on_user_id, out error_message);
+          if (session.m_is_super_user_context)
+          {
+            user_info = User_info.create_new_user(form_user_login_name, form_user_passwd, session.m_logged_on_user_id, out error_message);
+          }
+          else
+          {
+            error_message = Messages.get_message(134850219);
+          }
 
           if (user_info != null)
           {
@@ -295,7 +302,14 @@ namespace MelnoRel.net
         return;
       }
       string error_msg;
-      p_queue_info.set_printer_queue_privilege(p_user_info, p_enable, p_session_state.m_logged_on_user_id, out error_msg);
+      if (p_session_state.m_is_super_user_context)
+      {
+        p_queue_info.set_printer_queue_privilege(p_user_info, p_enable, p_session_state.m_logged_on_user_id, out error_msg);
+      }
+      else
+      {
+        error_msg = Messages.get_message(134850219);
+      }
 
       if (!string.IsNullOrEmpty(error_msg))
       {
@@ -354,7 +368,14 @@ namespace MelnoRel.net
       string user_ident = "user '" + p_user_info.login_name + "' (ID=" + p_user_info.id + ")";
       string log_line = "Set '" + priv_name + "' privilege to '" + (new_setting ? "on" : "off") + "'  for " + user_ident;
       string error_msg;
-      p_user_info.set_privilege(p_privilege, new_setting, p_session_state.m_logged_on_user_id, out error_msg);
+      if (p_session_state.m_is_super_user_context)
+      {
+        p_user_info.set_privilege(p_privilege, new_setting, p_session_state.m_logged_on_user_id, out error_msg);
+      }
+      else
+      {
+        error_msg = Messages.get_message(134850219);
+      }
 
       if (!string.IsNullOrEmpty(error_msg))
       {
