@@ -156,7 +156,7 @@ namespace Dorvotro.ColorTunerWeb
 		/// </summary>
 		[Index("TPage_ID", 1, is_unique = true), NoDefault]
 		public int m_TPage_ID { get; set; }
-		[Index("TPage_ID", 2), Required, StringLength(255)]
+		[Index("TPage_ID", 2, is_unique = true), Required, StringLength(255)]
 		public string m_PrintColorName { get; set; }
 		[StringLength(255), DefaultValue(null)]
 		public string m_LayoutColorName { get; set; }
