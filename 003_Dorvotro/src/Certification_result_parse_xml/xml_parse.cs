@@ -95,10 +95,11 @@ namespace Certification_result_parse_xml
 
                                 float fvalue = -1.0f;
                                 int ivalid = 1;
-                                // A missing or non-numeric Valid makes TryParse write 0, so the
-                                // criterion is stored as invalid; only the exact value 1 counts as
-                                // valid.
-                                int.TryParse(valid, NumberStyles.Integer | NumberStyles.AllowThousands, NumberFormatInfo.InvariantInfo, out ivalid);
+                                // A missing Valid keeps the default 1; a non-numeric Valid makes
+                                // TryParse write 0, so the criterion is stored as invalid; only the
+                                // exact value 1 counts as valid.
+                                if (valid != null)
+                                    int.TryParse(valid, NumberStyles.Integer | NumberStyles.AllowThousands, NumberFormatInfo.InvariantInfo, out ivalid);
                                 p_valid.Add(ivalid == 1);
 
                                 // The sentinel "---" keeps fvalue at -1; any other unparsable or
