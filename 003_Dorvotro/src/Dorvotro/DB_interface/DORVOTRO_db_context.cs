@@ -144,8 +144,8 @@ namespace Dorvotro.DB_interface
                 }
             }
 
-            // Only Int64-based enums are unboxed as Int64; every other underlying type is unboxed
-            // as Int32, and an unboxing cast to a different type throws InvalidCastException.
+            // Int64-based enums are unboxed as Int64; UInt64-based enums keep their bit pattern;
+            // every other underlying type is converted to Int64.
             TypeCode type_code = Type.GetTypeCode(p_enum_type);
 
             Int64 an_enum_value;
@@ -153,9 +153,13 @@ namespace Dorvotro.DB_interface
             {
                 an_enum_value = (Int64)p_enum_value;
             }
+            else if (type_code == TypeCode.UInt64)
+            {
+                an_enum_value = unchecked((Int64)Convert.ToUInt64(p_enum_value));
+            }
             else
             {
-                an_enum_value = (Int32)p_enum_value;
+                an_enum_value = Convert.ToInt64(p_enum_value);
             }
 
             return an_enum_value;
