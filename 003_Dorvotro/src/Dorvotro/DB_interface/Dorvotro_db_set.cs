@@ -347,7 +347,20 @@ namespace Dorvotro.DB_interface
                 {
                   l_id_field_to_update = l_info ;
                 }
-                l_is_handled = true ;
+                // A replace names the ID it replaces; an insert always leaves the ID to the
+                // database, also for an object that already holds one.
+                l_is_handled = ( l_id == 0 ) || ( ( p_options & Db_xqt_options.k_do_replace ) == 0 ) ;
+              }
+              else if ( l_property_type == typeof( string ) )
+              {
+                l_primary_key_info[ 0 ] = l_info ;
+                var l_key = (string) l_property.GetValue( p_object, null ) ;
+                if ( ( p_options & ( Db_xqt_options.k_do_update | Db_xqt_options.k_do_delete ) ) != 0 )
+                {
+                  if ( l_key != null )
+                    l_primary_key_string[ 0 ] = "\"" + Lynx_odbc_intf_base.Quote( l_key ) + "\"" ;
+                  l_is_handled = true ;
+                }
               }
             }
             else
@@ -712,7 +725,7 @@ namespace Dorvotro.DB_interface
                     // representing flag numbers in sets of bytes. This converts a flags enum
                     // to a list of bytes, suitable for use as a set of set members, and is
                     // what the database actually stores.
-                    l_column_value = Dorvotro_db_context.enum_flags_to_string( l_property_type, l_prop_value ) ;
+                    l_column_value = Dorvotro_db_context.enum_flags_to_string( l_property_type, Enum.ToObject( l_property_type, l_default_value_long ) ) ;
                   }
                   else
                   {
