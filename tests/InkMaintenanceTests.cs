@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Dorvotro;
 using Xunit;
 
@@ -16,6 +17,10 @@ namespace MelnoRel.Tests
             // Without weeks: the next listed weekday after the last maintenance.
             Assert.Equal(new DateTime(2026, 11, 6), Ink_maintenance.get_due_date(new[] { "11/02/2026", "0", "Friday", "Sunday" }));
             Assert.Equal(new DateTime(2026, 11, 9), Ink_maintenance.get_due_date(new[] { "11/02/2026" }));
+            // With an interval in seconds, a due time still ahead on a listed weekday is kept.
+            DateTime tomorrow = DateTime.Today.AddDays(1);
+            Assert.Equal(tomorrow, Ink_maintenance.get_due_date(new[] { DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), "0",
+                tomorrow.DayOfWeek.ToString() }, 2 * 24 * 3600));
         }
 
         [Fact]

@@ -90,7 +90,7 @@ namespace Dorvotro
                                 if (p_delay_in_secs < 0 || secs_available) 
                                     date_stop = true;
                                 else
-                                    date_stop = (date_time.CompareTo(DateTime.Now) >= 0); // at date is maybe also a later time then >now< is; we have to shift
+                                    date_stop = (tmp_date_time.CompareTo(DateTime.Now) >= 0); // at date is maybe also a later time then >now< is; we have to shift
                                 break; // for loop
                             }
                         }
