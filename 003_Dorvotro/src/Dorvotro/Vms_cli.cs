@@ -63,7 +63,7 @@ namespace Dorvotro
                 if (idx == p_cmd_line_desc.Length)
                     break;
 
-                if (p_cmd_line_desc[idx] == '=')
+                if (p_cmd_line_desc[idx] == '=' && qualifier_node != null)
                 {
                     idx = idx + 1;
                     idx = skip_white_space(p_cmd_line_desc, idx);
@@ -547,9 +547,8 @@ namespace Dorvotro
 
             for (int idx = 0; idx < p_subnode_value_list.Length; ++idx)
             {
-                // get_subnode finds the first ValueList after the first item has been made, so
-                // each later item overwrites that same node rather than adding one.
-                Xml_node val_node = get_subnode(subnode, "ValueList");
+                // Each item gets its own ValueList node.
+                Xml_node val_node = subnode.new_node("ValueList", "");
                 val_node.add_attr("Index", idx.ToString());
                 val_node.add_attr("Value", p_subnode_value_list[idx]);
             }
@@ -574,7 +573,7 @@ namespace Dorvotro
                 }
                 else
                 {
-                    val_node = get_subnode(sub_subnode, "ValueList");
+                    val_node = sub_subnode.new_node("ValueList", "");
                     val_node.add_attr("Index", idx.ToString());
                     val_node.add_attr("Value", p_sub_subnode_name_list[idx]);
                 }
