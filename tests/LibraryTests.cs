@@ -32,6 +32,8 @@ namespace MelnoRel.Tests
             Assert.Equal("Image", doc.root.name);
             Assert.Equal("256", doc.root.find_attr("TileSize"));
             Assert.Equal("10", doc.root.find_node("Size").find_attr("Width"));
+            Assert.True(doc.parse_to_xml_doc("<Image><Name><![CDATA[a<b]]></Name></Image>", out error), error);
+            Assert.Equal("a<b", doc.root.find_node("Name").value);
             Assert.False(doc.parse_to_xml_doc("<Image>", out error));
         }
 

@@ -97,6 +97,7 @@ namespace Dorvotro
 								
 								break;
 							case XmlNodeType.Text:
+							case XmlNodeType.CDATA:
 							case XmlNodeType.SignificantWhitespace:
 								l_num_parents = l_parent_nodes.Count;
 								// Text always has an open parent at this point, because the reader
