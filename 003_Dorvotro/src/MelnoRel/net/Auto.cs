@@ -698,9 +698,9 @@ namespace MelnoRel.net
           param_value = param_name_record.m_DefaultValue;
       }
       
-      // Only pairs where both records exist are cached. A parameter that has only a definition is
-      // looked up in the database again on every call.
-      if (param_name_record != null && param_data_record != null)
+      // Every parameter with a definition is cached, even when it has no data record yet, so that
+      // set_jobticket_param can create that record.
+      if (param_name_record != null && string.IsNullOrEmpty(p_error_msg))
         m_jobticket_cache[p_param_name] = new Jobticket_cache_entry(param_name_record, param_data_record);
 
       return param_value;
@@ -760,7 +760,7 @@ namespace MelnoRel.net
       {
       }
 
-      // When no cache entry exists, which happens whenever the parameter has no data record yet,
+      // When no cache entry exists, which happens when the parameter has no definition,
       // nothing is written and no error is reported.
       if (cache_entry != null)
       {
@@ -2739,9 +2739,10 @@ ORDER BY task2.PrioClass+0 DESC, IF(ISNULL(printer2.ID), wt2.LastTaskStartTime, 
         p_error_msg = Messages.get_message(134850435);
       }
 
-      // The folder is deleted even when an earlier database step failed. Its result overwrites
-      // p_error_msg, so a database error is only logged and is lost to the caller when the folder
-      // deletion succeeds.
+      if (!string.IsNullOrEmpty(p_error_msg))
+        return;
+
+      // The folder is deleted only when all database steps succeeded.
       bool success = delete_job_root_folder(out p_error_msg);
       if (!success)
       {
