@@ -93,8 +93,8 @@ namespace MelnoRel.net
 
             foreach (Ctw_JobTask task in task_list) {
                 // Node id 0 is never looked up. Such tasks are still indexed later, so the loop
-                // below reads m_wn_nodes with key 0; this works only if that key was already
-                // added.
+                // below reads m_wn_nodes with key 0; that key is added with a null node after the
+                // lookup.
                 if (task.m_WorkflowNodeID != 0 && (! m_wn_nodes.ContainsKey(task.m_WorkflowNodeID))) {
                     m_wn_nodes[task.m_WorkflowNodeID] = null;
                 }
@@ -111,6 +111,9 @@ namespace MelnoRel.net
             
             foreach (Ctw_WorkflowNode wn_node in wn_list) {
                 m_wn_nodes[wn_node.m_ID] = wn_node;	
+            }
+            if (! m_wn_nodes.ContainsKey(0)) {
+                m_wn_nodes[0] = null;
             }
 			
 			// Counts of running tasks per job and per node feed the load rules in is_higher_prio
@@ -685,6 +688,9 @@ namespace MelnoRel.net
                 // over.
                 DateTime timer_datetime = job_timer_timestamp.Date.AddHours(timer_totime_hh);
                 timer_datetime = timer_datetime.AddSeconds((double)timer_totime_secs);
+                if (p_job_timer.m_TimerAtHours == null && timer_datetime <= job_timer_timestamp) {
+                    timer_datetime = timer_datetime.AddDays(1);
+                }
 
                 int weekday = (int)timer_datetime.DayOfWeek;
                 int monthday = timer_datetime.Day - 1;
