@@ -105,6 +105,14 @@ namespace MelnoRel.Tests
             Assert.Equal("3", Site.Ticket_value(job, "CT60_PROOF_COPIES"));
             site.Async("REQTYPE=changeCopyCount&REQPARAM1=" + job.m_ID + "&REQPARAM2=dec");
             Assert.Equal("2", Site.Ticket_value(job, "CT60_PROOF_COPIES"));
+
+            // A job whose ticket has no copy count yet counts one copy, and a step up stores two.
+            var queue = Site.Queue(Site.Printer());
+            var unset = Site.Job(queue);
+            Site.Ticket(unset, "main_action", "");
+            Site.Ticket_name(queue, "CT60_PROOF_COPIES", "");
+            site.Async("REQTYPE=changeCopyCount&REQPARAM1=" + unset.m_ID + "&REQPARAM2=inc");
+            Assert.Equal("2", Site.Ticket_value(unset, "CT60_PROOF_COPIES"));
         }
     }
 }

@@ -609,7 +609,10 @@ namespace MelnoRel.net
 			}
 			else
 			{
-				Int32.TryParse(copies_count_as_string, out copies_count);
+				if (Int32.TryParse(copies_count_as_string, out copies_count) == false)
+				{
+					copies_count = 1;
+				}
 			}
 			return copies_count;
 		}
