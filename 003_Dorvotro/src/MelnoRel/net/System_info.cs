@@ -35,7 +35,7 @@ namespace MelnoRel.net
             // first lets look up a system parameter cache
             string val = null;
             // A cached value is returned without touching the database unless p_no_cache is set.
-            // Values written through set_system_parameter do not update or clear this cache.
+            // set_system_parameter stores the value it writes in this cache.
             if (!p_no_cache && g_system_jobticket_cache.TryGetValue(p_parameter_name, out val))
             {
                 p_error_msg = null;
@@ -69,9 +69,9 @@ namespace MelnoRel.net
                 v = parameter.m_DefaultValue;
             }
 
-            // TryAdd keeps the existing entry if one is there. So after a p_no_cache read, a newer
-            // value is returned but not stored.
-            g_system_jobticket_cache.TryAdd(p_parameter_name, v);
+            // The cache entry is overwritten, so after a p_no_cache read the newer value is
+            // returned and stored.
+            g_system_jobticket_cache[p_parameter_name] = v;
 
             return v;
         }
@@ -121,6 +121,7 @@ namespace MelnoRel.net
                     return false;
                 }
             }
+            g_system_jobticket_cache[p_parameter_name] = p_new_value;
             return true;
         }
 
@@ -636,6 +637,8 @@ namespace MelnoRel.net
 
                 if (lock_taken)
                 {
+                    try
+                    {
                     if (!s_work_item_retrieval_stopped)
                     {
                         // Maybe one of the entries of a saved work task has become eligible
@@ -663,9 +666,13 @@ namespace MelnoRel.net
                             }
                         }
                     }
-                    // Exit runs only after lock_taken is true. An exception from query_job_tasks
-                    // or the wait would leave the monitor held, because there is no try/finally.
-                    Monitor.Exit(s_handle_work_sync_lock);
+                    }
+                    finally
+                    {
+                        // Exit runs only after lock_taken is true, and also when query_job_tasks
+                        // or the wait throws.
+                        Monitor.Exit(s_handle_work_sync_lock);
+                    }
                 }
             }
 
