@@ -1635,8 +1635,8 @@ internal unsafe partial class Module1 {
         return result;
     }
     /// <summary>
-    /// *p_queue_id is always written and starts at 0. The error status from the managed call stays
-    /// in the local variable and is not copied to p_error_status.
+    /// *p_queue_id is always written and starts at 0. The error status from the managed call is
+    /// copied to p_error_status when that pointer is not null.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ct_net_create_queue(int p_printer_id, [MarshalAs(UnmanagedType.U1)] bool p_is_press_matcher, Uni_desc* p_queue_name, int* p_queue_id, int* p_error_status) {
@@ -1659,6 +1659,9 @@ internal unsafe partial class Module1 {
         error_status = 1;
         result = MelnoRel.net.Queue_info.create_queue(p_printer_id, p_is_press_matcher, queue_name, out queue_id, out error_status, out error_message);
         *p_queue_id = queue_id;
+        if (p_error_status != null) {
+            *p_error_status = error_status;
+        }
         return result;
     }
     /// <summary>
