@@ -35,12 +35,19 @@ namespace MelnoRel.net
 			int queue_id;
 			Int32.TryParse(Request.QueryString["CURQUEID"], out queue_id);
 			g_serialization_mutex.WaitOne();
-			HTML_dialog_ctx dialog_ctx = new HTML_dialog_ctx(queue_id);
-			dialog_ctx.m_object_handle = Dlgmgr_state.new_handle_for_object(dialog_ctx);
-			Dlgmgr_state.get_dlgmgr_state(Context).add_dialog_ctx(dialog_ctx.m_object_handle, dialog_ctx);
-			Dlgmgr_state.m_pending_dialog_ctx = dialog_ctx;
-			Scatter_dialog_engine.open(new HTML_dtbmgr(), queue_id);
-			g_serialization_mutex.ReleaseMutex();
+			HTML_dialog_ctx dialog_ctx;
+			try
+			{
+				dialog_ctx = new HTML_dialog_ctx(queue_id);
+				dialog_ctx.m_object_handle = Dlgmgr_state.new_handle_for_object(dialog_ctx);
+				Dlgmgr_state.get_dlgmgr_state(Context).add_dialog_ctx(dialog_ctx.m_object_handle, dialog_ctx);
+				Dlgmgr_state.m_pending_dialog_ctx = dialog_ctx;
+				Scatter_dialog_engine.open(new HTML_dtbmgr(), queue_id);
+			}
+			finally
+			{
+				g_serialization_mutex.ReleaseMutex();
+			}
 			m_this_dialog_ctx_id = dialog_ctx.m_object_handle;
 		}
 
