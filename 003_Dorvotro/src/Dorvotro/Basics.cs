@@ -231,22 +231,4 @@ namespace Dorvotro
             }
         }
     }
-
-    /// <summary>
-    /// MD5 as the library uses it, handed on to the framework's implementation.
-    /// </summary>
-    public sealed class Talnenix_md5
-    {
-        private readonly System.Security.Cryptography.MD5 m_md5 = System.Security.Cryptography.MD5.Create();
-
-        public static Talnenix_md5 Create()
-        {
-            return new Talnenix_md5();
-        }
-
-        public byte[] ComputeHash(byte[] p_data)
-        {
-            return m_md5.ComputeHash(p_data);
-        }
-    }
 }

@@ -12,7 +12,7 @@ namespace Dorvotro
         /// <summary>Compute MD5 of provided string</summary>
         public static string md5_string(string p_string)
         {
-            Talnenix_md5 algorithm = Talnenix_md5.Create();
+            MD5 algorithm = MD5.Create();
             byte[] bin_data = System.Text.Encoding.UTF8.GetBytes(p_string);
             return Basics.convert_bin_to_hex(algorithm.ComputeHash(bin_data));
         }
@@ -28,7 +28,7 @@ namespace Dorvotro
             {
                 return null;
             }
-            Talnenix_md5 algorithm = Talnenix_md5.Create();
+            MD5 algorithm = MD5.Create();
             byte[] all_of_p_file = System.IO.File.ReadAllBytes(p_filename);
             return Basics.convert_bin_to_hex(algorithm.ComputeHash(all_of_p_file));
         }
