@@ -8,7 +8,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>Queue colours, per-user settings and the theme (JOBS J11).</summary>
+    /// <summary>Queue colours, per-user settings and the theme.</summary>
     public class AppearanceTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>The console's requests to AsyncCT.ashx (JOBS J2-J6) on rows the tests write.</summary>
+    /// <summary>The console's requests to AsyncCT.ashx on rows the tests write.</summary>
     public class ConsoleTests
     {
         private static int Index(string p_html, string p_text)

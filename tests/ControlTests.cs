@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>doJQPContextFunc and changeCopyCount (JOBS J7, J8), read back from the rows.</summary>
+    /// <summary>doJQPContextFunc and changeCopyCount, read back from the rows.</summary>
     public class ControlTests
     {
         private static Ctw_JobTask Task(NJM_Job p_job)

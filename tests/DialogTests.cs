@@ -4,7 +4,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>The scatter-queue dialog over Dlgmgr_async.ashx (JOBS J18).</summary>
+    /// <summary>The scatter-queue dialog over Dlgmgr_async.ashx.</summary>
     public class DialogTests
     {
         [Fact]

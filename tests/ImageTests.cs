@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>Certification report and job images (JOBS J14, J15).</summary>
+    /// <summary>Certification report and job images.</summary>
     public class ImageTests
     {
         private static Bitmap Png(Site p_site, string p_path)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>Softproof approval from outside through jmf.ashx (JOBS J16).</summary>
+    /// <summary>Softproof approval from outside through jmf.ashx.</summary>
     public class JmfTests
     {
         private static string Signal(NJM_Job p_job, string p_approval, string p_ak = null, string p_path = "signal")

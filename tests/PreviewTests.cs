@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>The job preview: detail2.aspx, its calculation, palettes and tiles (JOBS J12, J13).</summary>
+    /// <summary>The job preview: detail2.aspx, its calculation, palettes and tiles.</summary>
     public class PreviewTests
     {
         private static string Flag(Dorvotro.ColorTunerWeb.NJM_Job p_job, string p_name)

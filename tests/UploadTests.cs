@@ -7,7 +7,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>Upload a file to make a print job; job and queue settings (JOBS J9, J10).</summary>
+    /// <summary>Upload a file to make a print job; job and queue settings.</summary>
     public class UploadTests
     {
         internal static readonly byte[] Pdf = Encoding.ASCII.GetBytes("%PDF-1.4\n1 0 obj<</Type/Catalog>>endobj\ntrailer<</Root 1 0 R>>\n%%EOF\n");

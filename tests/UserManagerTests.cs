@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MelnoRel.Tests
 {
-    /// <summary>usermanager2.aspx and its AsyncCT requests (JOBS J17).</summary>
+    /// <summary>usermanager2.aspx and its AsyncCT requests.</summary>
     public class UserManagerTests
     {
         private static User_info Load(string p_login_name)
