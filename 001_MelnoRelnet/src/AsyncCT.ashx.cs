@@ -240,9 +240,9 @@ namespace MelnoRel.net
                 html =
                     "<div class=\"printerBoxWrapper\">" +
                     "<div class=\"printerBox\"><span style=\"background-color:#e2e6ef;position:absolute;left:0px;right:0px;padding-left:5px;padding-top:5px;\" class=\"txSubhead\">" +
-                    Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134853634 : 134853642) + "</span></div>" +
+                    Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134853634 : 134853642) + "</span></div>" +
                     "</div>";
-                if ((bool)!string.IsNullOrEmpty(error)) {
+                if (!string.IsNullOrEmpty(error)) {
                     p_session_state.log_error("Could not get list of available printers: " + error);
                 }
             } else {
@@ -327,7 +327,7 @@ namespace MelnoRel.net
                         int c_pages, t_pages;
                         int w_pages = 0;
                         queue_info.get_print_job_counts(out c_pages, out t_pages, out error);
-                        if ((bool)!string.IsNullOrEmpty(error)) {
+                        if (!string.IsNullOrEmpty(error)) {
                             p_session_state.log_error("Could not determine job counts for queue ID=" + q_id + ": " + error);
                         } else {
                             List<int> scatter_proof_jobs = queue_info.get_scatter_proof_pending_job_ids(out error);
@@ -345,7 +345,7 @@ namespace MelnoRel.net
                             num_printed_jobs += c_pages;
                             num_total_jobs += t_pages;
                             num_pending_jobs += w_pages;
-                            if ((bool)!string.IsNullOrEmpty(error)) {
+                            if (!string.IsNullOrEmpty(error)) {
                                 p_session_state.log_error("Could not determine scatter q info for queue ID=" + q_id + ": " + error);
                             }
                         }
@@ -418,12 +418,12 @@ namespace MelnoRel.net
 
                             string css_background_color = queue_info.get_customizing_parameter("css_background_color", out error);
                             string css_color = queue_info.get_customizing_parameter("css_color", out error);
-                            if ((bool)!string.IsNullOrEmpty(css_background_color) || (bool)!string.IsNullOrEmpty(css_color)) {
+                            if (!string.IsNullOrEmpty(css_background_color) || !string.IsNullOrEmpty(css_color)) {
                                 string css_rule = null;
-                                if ((bool)!string.IsNullOrEmpty(css_background_color)) {
+                                if (!string.IsNullOrEmpty(css_background_color)) {
                                     css_rule = "background-color:" + css_background_color;
                                 }
-                                if ((bool)!string.IsNullOrEmpty(css_color)) {
+                                if (!string.IsNullOrEmpty(css_color)) {
                                     if (css_rule != null) {
                                         css_rule += ";";
                                     }
@@ -486,7 +486,7 @@ namespace MelnoRel.net
             }
 
             string cp = echo_control_button_update(p_session_state, cur_job_id, cur_queue_id, cur_printer_id);
-            if ((bool)!string.IsNullOrEmpty(error)) {
+            if (!string.IsNullOrEmpty(error)) {
                 p_session_state.log_error("Failed to set current object: " + error);
             }
             return cp;
@@ -505,7 +505,7 @@ namespace MelnoRel.net
         private string show_no_jobs(HttpContext p_context, Session_state session_state)
         {
             Dorvotro.Messages.set_language(session_state.m_gldmsg_lang_code);
-            int msg_id = ((bool)Global.g_use_ct_msgs) ? 134849251 : 134849259;
+            int msg_id = Global.g_use_ct_msgs ? 134849251 : 134849259;
             return   "<div id=\"JobHeaderSlice\"></div>"
                    + "<div id=\"JobScrollSlice\">"
                    +    "<span class=\"txText\">" + Dorvotro.Messages.get_message(msg_id) + "</span>"
@@ -526,7 +526,7 @@ namespace MelnoRel.net
            
             Printer_info.Job_list_options job_list_options = p_session_state.get_job_list_options( out error);
             Printer_info printer_info = Printer_info.get_printer_by_id(job_list_options.m_printer_list_options, cur_printer_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error) || printer_info == null) {
+            if (!string.IsNullOrEmpty(error) || printer_info == null) {
                 p_session_state.log_error("Could not load printerId " + cur_printer_id + ":" + error);
                 return "";
             }
@@ -550,7 +550,7 @@ namespace MelnoRel.net
             string error = null;
             Printer_info.Job_list_options job_list_options = p_session_state.get_job_list_options(out error);
             Printer_info printer_info = Printer_info.get_printer_by_id(job_list_options.m_printer_list_options, cur_printer_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error) || printer_info == null) {
+            if (!string.IsNullOrEmpty(error) || printer_info == null) {
                 p_session_state.log_error("Could not load printerId " + cur_printer_id + ":" + error);
                 return models;
             }
@@ -573,13 +573,13 @@ namespace MelnoRel.net
 
             Printer_info.Job_list_options job_list_options =  p_session_state.get_job_list_options(out error);
             Printer_info printer_info = Printer_info.get_printer_by_id(job_list_options.m_printer_list_options, cur_printer_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error) || printer_info == null) {
+            if (!string.IsNullOrEmpty(error) || printer_info == null) {
                 p_session_state.log_error("Could not load printerId " + cur_printer_id + ":" + error);
                 return "";
             }
             Queue_info queue_info = printer_info.find_queue_by_id(cur_queue_id);
             var job_list = Printer_info.get_print_job_list(job_list_options, printer_info, cur_queue_id, out error);
-            if (queue_info == null || (bool)!string.IsNullOrEmpty(error)) {
+            if (queue_info == null || !string.IsNullOrEmpty(error)) {
                 p_session_state.log_error("Unable to load printer queue (" + cur_queue_id + "): " + error);
                 return "";
             }
@@ -611,7 +611,7 @@ namespace MelnoRel.net
             InfoVm infoVm = new InfoVm("Job");
                     string error;
             Job_info job_info = Job_info.create_with_id(p_cur_job_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error) || job_info == null) {
+            if (!string.IsNullOrEmpty(error) || job_info == null) {
                 p_session_state.log_error("Could not load job " + p_cur_job_id + ":" + error);
                 return infoVm;
             }
@@ -627,13 +627,13 @@ namespace MelnoRel.net
                 infoVm.CalibrationFileName = Path.GetFileName(infoVm.CalibrationFilePath);
                 infoVm.CalibrationFileCreationDate = GetCreatedDate(infoVm.CalibrationFilePath); ;
                 Dorvotro.Colors.Calibration_data_file cal_data = Dorvotro.CalibrationInfo.read_calibration_data_file(infoVm.CalibrationFilePath.Remove(infoVm.CalibrationFilePath.Length - 4, 4) + ".pcf");
-                if ((bool)!string.IsNullOrEmpty(cal_data.print_profile)) {
+                if (!string.IsNullOrEmpty(cal_data.print_profile)) {
                     infoVm.PrintProfile = cal_data.print_profile;
                 }
-                if ((bool)!string.IsNullOrEmpty(cal_data.gradation)) {
+                if (!string.IsNullOrEmpty(cal_data.gradation)) {
                     infoVm.Gradation = cal_data.gradation;
                 }
-                if ((bool)!string.IsNullOrEmpty(cal_data.ink_limit)) {
+                if (!string.IsNullOrEmpty(cal_data.ink_limit)) {
                     infoVm.CalibInkLimit = cal_data.ink_limit;
                 }
             } else {
@@ -651,10 +651,10 @@ namespace MelnoRel.net
                 Dorvotro.Colors.ColorMatch_data_file cm_data = Dorvotro.ColorMatchInfo.read_colormatch_data_file(infoVm.ColorMatchingProfilePath.Remove(infoVm.ColorMatchingProfilePath.Length - 4, 4) + ".cmf");
                 infoVm.StartK = cm_data.start_k;
                 infoVm.CmyReduction = Math.Round(cm_data.cmy_reduction);
-                if ((bool)!string.IsNullOrEmpty(cm_data.ink_limit)) {
+                if (!string.IsNullOrEmpty(cm_data.ink_limit)) {
                     infoVm.InkLimit= cm_data.ink_limit;
                 }
-                if ((bool)!string.IsNullOrEmpty(cm_data.rgb_icc)) {
+                if (!string.IsNullOrEmpty(cm_data.rgb_icc)) {
                     infoVm.RgbIcc = cm_data.rgb_icc;
                 }
             } else {
@@ -715,7 +715,7 @@ namespace MelnoRel.net
 
 
             Queue_info queue_info = Queue_info.create_with_id(p_cur_queue_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error) || queue_info == null) {
+            if (!string.IsNullOrEmpty(error) || queue_info == null) {
                 p_session_state.log_error("Could not load queue " + p_cur_queue_id + ":" + error);
                 return infoVm;
             }
@@ -724,7 +724,7 @@ namespace MelnoRel.net
             infoVm.QueueName = queue_info.printer_queue_name;
 
             var job_list = queue_info.get_queue_job_list(null, false, out error);
-            if ((bool)!string.IsNullOrEmpty(error)) {
+            if (!string.IsNullOrEmpty(error)) {
                 p_session_state.log_error("Could not load jobs of queue" + p_cur_queue_id + ":" + error);
                 return infoVm;
             }
@@ -735,13 +735,13 @@ namespace MelnoRel.net
                 infoVm.CalibrationFileName = Path.GetFileName(infoVm.CalibrationFilePath);
                 infoVm.CalibrationFileCreationDate = GetCreatedDate(infoVm.CalibrationFilePath); ;
                 Dorvotro.Colors.Calibration_data_file cal_data = Dorvotro.CalibrationInfo.read_calibration_data_file(infoVm.CalibrationFilePath.Remove(infoVm.CalibrationFilePath.Length - 4, 4) + ".pcf");
-                if ((bool)!string.IsNullOrEmpty(cal_data.print_profile)) {
+                if (!string.IsNullOrEmpty(cal_data.print_profile)) {
                     infoVm.PrintProfile = cal_data.print_profile;
                 }
-                if ((bool)!string.IsNullOrEmpty(cal_data.gradation)) {
+                if (!string.IsNullOrEmpty(cal_data.gradation)) {
                     infoVm.Gradation = cal_data.gradation;
                 }
-                if ((bool)!string.IsNullOrEmpty(cal_data.ink_limit)) {
+                if (!string.IsNullOrEmpty(cal_data.ink_limit)) {
                     infoVm.CalibInkLimit = cal_data.ink_limit;
                 }
             } else {
@@ -759,10 +759,10 @@ namespace MelnoRel.net
                 Dorvotro.Colors.ColorMatch_data_file cm_data = Dorvotro.ColorMatchInfo.read_colormatch_data_file(infoVm.ColorMatchingProfilePath.Remove(infoVm.ColorMatchingProfilePath.Length - 4, 4) + ".cmf");
                 infoVm.StartK = cm_data.start_k;
                 infoVm.CmyReduction = Math.Round(cm_data.cmy_reduction);
-                if ((bool)!string.IsNullOrEmpty(cm_data.ink_limit)) {
+                if (!string.IsNullOrEmpty(cm_data.ink_limit)) {
                     infoVm.InkLimit= cm_data.ink_limit;
                 }
-                if ((bool)!string.IsNullOrEmpty(cm_data.rgb_icc)) {
+                if (!string.IsNullOrEmpty(cm_data.rgb_icc)) {
                     infoVm.RgbIcc = cm_data.rgb_icc;
                 }
             } else {
@@ -825,7 +825,7 @@ namespace MelnoRel.net
             string error;
             Printer_info.Job_list_options job_list_options = p_session_state.get_job_list_options(out error);
             Printer_info printer_info = Printer_info.get_printer_by_id(job_list_options.m_printer_list_options, cur_printer_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error) || printer_info == null) {
+            if (!string.IsNullOrEmpty(error) || printer_info == null) {
                 p_session_state.log_error("Could not load printerId " + cur_printer_id + ":" + error);
                 return infoVm;
             }
@@ -869,13 +869,13 @@ namespace MelnoRel.net
             string error;
             Printer_info.Job_list_options job_list_options = p_session_state.get_job_list_options(out error);
             Printer_info printer_info = Printer_info.get_printer_by_id(job_list_options.m_printer_list_options, cur_printer_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error) || printer_info == null) {
+            if (!string.IsNullOrEmpty(error) || printer_info == null) {
                 p_session_state.log_error("Could not load printerId " + cur_printer_id + ":" + error);
                 return null;
             }
             Queue_info queue_info = printer_info.find_queue_by_id(cur_queue_id);
             var job_list = Printer_info.get_print_job_list(job_list_options, printer_info, cur_queue_id, out error);
-            if (queue_info == null || (bool)!string.IsNullOrEmpty(error)) {
+            if (queue_info == null || !string.IsNullOrEmpty(error)) {
                 p_session_state.log_error("Unable to load printer queue (" + cur_queue_id + "): " + error);
                 return null;
             }
@@ -953,7 +953,7 @@ namespace MelnoRel.net
 
             string error;
             Printer_info target_printer = Printer_info.get_printer_by_id(p_session_state.get_printer_list_options(out error), target_printer_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error) || target_printer == null) {
+            if (!string.IsNullOrEmpty(error) || target_printer == null) {
                 p_session_state.log_error("Failed to load printer (ID:" + target_printer_id + "): " + error);
                 return "";
             }
@@ -970,7 +970,7 @@ namespace MelnoRel.net
 
             string error;
             Queue_info queue_info = Queue_info.create_with_id(queue_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error) || queue_info == null) {
+            if (!string.IsNullOrEmpty(error) || queue_info == null) {
                 p_session_state.log_error("Failed to load printer queue (ID:" + queue_id + "): " + error);
                 return "";
             }
@@ -1077,15 +1077,15 @@ namespace MelnoRel.net
                 fxn_tooltip["fxnSoftproofLog"] = Dorvotro.Messages.get_message(134853595);
                 fxn_tooltip["fxnSoftproofImg"] = GUI_job_info.get_sopro_state_toolip(job_softproof_status) + " " + Dorvotro.Messages.get_message(134850019);
                 fxn_tooltip["fxnCertifcationLog"] = GUI_job_info.get_cert_state_toolip(job_cert_status) + " " + Dorvotro.Messages.get_message(134850019);
-                fxn_tooltip["fxnRepeat"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849267 : 134849275);
+                fxn_tooltip["fxnRepeat"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849267 : 134849275);
                 fxn_tooltip["fxnRelease"] = Dorvotro.Messages.get_message(134850787);
                 fxn_tooltip["fxnHold"] = Dorvotro.Messages.get_message(134850803);
                 fxn_tooltip["fxnRelease1"] = Dorvotro.Messages.get_message(134849075);
                 fxn_tooltip["fxnPrintNow"] = Dorvotro.Messages.get_message(134849283);
-                fxn_tooltip["fxnShowLog"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849443 : 134849451);
+                fxn_tooltip["fxnShowLog"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849443 : 134849451);
                 fxn_tooltip["fxnIncPrio"] = Dorvotro.Messages.get_message(134849323);
                 fxn_tooltip["fxnDecPrio"] = Dorvotro.Messages.get_message(134849315);
-                fxn_tooltip["fxnEmergencyStop"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134850819 : 134850827);
+                fxn_tooltip["fxnEmergencyStop"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134850819 : 134850827);
                 fxn_tooltip["fxnDelete"] = Dorvotro.Messages.get_message(134849475);
 
             } else if (p_cur_queue_id != 0) {
@@ -1128,15 +1128,15 @@ namespace MelnoRel.net
                 fxn_tooltip["fxnEdit"] = Dorvotro.Messages.get_message(134850779);
                 fxn_tooltip["fxnOpenOutputFolder"] = Dorvotro.Messages.get_message(134850963);
                 fxn_tooltip["fxnNewJob"] = Dorvotro.Messages.get_message(134848995);
-                fxn_tooltip["fxnRepeat"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849267 : 134849275);
+                fxn_tooltip["fxnRepeat"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849267 : 134849275);
                 fxn_tooltip["fxnRelease"] = Dorvotro.Messages.get_message(134850795);
                 fxn_tooltip["fxnHold"] = Dorvotro.Messages.get_message(134850811);
                 fxn_tooltip["fxnRelease1"] = Dorvotro.Messages.get_message(134849075);
                 fxn_tooltip["fxnPrintNow"] = Dorvotro.Messages.get_message(134849283);
-                fxn_tooltip["fxnShowLog"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849443 : 134849451);
+                fxn_tooltip["fxnShowLog"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849443 : 134849451);
                 fxn_tooltip["fxnIncPrio"] = Dorvotro.Messages.get_message(134849323);
                 fxn_tooltip["fxnDecPrio"] = Dorvotro.Messages.get_message(134849315);
-                fxn_tooltip["fxnEmergencyStop"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849051 : 134849059);
+                fxn_tooltip["fxnEmergencyStop"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849051 : 134849059);
                 fxn_tooltip["fxnDelete"] = (p_session_state.m_is_super_user_context) ? Dorvotro.Messages.get_message(134850835) : Dorvotro.Messages.get_message(134849475);
                 fxn_tooltip["fxnAppearance"] = Dorvotro.Messages.get_message(134850763);
 
@@ -1158,16 +1158,16 @@ namespace MelnoRel.net
 
                 fxn_tooltip["fxnEdit"] = Dorvotro.Messages.get_message(134849019);
                 fxn_tooltip["fxnNewJob"] = Dorvotro.Messages.get_message(134848995);
-                fxn_tooltip["fxnRepeat"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849267 : 134849275);
+                fxn_tooltip["fxnRepeat"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849267 : 134849275);
                 fxn_tooltip["fxnRelease"] = Dorvotro.Messages.get_message(134849107);
                 fxn_tooltip["fxnHold"] = Dorvotro.Messages.get_message(134849091);
                 fxn_tooltip["fxnRelease1"] = Dorvotro.Messages.get_message(134849075);
                 fxn_tooltip["fxnPrintNow"] = Dorvotro.Messages.get_message(134849283);
-                fxn_tooltip["fxnShowLog"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849443 : 134849451);
+                fxn_tooltip["fxnShowLog"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849443 : 134849451);
                 fxn_tooltip["fxnIncPrio"] = Dorvotro.Messages.get_message(134849323);
                 fxn_tooltip["fxnDecPrio"] = Dorvotro.Messages.get_message(134849315);
-                fxn_tooltip["fxnEmergencyStop"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849051 : 134849059);
-                fxn_tooltip["fxnDelete"] = (p_session_state.m_is_super_user_context) ? Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849459 : 134849467) : Dorvotro.Messages.get_message(134849475);
+                fxn_tooltip["fxnEmergencyStop"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849051 : 134849059);
+                fxn_tooltip["fxnDelete"] = (p_session_state.m_is_super_user_context) ? Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849459 : 134849467) : Dorvotro.Messages.get_message(134849475);
 
             } else {
                 fxn_enabled["fxnEdit"] = false;
@@ -1187,16 +1187,16 @@ namespace MelnoRel.net
 
                 fxn_tooltip["fxnEdit"] = Dorvotro.Messages.get_message(134849019);
                 fxn_tooltip["fxnNewJob"] = Dorvotro.Messages.get_message(134848995);
-                fxn_tooltip["fxnRepeat"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849267 : 134849275);
+                fxn_tooltip["fxnRepeat"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849267 : 134849275);
                 fxn_tooltip["fxnRelease"] = Dorvotro.Messages.get_message(134849107);
                 fxn_tooltip["fxnHold"] = Dorvotro.Messages.get_message(134849091);
                 fxn_tooltip["fxnRelease1"] = Dorvotro.Messages.get_message(134849075);
                 fxn_tooltip["fxnPrintNow"] = Dorvotro.Messages.get_message(134849283);
-                fxn_tooltip["fxnShowLog"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849443 : 134849451);
+                fxn_tooltip["fxnShowLog"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849443 : 134849451);
                 fxn_tooltip["fxnIncPrio"] = Dorvotro.Messages.get_message(134849323);
                 fxn_tooltip["fxnDecPrio"] = Dorvotro.Messages.get_message(134849315);
-                fxn_tooltip["fxnEmergencyStop"] = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849051 : 134849059);
-                fxn_tooltip["fxnDelete"] = (p_session_state.m_is_super_user_context) ? Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849291 : 134849299) : Dorvotro.Messages.get_message(134849475);
+                fxn_tooltip["fxnEmergencyStop"] = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849051 : 134849059);
+                fxn_tooltip["fxnDelete"] = (p_session_state.m_is_super_user_context) ? Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849291 : 134849299) : Dorvotro.Messages.get_message(134849475);
             }
 
             if ((p_for_context_menu) && (!(fxn_enabled.ContainsValue(true)))) {
@@ -1399,7 +1399,7 @@ namespace MelnoRel.net
                     break;
             }
 
-            if ((bool)!string.IsNullOrEmpty(error)){
+            if (!string.IsNullOrEmpty(error)){
                 p_session_state.log_error("Error loading " + req_param1 + " ID=" + req_param2 + " for customizing: " + error);
             }
             return "";
@@ -1416,7 +1416,7 @@ namespace MelnoRel.net
             int.TryParse(s_job_id, out job_id);
             string error;
             Job_info job_info = Job_info.create_with_id(job_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error)) {
+            if (!string.IsNullOrEmpty(error)) {
                 p_session_state.log_error("Failed to load job (ID:" + s_job_id + "): " + error);
                 return "";
             }
@@ -1581,7 +1581,7 @@ namespace MelnoRel.net
                         break;
                     case "fxnDelete":
                         if (printer_info != null && ! printer_info.delete_printer(out error)) {
-                            error = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134850355 : 134850363);
+                            error = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134850355 : 134850363);
                         }
                         break;
                     default:
@@ -1590,12 +1590,12 @@ namespace MelnoRel.net
                 }
             }
 
-            if ((bool)!string.IsNullOrEmpty(func_descr) == false) {
+            if (string.IsNullOrEmpty(func_descr)) {
                 func_descr = "Fxn(JobID=" + query_parameters.Get("CURJOBID") + ", QueueID=" + query_parameters.Get("CURQUEID") + ", PrinterID=" + query_parameters.Get("CURPRIID")
                         + ") " + s_func_name;
 
                 if (cur_printer_id == 0 && cur_queue_id == 0) {
-                    error = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134849251 : 134849259);
+                    error = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134849251 : 134849259);
                 } else if (cur_job_id == 0 && cur_queue_id == 0) {
                     error = Dorvotro.Messages.get_message(134851483);
                 } else if (cur_job_id == 0) {
@@ -1603,7 +1603,7 @@ namespace MelnoRel.net
                 } else if (cur_queue_id == 0) {
                     error = Dorvotro.Messages.get_message(134851491);
                 } else if (cur_printer_id == 0) {
-                    error = Dorvotro.Messages.get_message(((bool)Global.g_use_ct_msgs) ? 134851499 : 134851507);
+                    error = Dorvotro.Messages.get_message(Global.g_use_ct_msgs ? 134851499 : 134851507);
                 } else {
                     error = Dorvotro.Messages.get_message(134850211);
                     Logger.trigger_error("unexpected context function '" + s_func_name + "'", 512);
@@ -1611,10 +1611,10 @@ namespace MelnoRel.net
             }
 
             p_context.Response.ContentType = "text/plain";
-            if ((bool)!string.IsNullOrEmpty(alert_msg)) {
+            if (!string.IsNullOrEmpty(alert_msg)) {
                 return alert_msg;
             }
-            if ((bool)!string.IsNullOrEmpty(error)) {
+            if (!string.IsNullOrEmpty(error)) {
                 p_session_state.log_error(func_descr + " FAILED, User(ID=" + p_session_state.m_logged_on_user_id + "): " + error);
                 string button_name = fxn_name_to_button_text(s_func_name);
                 if (button_name == null) {
@@ -1676,7 +1676,7 @@ namespace MelnoRel.net
                     message_id = 134850611;
                     break;
                 case "fxnPrintNow":
-                    message_id = ((bool)Global.g_use_ct_msgs) ? 134850619 : 134850627;
+                    message_id = Global.g_use_ct_msgs ? 134850619 : 134850627;
                     break;
                 case "fxnIncPrio":
                     message_id = 134850635;
@@ -1828,7 +1828,7 @@ namespace MelnoRel.net
             int job_id;
             int.TryParse(req_param1, out job_id);
             Job_info cur_job = Job_info.create_with_id(job_id, out error);
-            if ((bool)!string.IsNullOrEmpty(error)) {
+            if (!string.IsNullOrEmpty(error)) {
                 p_session_state.log_error("Error loading job ID=" + req_param1 +" for jobMethod "+ req_param2+ ": " + error);
                 return  "<script>alert('" + Utilities.quote_javascript_string(error) +"')</script>";
             }
