@@ -29,8 +29,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_id;
-                return temp1;
+                return m_id;
             }
             set
             {
@@ -46,8 +45,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_name;
-                return temp1;
+                return m_name;
             }
             set
             {
@@ -59,8 +57,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_comment;
-                return temp1;
+                return m_comment;
             }
             set
             {
@@ -76,8 +73,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_ruleparameter;
-                return temp1;
+                return m_ruleparameter;
             }
             set
             {
@@ -93,8 +89,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifytime;
-                return temp1;
+                return m_modifytime;
             }
             set
             {
@@ -106,8 +101,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifyuserid;
-                return temp1;
+                return m_modifyuserid;
             }
             set
             {
@@ -123,8 +117,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_createtime;
-                return temp1;
+                return m_createtime;
             }
             set
             {
@@ -136,8 +129,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_createuserid;
-                return temp1;
+                return m_createuserid;
             }
             set
             {
@@ -153,8 +145,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_isglobal;
-                return temp1;
+                return m_isglobal;
             }
             set
             {
@@ -172,8 +163,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_dedicatedprinterid;
-                return temp1;
+                return m_dedicatedprinterid;
             }
             set
             {
@@ -191,8 +181,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_manufacturer;
-                return temp1;
+                return m_manufacturer;
             }
             set
             {
@@ -204,8 +193,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_model;
-                return temp1;
+                return m_model;
             }
             set
             {
@@ -217,8 +205,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_dfetype;
-                return temp1;
+                return m_dfetype;
             }
             set
             {
@@ -229,8 +216,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_preferredprofiler;
-                return temp1;
+                return m_preferredprofiler;
             }
             set
             {
@@ -267,8 +253,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_id;
-                return temp1;
+                return m_id;
             }
             set
             {
@@ -284,8 +269,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_kind;
-                return temp1;
+                return m_kind;
             }
             set
             {
@@ -302,8 +286,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_name;
-                return temp1;
+                return m_name;
             }
             set
             {
@@ -315,8 +298,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_comment;
-                return temp1;
+                return m_comment;
             }
             set
             {
@@ -328,8 +310,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_ruleparameter;
-                return temp1;
+                return m_ruleparameter;
             }
             set
             {
@@ -341,8 +322,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifytime;
-                return temp1;
+                return m_modifytime;
             }
             set
             {
@@ -354,8 +334,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifyuserid;
-                return temp1;
+                return m_modifyuserid;
             }
             set
             {
@@ -367,8 +346,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_createtime;
-                return temp1;
+                return m_createtime;
             }
             set
             {
@@ -380,8 +358,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_createuserid;
-                return temp1;
+                return m_createuserid;
             }
             set
             {
@@ -396,8 +373,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_isglobal;
-                return temp1;
+                return m_isglobal;
             }
             set
             {
@@ -414,8 +390,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_dealerid;
-                return temp1;
+                return m_dealerid;
             }
             set
             {
@@ -433,8 +408,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_usergroupid;
-                return temp1;
+                return m_usergroupid;
             }
             set
             {
@@ -449,8 +423,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_userid;
-                return temp1;
+                return m_userid;
             }
             set
             {
@@ -466,8 +439,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_branchname;
-                return temp1;
+                return m_branchname;
             }
             set
             {
@@ -483,8 +455,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_serialnumber;
-                return temp1;
+                return m_serialnumber;
             }
             set
             {
@@ -501,8 +472,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_printertypeid;
-                return temp1;
+                return m_printertypeid;
             }
             set
             {
@@ -516,8 +486,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_flags;
-                return temp1;
+                return m_flags;
             }
             set
             {
@@ -548,8 +517,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_dealerid;
-                return temp1;
+                return m_dealerid;
             }
             set
             {
@@ -562,8 +530,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_printerid;
-                return temp1;
+                return m_printerid;
             }
             set
             {
@@ -575,8 +542,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_ruleparameter;
-                return temp1;
+                return m_ruleparameter;
             }
             set
             {
@@ -588,8 +554,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifytime;
-                return temp1;
+                return m_modifytime;
             }
             set
             {
@@ -601,8 +566,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifyuserid;
-                return temp1;
+                return m_modifyuserid;
             }
             set
             {
@@ -632,8 +596,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_usergroupid;
-                return temp1;
+                return m_usergroupid;
             }
             set
             {
@@ -646,8 +609,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_printerid;
-                return temp1;
+                return m_printerid;
             }
             set
             {
@@ -659,8 +621,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_ruleparameter;
-                return temp1;
+                return m_ruleparameter;
             }
             set
             {
@@ -672,8 +633,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifytime;
-                return temp1;
+                return m_modifytime;
             }
             set
             {
@@ -685,8 +645,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifyuserid;
-                return temp1;
+                return m_modifyuserid;
             }
             set
             {
@@ -716,8 +675,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_userid;
-                return temp1;
+                return m_userid;
             }
             set
             {
@@ -730,8 +688,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_printerid;
-                return temp1;
+                return m_printerid;
             }
             set
             {
@@ -743,8 +700,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_ruleparameter;
-                return temp1;
+                return m_ruleparameter;
             }
             set
             {
@@ -756,8 +712,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifytime;
-                return temp1;
+                return m_modifytime;
             }
             set
             {
@@ -769,8 +724,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifyuserid;
-                return temp1;
+                return m_modifyuserid;
             }
             set
             {
@@ -800,8 +754,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_dealerid;
-                return temp1;
+                return m_dealerid;
             }
             set
             {
@@ -814,8 +767,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_porealmid;
-                return temp1;
+                return m_porealmid;
             }
             set
             {
@@ -827,8 +779,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_ruleparameter;
-                return temp1;
+                return m_ruleparameter;
             }
             set
             {
@@ -840,8 +791,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifytime;
-                return temp1;
+                return m_modifytime;
             }
             set
             {
@@ -853,8 +803,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifyuserid;
-                return temp1;
+                return m_modifyuserid;
             }
             set
             {
@@ -882,8 +831,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_usergroupid;
-                return temp1;
+                return m_usergroupid;
             }
             set
             {
@@ -899,8 +847,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_porealmid;
-                return temp1;
+                return m_porealmid;
             }
             set
             {
@@ -912,8 +859,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_ruleparameter;
-                return temp1;
+                return m_ruleparameter;
             }
             set
             {
@@ -925,8 +871,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifytime;
-                return temp1;
+                return m_modifytime;
             }
             set
             {
@@ -938,8 +883,7 @@ namespace Lynx
         {
             get
             {
-                var temp1 = m_modifyuserid;
-                return temp1;
+                return m_modifyuserid;
             }
             set
             {
