@@ -659,7 +659,7 @@ namespace MelnoRel.net
 					var sc = spot_data_file.m_spot_colors[i];
 
 					bool is_match;
-					if ( (p_find_flags&Find_spoco_flags.k_wildcard_search) == 0 )
+					if (exact_search)
 					{
 						is_match = sc.name.Equals(p_spot_color_name, StringComparison.InvariantCultureIgnoreCase);
 					}
