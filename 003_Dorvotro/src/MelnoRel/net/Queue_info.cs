@@ -1535,7 +1535,7 @@ namespace MelnoRel.net
 
 		/// <summary>
 		/// Return the memberships of the user group that is allowed to use the queue
-		/// or null if there are no restrictions.
+		/// or null if there are no restrictions. A failed lookup allows no one.
 		/// </summary>
 		private List<Ctw_UserGroupMembership> get_allowed_users()
 		{
@@ -1547,7 +1547,7 @@ namespace MelnoRel.net
 				m_allowed_users = DB.g_db_context.UserGroupMemberships.find_list (where_clause, out error_msg);
 				if (!string.IsNullOrEmpty (error_msg))
 				{
-					return null;
+					return new List<Ctw_UserGroupMembership>();
 				}
 			}
 			return m_allowed_users;
