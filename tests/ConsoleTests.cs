@@ -71,6 +71,10 @@ namespace MelnoRel.Tests
             Assert.Contains("\"fxnHold\":true", buttons);
             Assert.Contains("\"fxnRelease\":false", buttons);
             Assert.StartsWith("<script>ContextMenu.update(", site.Async("REQTYPE=getJQPContextMenu&CURJOBID=" + job.m_ID));
+            // A certified job's button shows the certification's own status.
+            Site.Ticket(job, "CT60_CERTIFY_JOB", "1");
+            Site.Measurement(job, 90f, 3, 50, 0, 0, 50, 0, 1);
+            Assert.Contains("\"fxnCertifcationLog\":\"approved\"", site.Async("REQTYPE=setSelectedObject&CURJOBID=" + job.m_ID + "&CURQUEID=" + queue.m_WorkflowTypeID));
         }
 
         [Fact]

@@ -1026,7 +1026,7 @@ namespace MelnoRel.net
                         job_softproof_status = job_info.job_softproof_status;
                     }
                     if (p_session_state.m_is_super_user_context && p_session_state.m_has_privilege_certify_edit) {
-                        job_cert_status = job_info.job_softproof_status;
+                        job_cert_status = job_info.job_certification_status;
                     }
                 }
                 if (job_name == null) {
