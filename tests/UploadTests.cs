@@ -25,7 +25,8 @@ namespace MelnoRel.Tests
             Site.Ticket_name(queue, "CT60_PROOF_COPIES", "1");
             var site = new Site(Site.User().m_ID, true);
             string name = Site.Unique("upload") + ".pdf";
-            site.Upload("uploadHandlerSingle.ashx", name, Pdf, "CURQUEID", queue.m_WorkflowTypeID.ToString(), "lp_copies", "3");
+            string answer = site.Upload("uploadHandlerSingle.ashx", name, Pdf, "CURQUEID", queue.m_WorkflowTypeID.ToString(), "lp_copies", "3", "queueId", "<b>q</b>");
+            Assert.Contains("(printerQueueId : &lt;b&gt;q&lt;/b&gt;", answer);
             var job = Uploaded(queue);
             Assert.NotNull(job);
             Assert.Equal("pdf", job.m_TypeName);

@@ -339,7 +339,7 @@ namespace MelnoRel.net
               (Global.g_use_ct_msgs
               ? Messages.get_message(134852083)
               : Messages.get_message(134852091)) +
-              " (printerQueueId : " + post_params["queueId"] + "...</h1>");
+              " (printerQueueId : " + System.Net.WebUtility.HtmlEncode(post_params["queueId"]) + "...</h1>");
           }
           else
           {
