@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -48,6 +49,19 @@ namespace MelnoRel.Tests
             var thumb = site.Send("imagehandler.ashx/thumb/" + job.m_ID + "/" + job.m_ID + ".T.png").Content.ReadAsByteArrayAsync().Result;
             using (var shown = new System.Drawing.Bitmap(new MemoryStream(thumb)))
                 Assert.Equal(new System.Drawing.Size(30, 15), shown.Size);
+        }
+
+        [Fact]
+        public void A_job_name_with_a_folder_keeps_the_file_in_the_jobs_own_folder()
+        {
+            var queue = Site.Queue(Site.Printer());
+            Site.Plan_node(queue);
+            string file = Path.GetTempFileName(), error;
+            File.WriteAllBytes(file, Pdf);
+            var job = Queue_info.create_with_id(queue.m_WorkflowTypeID, out error).create_print_job_ex("scans/page.pdf", "pdf", Site.User().m_ID, "localhost",
+                null, new List<string> { file }, new List<string> { "page.pdf" }, null, false, null, out error);
+            Assert.True(string.IsNullOrEmpty(error), error);
+            Assert.Equal(Pdf, File.ReadAllBytes(Path.Combine(Uploaded(queue).m_JobRootFolder, "_uploaded_files_", "V1", "page.pdf")));
         }
 
         [Fact]

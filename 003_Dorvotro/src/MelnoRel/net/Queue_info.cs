@@ -2668,7 +2668,7 @@ namespace MelnoRel.net
 
 			/* The main job id depends on the storage device result. However, we need
 			the name beforehand. */
-			string target_name = build_job_internal_filename (p_job_name);
+			string target_name = build_job_internal_filename (p_job_name.Substring (Math.Max (p_job_name.LastIndexOf ('\\'), p_job_name.LastIndexOf ('/')) + 1));
 
 			{
 				string job_root_folder;
