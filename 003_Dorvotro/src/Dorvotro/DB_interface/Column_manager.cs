@@ -221,10 +221,10 @@ namespace Dorvotro.DB_interface
                         {
                             key.m_key_type = Db_key_type.k_index;
                         }
-                        // Only a negative Order fills the column list here. Positive orders get
+                        // A negative or zero Order fills the column list here. Positive orders get
                         // their column list in the merge loop. m_key_name holds the column name so
                         // that the merge can collect it.
-                        if (ia.Order < 0)
+                        if (ia.Order <= 0)
                         {
                             key.m_index_columns = prop_name;
                         }
@@ -432,11 +432,10 @@ namespace Dorvotro.DB_interface
                     }
                     else
                     {
-                        // Any other non-nullable DateTime is given the all-zero datetime literal
-                        // as its default, unless NoDefault is set. That happens even when an
-                        // explicit string default was read above, so the explicit default is
-                        // overwritten.
-                        if (!no_default_attr_seen)
+                        // Any other non-nullable DateTime without an explicit string default is
+                        // given the all-zero datetime literal as its default, unless NoDefault is
+                        // set.
+                        if (!no_default_attr_seen && col_desc.m_default_value == null)
                         {
                             col_desc.m_default_value = "0000-00-00 00:00:00";
                         }
@@ -686,8 +685,8 @@ namespace Dorvotro.DB_interface
 
         /// <summary>
         /// This reads the underlying value of an enum member as a long. Int64-based enums are
-        /// unboxed as long and every other enum as int. Callers cast the result to ulong for the
-        /// bit tests.
+        /// unboxed as long and every other enum is converted from its own type. Callers cast the
+        /// result to ulong for the bit tests.
         /// </summary>
         public static long get_enum_value( Array p_enum_values, int p_index, TypeCode p_enum_int_type )
         {
@@ -698,7 +697,7 @@ namespace Dorvotro.DB_interface
             }
             else
             {
-                enum_value = (int)p_enum_values.GetValue( p_index );
+                enum_value = Convert.ToInt64( p_enum_values.GetValue( p_index ) );
             }
             return enum_value;
         }
@@ -1296,8 +1295,8 @@ namespace Dorvotro.DB_interface
 
         /// <summary>
         /// Produces e.g. "name VARCHAR(64) NOT NULL DEFAULT ''". Integer and bool defaults are
-        /// written unquoted. Float, enum, set, date, time, text and blob defaults are quoted.
-        /// Binary string defaults are left unquoted.
+        /// written unquoted. Float, enum, set, date, time, text, binary string and blob defaults are
+        /// quoted.
         /// </summary>
         public static string gen_odbc_column_definition( Column_description p_column )
         {
@@ -1448,8 +1447,8 @@ namespace Dorvotro.DB_interface
 
         /// <summary>
         /// Appends DROP clauses to p_keys_string. A primary key drop comes first. Foreign keys are
-        /// dropped only when both their actions are not k_nothing, which mirrors the keys that
-        /// gen_odbc_new_keys creates.
+        /// dropped only when at least one of their actions is not k_nothing, which mirrors the keys
+        /// that gen_odbc_new_keys creates.
         /// </summary>
         private static string gen_odbc_drop_keys( string p_keys_string, List<Db_key_description> p_removed_keys )
         {
@@ -1493,8 +1492,8 @@ namespace Dorvotro.DB_interface
                     }
                 }
                 else if ( p_removed_keys[i].m_key_type == Db_key_type.k_foreign_key
-                          && p_removed_keys[i].m_foreign_on_update != Fk_constraint.k_nothing
-                          && p_removed_keys[i].m_foreign_on_delete != Fk_constraint.k_nothing )                    
+                          && ( p_removed_keys[i].m_foreign_on_update != Fk_constraint.k_nothing
+                               || p_removed_keys[i].m_foreign_on_delete != Fk_constraint.k_nothing ) )                    
                 {
                     if (keys_string != null)
                     {
@@ -1593,8 +1592,8 @@ namespace Dorvotro.DB_interface
             for (int i = 0; i < p_new_keys.Count; i++)
             {
                 if ( p_new_keys[i].m_key_type == Db_key_type.k_foreign_key 
-                     && p_new_keys[i].m_foreign_on_update != Fk_constraint.k_nothing
-                     && p_new_keys[i].m_foreign_on_delete != Fk_constraint.k_nothing )
+                     && ( p_new_keys[i].m_foreign_on_update != Fk_constraint.k_nothing
+                          || p_new_keys[i].m_foreign_on_delete != Fk_constraint.k_nothing ) )
                 {
                     if (keys_string != null)
                     {
@@ -1607,17 +1606,24 @@ namespace Dorvotro.DB_interface
                     keys_string = keys_string + "CONSTRAINT " + p_new_keys[i].m_key_name 
                                   + " FOREIGN KEY (" + p_new_keys[i].m_index_columns + ")"
                                   + " REFERENCES " + p_new_keys[i].m_foreign_table + " (" + p_new_keys[i].m_foreign_column + ")";
-                    // Only CASCADE is written for ON UPDATE. Any other update action adds no
-                    // clause.
+                    // Only CASCADE and no action are written for ON UPDATE. Any other update
+                    // action adds no clause. No action is written out, because the database
+                    // reports an omitted clause as RESTRICT.
                     switch (p_new_keys[i].m_foreign_on_update)
                     {
                     case Fk_constraint.k_cascade:
                         keys_string = keys_string + " ON UPDATE CASCADE";
                         break;
+                    case Fk_constraint.k_nothing:
+                        keys_string = keys_string + " ON UPDATE NO ACTION";
+                        break;
                     }
                     // Delete actions that are not listed here add no clause.
                     switch (p_new_keys[i].m_foreign_on_delete)
                     {
+                    case Fk_constraint.k_nothing:
+                        keys_string = keys_string + " ON DELETE NO ACTION";
+                        break;
                     case Fk_constraint.k_cascade:
                         keys_string = keys_string + " ON DELETE CASCADE";
                         break;
