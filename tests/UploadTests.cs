@@ -58,7 +58,7 @@ namespace MelnoRel.Tests
             Site.Plan_node(queue);
             string file = Path.GetTempFileName(), error;
             File.WriteAllBytes(file, Pdf);
-            var job = Queue_info.create_with_id(queue.m_WorkflowTypeID, out error).create_print_job_ex("scans/page.pdf", "pdf", Site.User().m_ID, "localhost",
+            Queue_info.create_with_id(queue.m_WorkflowTypeID, out error).create_print_job_ex("scans/page.pdf", "pdf", Site.User().m_ID, "localhost",
                 null, new List<string> { file }, new List<string> { "page.pdf" }, null, false, null, out error);
             Assert.True(string.IsNullOrEmpty(error), error);
             Assert.Equal(Pdf, File.ReadAllBytes(Path.Combine(Uploaded(queue).m_JobRootFolder, "_uploaded_files_", "V1", "page.pdf")));
